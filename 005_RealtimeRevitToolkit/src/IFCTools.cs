@@ -1,0 +1,9 @@
+namespace Realtime.Revit.Toolkit
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class IFCTools
+    {
+    }
+}
