@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Zlib;
+using Ionic.Zlib;
 using System.Text;
 using System.Globalization;
 

@@ -104,7 +104,7 @@ namespace Realtime.OpenXML.Toolkit
 
             using (var wb = new XLWorkbook())
             {
-                using (var sheet = wb.Worksheets.Add(worksheetName))
+                var sheet = wb.Worksheets.Add(worksheetName);
                 {
 
                     // ClosedXML rows and columns are 1-based.
