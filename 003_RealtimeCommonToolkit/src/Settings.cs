@@ -1,0 +1,7 @@
+namespace Realtime.Common.Settings
+{
+    // Callers only import this namespace (a using directive); this type makes it exist.
+    internal static class NamespaceHolder
+    {
+    }
+}

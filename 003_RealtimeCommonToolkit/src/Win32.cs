@@ -1,0 +1,7 @@
+namespace Realtime.Common.Toolkit.Win32
+{
+    // Callers only import this namespace (a using directive); this type makes it exist.
+    internal static class NamespaceHolder
+    {
+    }
+}
