@@ -256,7 +256,7 @@ namespace GarriLia
                             switch (ctrl.Name)
                             {
                                 case "LtCbox":
-                                    ObjectId ltId = MyUtility.GetNonErasedTableRecordId(db.LinetypeTableId, ctrl.Text);
+                                    ObjectId ltId = Realtime.AutoCAD.Toolkit.AutoCADUtilities.GetNonErasedTableRecordId(db.LinetypeTableId, ctrl.Text);
                                     lay.LinetypeObjectId = ltId;
                                     break;
                                 case "LwCbox":

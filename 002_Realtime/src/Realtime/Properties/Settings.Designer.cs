@@ -1,4 +1,4 @@
-namespace Realtime.Properties {
+namespace Realtime.AutoCAD.Toolkit.Properties {
     
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]

@@ -490,7 +490,7 @@ namespace Realtime.AutoCAD.Toolkit
             {
 
                 // Erases every POINT entity. The count returned is not reported to the user.
-                int intErasedIDMatch = Toolkit.SelectionTools.eraseEntitiesByType(Database, transaction, editor, "POINT", "*", true);
+                Toolkit.SelectionTools.eraseEntitiesByType(Database, transaction, editor, "POINT", "*", true);
 
                 transaction.Commit();
             }

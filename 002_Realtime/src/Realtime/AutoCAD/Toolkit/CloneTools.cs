@@ -55,7 +55,7 @@ namespace Realtime.AutoCAD.Toolkit
                 }
 
             }
-             catch (Exception ex) { System.Windows.Forms.MessageBox.Show(ex.ToString()); }
+             catch (System.Exception ex) { System.Windows.Forms.MessageBox.Show(ex.ToString()); }
         }
         public static void importStyles()
         {

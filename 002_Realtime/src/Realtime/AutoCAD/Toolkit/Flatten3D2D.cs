@@ -17,7 +17,7 @@ using Realtime.AutoCAD.Toolkit;
 // Shortened space names
 using Art = Autodesk.AutoCAD.ApplicationServices.Application;
 using Enums = Realtime.Common.Resources.Enums;
-using Toolkit = Realtime.Common.Toolkit.UtilityLibrary;
+using UtilityLibrary = Realtime.Common.Toolkit.UtilityLibrary;
 
 namespace Realtime.AutoCAD.Toolkit
 {
@@ -52,11 +52,11 @@ namespace Realtime.AutoCAD.Toolkit
         /// </summary>
         public static void process3D2D(Enums.ObjectToCheck ObjType)
         {
-            Document doc = Art.DocumentManager.MdiActiveDocument;
+            var doc = Art.DocumentManager.MdiActiveDocument;
             Editor ed = doc.Editor;
             Database db = doc.Database;
 
-            String objName = Enums.ObjectTypeToName(ObjType);
+            String objName = Enums.EnumTools.ObjectTypeToName(ObjType);
             // The selection count is stored in objCounter, and objFound goes up once per flattened
             // entity.
             long objCounter = 0, objFound = 0;
@@ -178,7 +178,7 @@ namespace Realtime.AutoCAD.Toolkit
                     } catch (Autodesk.AutoCAD.Runtime.Exception ex) {
                         // Only AutoCAD runtime exceptions are shown here; any other exception type
                         // passes up after the finally block has committed.
-                        System.Windows.Forms.MessageBox.Show(Toolkit.ErrorMessage(ex, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), " " + db.Filename.ToString()), "Error"); }
+                        System.Windows.Forms.MessageBox.Show(UtilityLibrary.ErrorMessage(ex, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), " " + db.Filename.ToString()), "Error"); }
 
 
                     finally {

@@ -3,8 +3,8 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
-using PropertySets;
-using Realtime.Common.Resources;
+using static Realtime.AutoCAD.Toolkit.PropertySets;
+using Enums = Realtime.Common.Resources.Enums;
 using Realtime.Common.Toolkit;
 using System;
 using System.Collections.Generic;
@@ -146,7 +146,7 @@ namespace Realtime.AutoCAD.Toolkit
             // The radius keeps its last value across entities, so each match sets it again before
             // a marker is drawn.
             double radius = pdblMarkerRadiusSmall;
-            string ObjTypeStrUpper = Enums.ObjectTypeToName(ObjType);
+            string ObjTypeStrUpper = Enums.EnumTools.ObjectTypeToName(ObjType);
             string ObjTypeStrNormalCase = string.Empty;
             // The Angle check works on lines, so the type name from the enum is used for selection
             // while "Angle" is used in the report.

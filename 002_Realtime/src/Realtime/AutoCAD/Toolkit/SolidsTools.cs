@@ -8,7 +8,7 @@ using System;
 
 namespace Realtime.AutoCAD.Toolkit
 {
-    internal class SolidsTools
+    internal partial class SolidsTools
     {
         /// <summary>
         /// Builds a throwaway circle, region and extruded solid so the 3D modelling engine is

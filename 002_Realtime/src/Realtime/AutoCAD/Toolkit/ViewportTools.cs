@@ -691,7 +691,7 @@ namespace Realtime.AutoCAD.Toolkit
 
                     var txtStyleId = TextTools.CreateTextStyle("RTI-VPScale", "ARIALN.TTF", true, 0, true);
                     // For example, dH 200 at scale 0.01 gives 200/2/0.01 = 10000 model units.
-                    var txtId = TextTools.CreateTextSingle(acPtWorld, AttachmentPoint.MiddleCenter, txtStyleId, dH / 2 / dScale, strScale);
+                    var txtId = TextTools.CreateTextSingle(acPtWorld, AttachmentPoint.MiddleCenter, txtStyleId, dH / 2 / dScale, strScale, "0");
 
                     // Align view center with model space hub (view direction)
                     Vector3d vecZ = vpEnt.ViewDirection;

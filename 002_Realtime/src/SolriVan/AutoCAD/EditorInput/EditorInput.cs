@@ -1,0 +1,5 @@
+// TextTools imports this namespace beside SolriVan.AutoCAD.DatabaseServices; nothing the project
+// calls lives in it.
+namespace SolriVan.AutoCAD.EditorInput
+{
+}

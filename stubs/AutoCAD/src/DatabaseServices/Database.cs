@@ -1,0 +1,414 @@
+// Plain stand-in for the AutoCAD .NET API: Autodesk.AutoCAD.DatabaseServices.Database (objects kept in memory by id).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.AutoCAD.Colors;
+using Autodesk.AutoCAD.Geometry;
+using Autodesk.AutoCAD.Runtime;
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+  public enum DwgVersion { Current = 29, Newest = 29, AC1015 = 23, AC1021 = 27, AC1024 = 29, AC1027 = 31, AC1032 = 33, MC0To0 = 0 }
+  public enum FileOpenMode { OpenTryForReadShare = 1, OpenForReadAndReadShare = 1, OpenForReadAndWriteNoShare = 2, OpenForReadAndAllShare = 3 }
+  public enum DuplicateRecordCloning { NotApplicable = 0, Ignore = 1, Replace = 2, XrefMangleName = 3, MangleName = 4 }
+  public enum FindFileHint { Default = 0, FontFile, CompiledShapeFile, TrueTypeFontFile, EmbeddedImageFile, XRefDrawing, PatternFile, ArxApplication, FontMapFile }
+  public class SecurityParameters { }
+
+  /// <summary>A drawing held in memory: symbol tables, named-object dictionary, layouts and entities, all by id.</summary>
+  public class Database : RXObject, IDisposable
+  {
+    private readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
+    private long nextHandle = 0x20;
+    private ObjectId clayer, celtype, textstyle, dimstyle;
+
+    public Database() : this(true, true) { }
+    public Database(bool buildDefaultDrawing, bool noDocument)
+    {
+      TransactionManager = new TransactionManager(this);
+      BuildDefault();
+    }
+
+    public TransactionManager TransactionManager { get; protected set; }
+    public string Filename { get; private set; } = "";
+    public DwgVersion LastSavedAsVersion { get; private set; } = DwgVersion.Current;
+    public bool RetainOriginalThumbnailBitmap { get; set; }
+    public SecurityParameters SecurityParameters => null;
+    public LayerManager.LayerFilterTree LayerFilters { get; set; } = new LayerManager.LayerFilterTree();
+    public LayerStateManager LayerStateManager { get; private set; }
+
+    public ObjectId BlockTableId { get; private set; }
+    public ObjectId LayerTableId { get; private set; }
+    public ObjectId LinetypeTableId { get; private set; }
+    public ObjectId TextStyleTableId { get; private set; }
+    public ObjectId DimStyleTableId { get; private set; }
+    public ObjectId RegAppTableId { get; private set; }
+    public ObjectId UcsTableId { get; private set; }
+    public ObjectId ViewTableId { get; private set; }
+    public ObjectId ViewportTableId { get; private set; }
+    public ObjectId NamedObjectsDictionaryId { get; private set; }
+    public ObjectId LayoutDictionaryId => NamedEntry("ACAD_LAYOUT");
+    public ObjectId GroupDictionaryId => NamedEntry("ACAD_GROUP");
+    public ObjectId LayerZero { get; private set; }
+    public ObjectId ContinuousLinetype { get; private set; }
+    public ObjectId ByLayerLinetype { get; private set; }
+    public ObjectId ByBlockLinetype { get; private set; }
+    public ObjectId CmlstyleID { get; set; }
+    public ObjectId Clayer { get => clayer; set => clayer = value; }
+    public ObjectId Celtype { get => celtype; set => celtype = value; }
+    public ObjectId Textstyle { get => textstyle; set => textstyle = value; }
+    public ObjectId Dimstyle { get => dimstyle; set => dimstyle = value; }
+    public Color Cecolor { get; set; } = Color.FromColorIndex(ColorMethod.ByLayer, 256);
+    public LineWeight Celweight { get; set; } = LineWeight.ByLayer;
+    public double Celtscale { get; set; } = 1;
+    public double Ltscale { get; set; } = 1;
+    public bool TileMode
+    {
+      get => CurrentLayout()?.ModelType ?? true;
+      set { if (value != TileMode) LayoutManager.For(this).CurrentLayout = value ? "Model" : FirstPaperLayout(); }
+    }
+    public bool Regenmode { get; set; } = true;
+    public int Lunits { get; set; } = 2;
+    public int Luprec { get; set; } = 4;
+    public int Pdmode { get; set; }
+    public double Pdsize { get; set; }
+    public Point3d Insbase { get; set; }
+    public Point3d Extmin { get; private set; } = new Point3d(1e20, 1e20, 1e20);
+    public Point3d Extmax { get; private set; } = new Point3d(-1e20, -1e20, -1e20);
+    public Point3d Pextmin { get; private set; } = new Point3d(1e20, 1e20, 1e20);
+    public Point3d Pextmax { get; private set; } = new Point3d(-1e20, -1e20, -1e20);
+    public Point2d Limmin { get; set; } = new Point2d(0, 0);
+    public Point2d Limmax { get; set; } = new Point2d(420, 297);
+    public Point3d Ucsorg { get; set; }
+    public ObjectId CurrentSpaceId => CurrentLayout()?.BlockTableRecordId ?? ObjectId.Null;
+
+    public event ObjectEventHandler ObjectAppended;
+    public event ObjectErasedEventHandler ObjectErased;
+
+    #region object store
+    internal ObjectId AddObject(DBObject obj, ObjectId ownerId)
+    {
+      if (obj.Database == this && !obj.ObjectId.IsNull) return obj.ObjectId;
+      obj.Database = this;
+      obj.Handle = new Handle(nextHandle++);
+      obj.ObjectId = new ObjectId(obj);
+      obj.OwnerId = ownerId;
+      objects[obj.Handle.Value] = obj;
+      TransactionManager.Track(obj);
+      ObjectAppended?.Invoke(this, new ObjectEventArgs(obj));
+      return obj.ObjectId;
+    }
+    internal void Remove(DBObject obj)
+    {
+      objects.Remove(obj.Handle.Value);
+      if (obj.OwnerId.Target is BlockTableRecord btr) btr.Entities.Remove(obj.ObjectId);
+      else if (obj.OwnerId.Target is SymbolTable st) st.Records.Remove(obj.ObjectId);
+      else if (obj.OwnerId.Target is DBDictionary d) d.RemoveId(obj.ObjectId);
+      obj.Database = null;
+      obj.ObjectId = ObjectId.Null;
+    }
+    internal void OnErased(DBObject obj, bool erased) => ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased));
+    internal IEnumerable<DBObject> AllObjects => objects.Values;
+    internal T Table<T>(ObjectId id) where T : DBObject => (T)id.Target;
+    internal BlockTableRecord ModelSpace => (BlockTableRecord)Table<BlockTable>(BlockTableId)[BlockTableRecord.ModelSpace].Target;
+    private ObjectId NamedEntry(string name)
+    {
+      var nod = Table<DBDictionary>(NamedObjectsDictionaryId);
+      return nod.Contains(name) ? nod.GetAt(name) : ObjectId.Null;
+    }
+    internal DBDictionary NamedDictionary(string name)
+    {
+      var nod = Table<DBDictionary>(NamedObjectsDictionaryId);
+      if (!nod.Contains(name)) nod.SetAt(name, new DBDictionary());
+      return (DBDictionary)nod.GetAt(name).Target;
+    }
+    #endregion
+
+    #region default drawing
+    private void BuildDefault()
+    {
+      var nod = new DBDictionary();
+      NamedObjectsDictionaryId = AddObject(nod, ObjectId.Null);
+      BlockTableId = AddObject(new BlockTable(), ObjectId.Null);
+      LayerTableId = AddObject(new LayerTable(), ObjectId.Null);
+      LinetypeTableId = AddObject(new LinetypeTable(), ObjectId.Null);
+      TextStyleTableId = AddObject(new TextStyleTable(), ObjectId.Null);
+      DimStyleTableId = AddObject(new DimStyleTable(), ObjectId.Null);
+      RegAppTableId = AddObject(new RegAppTable(), ObjectId.Null);
+      UcsTableId = AddObject(new UcsTable(), ObjectId.Null);
+      ViewTableId = AddObject(new ViewTable(), ObjectId.Null);
+      ViewportTableId = AddObject(new ViewportTable(), ObjectId.Null);
+      var ltt = Table<LinetypeTable>(LinetypeTableId);
+      ByLayerLinetype = ltt.Add(new LinetypeTableRecord { Name = "ByLayer" });
+      ByBlockLinetype = ltt.Add(new LinetypeTableRecord { Name = "ByBlock" });
+      ContinuousLinetype = ltt.Add(new LinetypeTableRecord { Name = "Continuous", AsciiDescription = "Solid line" });
+      LayerZero = Table<LayerTable>(LayerTableId).Add(new LayerTableRecord { Name = "0", Color = Color.FromColorIndex(ColorMethod.ByAci, 7), LinetypeObjectId = ContinuousLinetype });
+      clayer = LayerZero;
+      celtype = ByLayerLinetype;
+      textstyle = Table<TextStyleTable>(TextStyleTableId).Add(new TextStyleTableRecord { Name = "Standard", FileName = "txt.shx" });
+      dimstyle = Table<DimStyleTable>(DimStyleTableId).Add(new DimStyleTableRecord { Name = "Standard" });
+      Table<RegAppTable>(RegAppTableId).Add(new RegAppTableRecord { Name = "ACAD" });
+      Table<ViewportTable>(ViewportTableId).Add(new ViewportTableRecord { Name = "*Active" });
+      nod.SetAt("ACAD_GROUP", new DBDictionary());
+      nod.SetAt("ACAD_LAYOUT", new DBDictionary());
+      nod.SetAt("ACAD_PLOTSETTINGS", new DBDictionary());
+      nod.SetAt("ACAD_MLINESTYLE", new DBDictionary());
+      var bt = Table<BlockTable>(BlockTableId);
+      var ms = new BlockTableRecord { Name = BlockTableRecord.ModelSpace };
+      var ps = new BlockTableRecord { Name = BlockTableRecord.PaperSpace };
+      bt.Add(ms);
+      bt.Add(ps);
+      var layouts = NamedDictionary("ACAD_LAYOUT");
+      var model = new Layout { LayoutName = "Model", TabOrder = 0 };
+      layouts.SetAt("Model", model);
+      model.AttachTo(ms);
+      var layout1 = new Layout { LayoutName = "Layout1", TabOrder = 1 };
+      layouts.SetAt("Layout1", layout1);
+      layout1.AttachTo(ps);
+      CurrentLayoutId = model.ObjectId;
+      LayerStateManager = new LayerStateManager(this);
+    }
+    #endregion
+
+    #region layouts
+    private ObjectId currentLayoutId, lastPaperLayoutId;
+    internal ObjectId CurrentLayoutId
+    {
+      get => currentLayoutId;
+      set { currentLayoutId = value; if (value.Target is Layout l && !l.ModelType) lastPaperLayoutId = value; }
+    }
+    internal Layout CurrentLayout() => CurrentLayoutId.Target as Layout;
+    internal string CurrentLayoutName() => CurrentLayout()?.LayoutName ?? "Model";
+    private string FirstPaperLayout() =>
+      lastPaperLayoutId.Target is Layout last && !last.IsErased ? last.LayoutName :
+      Table<DBDictionary>(LayoutDictionaryId).Entries.Select(e => (Layout)e.Value.Target)
+        .Where(l => !l.ModelType).OrderBy(l => l.TabOrder).Select(l => l.LayoutName).FirstOrDefault() ?? "Model";
+    #endregion
+
+    #region files
+    public void SaveAs(string fileName, DwgVersion version) => SaveAs(fileName, false, version, null);
+    public void SaveAs(string fileName, bool bBakAndRename, DwgVersion version, SecurityParameters security)
+    {
+      var dir = Path.GetDirectoryName(Path.GetFullPath(fileName));
+      if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
+      File.WriteAllText(fileName, "Stand-in drawing " + version + ", " + objects.Count + " objects\n");
+      Filename = fileName;
+      LastSavedAsVersion = version;
+    }
+    public void SaveAs(string fileName, DwgVersion version, SecurityParameters security) => SaveAs(fileName, false, version, security);
+    public void ReadDwgFile(string fileName, FileOpenMode mode, bool allowCPConversion, string password) => ReadFile(fileName);
+    public void ReadDwgFile(string fileName, FileShare share, bool allowCPConversion, string password) => ReadFile(fileName);
+    private void ReadFile(string fileName)
+    {
+      if (!File.Exists(fileName)) throw new Runtime.Exception(ErrorStatus.FileNotFound, fileName);
+      Filename = fileName;
+    }
+    public void CloseInput(bool closeFile) { }
+    public ObjectId AttachXref(string fileName, string blockName)
+    {
+      var btr = new BlockTableRecord { Name = blockName, PathName = fileName, IsFromExternalReference = true };
+      return Table<BlockTable>(BlockTableId).Add(btr);
+    }
+    public XrefGraph GetHostDwgXrefGraph(bool includeGhosts) => new XrefGraph(this);
+    /// <summary>Makes the xref blocks ordinary blocks of this drawing.</summary>
+    public void BindXrefs(ObjectIdCollection xrefIds, bool insertBind)
+    {
+      foreach (ObjectId id in xrefIds)
+        if (id.Target is BlockTableRecord btr) { btr.IsFromExternalReference = false; btr.PathName = ""; }
+    }
+    public void LoadLineTypeFile(string linetypeName, string fileName)
+    {
+      var ltt = Table<LinetypeTable>(LinetypeTableId);
+      if (linetypeName.Contains("*")) return;
+      if (!ltt.Has(linetypeName)) ltt.Add(new LinetypeTableRecord { Name = linetypeName });
+    }
+    #endregion
+
+    #region cloning
+    public Database Wblock()
+    {
+      var target = new Database(true, true);
+      CloneInto(target, ModelSpace.Cast<ObjectId>().ToList(), target.ModelSpace.ObjectId, new IdMapping(), DuplicateRecordCloning.Ignore);
+      return target;
+    }
+    public Database Wblock(ObjectId blockId)
+    {
+      var target = new Database(true, true);
+      var btr = (BlockTableRecord)blockId.Target;
+      CloneInto(target, btr.Cast<ObjectId>().ToList(), target.ModelSpace.ObjectId, new IdMapping(), DuplicateRecordCloning.Ignore);
+      return target;
+    }
+    public Database Wblock(ObjectIdCollection ids, Point3d basePoint)
+    {
+      var target = new Database(true, true);
+      CloneInto(target, ids.ToList(), target.ModelSpace.ObjectId, new IdMapping(), DuplicateRecordCloning.Ignore);
+      return target;
+    }
+    public void Wblock(Database target, ObjectIdCollection ids, Point3d basePoint, DuplicateRecordCloning cloning) =>
+      CloneInto(target, ids.ToList(), target.ModelSpace.ObjectId, new IdMapping(), cloning);
+    public void WblockCloneObjects(ObjectIdCollection ids, ObjectId ownerId, IdMapping mapping, DuplicateRecordCloning cloning, bool deferTranslation) =>
+      ownerId.Database.CloneInto(ownerId.Database, ids.ToList(), ownerId, mapping, cloning);
+    public void DeepCloneObjects(ObjectIdCollection ids, ObjectId ownerId, IdMapping mapping, bool deferTranslation) =>
+      CloneInto(this, ids.ToList(), ownerId, mapping, DuplicateRecordCloning.Ignore);
+    public ObjectId Insert(string blockName, Database source, bool preserveSourceDatabase)
+    {
+      var btr = new BlockTableRecord { Name = blockName };
+      var id = Table<BlockTable>(BlockTableId).Add(btr);
+      CloneInto(this, source.ModelSpace.Cast<ObjectId>().ToList(), id, new IdMapping(), DuplicateRecordCloning.Ignore);
+      return id;
+    }
+    public void Insert(Matrix3d transform, Database source, bool preserveSourceDatabase)
+    {
+      var ids = new List<ObjectId>();
+      CloneInto(this, source.ModelSpace.Cast<ObjectId>().ToList(), ModelSpace.ObjectId, new IdMapping(), DuplicateRecordCloning.Ignore);
+    }
+    /// <summary>Copies the objects named by ids into the owner (block, table or dictionary) of target.</summary>
+    private void CloneInto(Database target, List<ObjectId> ids, ObjectId ownerId, IdMapping mapping, DuplicateRecordCloning cloning)
+    {
+      var owner = ownerId.Target;
+      foreach (var id in ids)
+      {
+        var src = id.Target;
+        if (src == null) continue;
+        if (owner is SymbolTable table && src is SymbolTableRecord rec)
+        {
+          if (table.Has(rec.Name))
+          {
+            var existing = table[rec.Name];
+            if (cloning == DuplicateRecordCloning.Ignore || cloning == DuplicateRecordCloning.NotApplicable)
+            { mapping.Add(new IdPair(id, existing, false, true, true)); continue; }
+            if (cloning == DuplicateRecordCloning.Replace)
+            {
+              var old = (SymbolTableRecord)existing.Target;
+              old.CopyPropertiesFrom(rec);
+              if (old is BlockTableRecord oldBtr && rec is BlockTableRecord srcBtr)
+              {
+                foreach (var e in oldBtr.Entities.ToList()) e.Target.Erase();
+                target.CopyEntities(srcBtr, oldBtr, mapping);
+              }
+              mapping.Add(new IdPair(id, existing, true, true, true));
+              continue;
+            }
+          }
+          var copy = (SymbolTableRecord)rec.Clone();
+          if (table.Has(copy.Name)) copy.Name = "$0$" + copy.Name;
+          if (copy is BlockTableRecord cb) cb.Entities.Clear();
+          var newId = table.Add(copy);
+          if (rec is BlockTableRecord sb) target.CopyEntities(sb, (BlockTableRecord)copy, mapping);
+          mapping.Add(new IdPair(id, newId, true, true, true));
+        }
+        else if (owner is BlockTableRecord btr && src is Entity ent)
+        {
+          var copy = (Entity)ent.Clone();
+          copy.Database = null;
+          target.EnsureLayer(copy.Layer, ent.Database);
+          mapping.Add(new IdPair(id, btr.AppendEntity(copy), true, true, true));
+        }
+        else if (owner is DBDictionary dict)
+        {
+          var name = src.OwnerId.Target is DBDictionary sd ? sd.NameAt(id) : "*A" + id.Handle;
+          var copy = (DBObject)src.Clone();
+          if (dict.Contains(name) && cloning == DuplicateRecordCloning.Ignore)
+          { mapping.Add(new IdPair(id, dict.GetAt(name), false, true, true)); continue; }
+          mapping.Add(new IdPair(id, dict.SetAt(name, copy), true, true, true));
+        }
+      }
+    }
+    private void CopyEntities(BlockTableRecord source, BlockTableRecord target, IdMapping mapping)
+    {
+      foreach (var eid in source.Entities.ToList())
+      {
+        var e = (Entity)((Entity)eid.Target).Clone();
+        EnsureLayer(e.Layer, source.Database);
+        mapping.Add(new IdPair(eid, target.AppendEntity(e), true, false, true));
+      }
+    }
+    internal void EnsureLayer(string name, Database from)
+    {
+      var lt = Table<LayerTable>(LayerTableId);
+      if (string.IsNullOrEmpty(name) || lt.Has(name)) return;
+      var src = from != null && from != this && from.Table<LayerTable>(from.LayerTableId).Has(name)
+        ? (LayerTableRecord)((LayerTableRecord)from.Table<LayerTable>(from.LayerTableId)[name].Target).Clone()
+        : new LayerTableRecord { Name = name };
+      src.LinetypeObjectId = ContinuousLinetype;
+      lt.Add(src);
+    }
+    #endregion
+
+    #region misc
+    public ObjectId GetObjectId(bool createIfNotFound, Handle handle, int identifier) =>
+      objects.TryGetValue(handle.Value, out var o) ? o.ObjectId : ObjectId.Null;
+    public void UpdateExt(bool bestFit)
+    {
+      var ext = new Extents3d();
+      bool any = false;
+      foreach (ObjectId id in ModelSpace)
+      {
+        var e = (Entity)id.Target;
+        if (e.TryGetExtents(out var x)) { if (any) ext.AddExtents(x); else ext = x; any = true; }
+      }
+      if (any) { Extmin = ext.MinPoint; Extmax = ext.MaxPoint; }
+    }
+    public void Purge(ObjectIdCollection ids)
+    {
+      var used = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+      foreach (var e in objects.Values.OfType<Entity>().Where(x => !x.IsErased)) { used.Add(e.Layer); used.Add(e.Linetype); if (e is BlockReference br) used.Add(br.Name); }
+      foreach (var id in ids.ToList())
+      {
+        var r = id.Target as SymbolTableRecord;
+        if (r == null || used.Contains(r.Name) || r.ObjectId == LayerZero || r.ObjectId == clayer || r.Name.StartsWith("*") ||
+            r.ObjectId == ContinuousLinetype || r.ObjectId == ByLayerLinetype || r.ObjectId == ByBlockLinetype || r.ObjectId == textstyle || r.ObjectId == dimstyle)
+          ids.Remove(id);
+      }
+    }
+    public void EraseEmptyObjects(int flags) { }
+    /// <summary>Dimension styles of the drawing, the current one first.</summary>
+    public ObjectIdCollection GetDimRecentStyleList() =>
+      new ObjectIdCollection(new[] { dimstyle }.Concat(Table<DimStyleTable>(DimStyleTableId).Where(i => i != dimstyle)).ToArray());
+    public void SetDimstyleData(DimStyleTableRecord style) { }
+    public new void Dispose() { base.Dispose(); }
+    #endregion
+  }
+
+  /// <summary>The host's services: the working database, file search and the user-break test.</summary>
+  public class HostApplicationServices
+  {
+    private static Database working;
+    public static Database WorkingDatabase
+    {
+      get => working ?? (working = new Database(true, false));
+      set => working = value;
+    }
+    public static HostApplicationServices Current { get; } = new HostApplicationServices();
+    public bool UserBreak() => false;
+    public string FindFile(string fileName, Database database, FindFileHint hint)
+    {
+      if (File.Exists(fileName)) return Path.GetFullPath(fileName);
+      var beside = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.GetFileName(fileName));
+      if (File.Exists(beside)) return beside;
+      throw new Runtime.Exception(ErrorStatus.FileNotFound, fileName);
+    }
+  }
+
+  public class IdPair
+  {
+    public IdPair(ObjectId key, ObjectId value, bool isCloned, bool isPrimary, bool isOwnerXlated)
+    { Key = key; Value = value; IsCloned = isCloned; IsPrimary = isPrimary; IsOwnerXlated = isOwnerXlated; }
+    public ObjectId Key { get; }
+    public ObjectId Value { get; }
+    public bool IsCloned { get; }
+    public bool IsPrimary { get; }
+    public bool IsOwnerXlated { get; }
+  }
+
+  public class IdMapping : RXObject, IEnumerable<IdPair>
+  {
+    private readonly List<IdPair> pairs = new List<IdPair>();
+    public void Add(IdPair pair) { pairs.RemoveAll(p => p.Key == pair.Key); pairs.Add(pair); }
+    public IdPair this[ObjectId key] => pairs.FirstOrDefault(p => p.Key == key) ?? throw new Runtime.Exception(ErrorStatus.KeyNotFound);
+    public bool Contains(ObjectId key) => pairs.Any(p => p.Key == key);
+    public IdPair Lookup(ObjectId key) => this[key];
+    public IEnumerator<IdPair> GetEnumerator() => pairs.GetEnumerator();
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => pairs.GetEnumerator();
+  }
+}
