@@ -19,7 +19,7 @@ using Realtime.Common.Forms;
 
 namespace Realtime.Revit.Toolkit
 {
-    public class CommandExecute
+    public partial class CommandExecute
     {
         /// <summary>
         /// Dialog-based commands leave all work to the form. They report Succeeded whatever the
@@ -45,7 +45,7 @@ namespace Realtime.Revit.Toolkit
 
         public static Result ParameterPushExecute(UIApplication uiapp)
         {
-            using (ParameterPushOptionForm myForm = new ParameterPushOptionForm(uiapp))
+            using (PurgeViewsOptionForm myForm = new PurgeViewsOptionForm(uiapp))
             {
                 myForm.ShowDialog();
             }
@@ -1139,7 +1139,7 @@ namespace Realtime.Revit.Toolkit
                 List<string> _RVTLinks = LinkTools.GetLinksList(_FilePath);
                 foreach (var _strFileName in _RVTLinks)
                 {
-                    if (FileTools.IsFolderPersonal(_strFileName))
+                    if (FileTools.IsFolderPersonal(_strFileName, false))
                     {
                         MessageBox.Show("At least one Link is from a USER folder (My Desktop, My Documents, etc):" + Environment.NewLine + _strFileName +
                                         Environment.NewLine + Environment.NewLine + "This is NOT recommended and may be in error, please confirm.", "Error");
@@ -1238,7 +1238,7 @@ namespace Realtime.Revit.Toolkit
                             // is reported once after the parameters are written.
                             if (!_blnAnyPersonalFolders)
                             {
-                                _blnAnyPersonalFolders = FileTools.IsFolderPersonal(_strFileName);
+                                _blnAnyPersonalFolders = FileTools.IsFolderPersonal(_strFileName, false);
                                 if (_blnAnyPersonalFolders)
                                 {
                                     _strToken = "At least one Link is from a USER folder (My Desktop, My Documents, etc):" + Environment.NewLine + _strFileName +
@@ -1364,7 +1364,7 @@ namespace Realtime.Revit.Toolkit
                             }
                             if (!_blnAnyPersonalFolders)
                             {
-                                _blnAnyPersonalFolders = FileTools.IsFolderPersonal(_strFileName);
+                                _blnAnyPersonalFolders = FileTools.IsFolderPersonal(_strFileName, false);
                                 if (_blnAnyPersonalFolders)
                                 {
                                     _strToken = "At least one Link is from a USER folder (My Desktop, My Documents, etc):" + Environment.NewLine + _strFileName +

@@ -10,7 +10,7 @@ using Realtime.Common.Toolkit;
 using Realtime.Common.Resources;
 using Realtime.Common.Forms;
 using System.IO;
-using static Realtime.Common.Resources.Enums;
+using Realtime.Common.Resources.Enums;
 using Realtime.Revit.Toolkit.Properties;
 
 namespace Realtime.Revit.Toolkit

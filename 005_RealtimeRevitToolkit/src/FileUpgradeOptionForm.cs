@@ -277,7 +277,7 @@ namespace Realtime.Revit.Toolkit
                 {
                     // The CSV is written only here, after all files are done, so an exception
                     // before this point leaves no log.
-                    _ = FileTools.WriteTextFile(m_strLogFileNameFull, true, lstrResults);
+                    FileTools.WriteTextFile(m_strLogFileNameFull, true, lstrResults);
                     cmdLogFileOpen.Visible = true;
                 }
 

@@ -238,7 +238,7 @@ namespace Realtime.Revit.Toolkit
             if (CheckRVTFile(strRVTFileName, true, ref strCSVFixMessage))
             {
                 SettingsTools.SettingsSaveRVT(strRVTFileName);                
-                SettingsTools.PropertiesSetHTML(strRVTFileName, blnDisplayDebugMessages);
+                SettingsTools.PropertiesSetRVT(strRVTFileName, blnDisplayDebugMessages);
 
                 if (pblnShowSaveMsg)
                 {

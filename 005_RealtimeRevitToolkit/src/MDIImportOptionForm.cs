@@ -146,7 +146,7 @@ namespace Realtime.Revit.Toolkit
                 }
 
                 string lstrMsg = String.Empty;
-                string lstrRVTTitleBlockName = MDIImportOptionProps.RVTTitleBlockName;
+                string lstrRVTTitleBlockName = MDIImportOptionsProps.RVTTitleBlockName;
 
                 // The title block name saved in MDIImportOptionProps is preselected when it is in
                 // the list.

@@ -133,7 +133,7 @@ namespace Realtime.Revit.Toolkit
             // choices used for this run.
             SaveClick(pblnShowSaveMsg: false);
 
-            ProcessClick(m_doc, CommandAction.Pin, chkLogResults.Checked);
+            ProcessClick(m_doc, CommandAction.Lock, chkLogResults.Checked);
         }
 
         private void cmdUnPin_Click(object sender, EventArgs e)
@@ -169,7 +169,7 @@ namespace Realtime.Revit.Toolkit
 
             SaveClick(pblnShowSaveMsg: false);
 
-            ProcessClick(m_doc, CommandAction.Display, chkLogResults.Checked);
+            ProcessClick(m_doc, CommandAction.Pin, chkLogResults.Checked);
 
             // Display closes the dialog afterwards, while Pin and UnPin leave it open for further
             // runs.
@@ -242,7 +242,7 @@ namespace Realtime.Revit.Toolkit
                     {
                         // Overwrites the same file each run, so only the latest Pin or UnPin
                         // result is kept; the open-log button appears only after a write.
-                        FileTools.WriteTextFile(m_strLogFileNameFull, pblnOverwrite: true, lstrProcessingLogText);
+                        FileTools.WriteTextFile(m_strLogFileNameFull, blnAppend: false, lstrProcessingLogText);
                         cmdLogFileOpen.Visible = true;
                     }
 
@@ -285,7 +285,7 @@ namespace Realtime.Revit.Toolkit
 
             if (this.chkSectionLines.CheckState == CheckState.Checked)
             {
-                pReturnElementCategories.Add(Resources.Enums.ElementCategory.SectionLines);
+                pReturnElementCategories.Add(Resources.Enums.ElementCategory.Sections);
             }
 
             if (this.chkViewsOnSheets.CheckState == CheckState.Checked)

@@ -116,9 +116,9 @@ namespace Realtime.Revit.Toolkit
                 // Uses the same file name as SaveClick (Revit, version year, form name). The two
                 // must stay in step, or saved settings will not be found.
                 string strFormSerialiseName = FileTools.GetWinFormStateFileNameFull(
-                    App: "Revit",
-                    ProductYear: ApplicationInfo.GetVersionYear(),
-                    FormName: strFormName);
+                    "Revit",
+                    ApplicationInfo.GetVersionYear(),
+                    strFormName);
 
                 // On a first run there is no state file yet, so the designer defaults stand.
                 if (System.IO.File.Exists(strFormSerialiseName))
@@ -435,9 +435,9 @@ namespace Realtime.Revit.Toolkit
 
             string strFormName = this.Name;
             string strFormSerialiseName = FileTools.GetWinFormStateFileNameFull(
-                App: "Revit",
-                ProductYear: ApplicationInfo.GetVersionYear(),
-                FormName: strFormName);
+                "Revit",
+                ApplicationInfo.GetVersionYear(),
+                strFormName);
 
             if (chkDisplayDebugMessages.Checked)
             {

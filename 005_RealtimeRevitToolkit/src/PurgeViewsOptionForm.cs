@@ -537,7 +537,7 @@ namespace Realtime.Revit.Toolkit
                 DateTime startTime = System.DateTime.Now;
 
                 string strMessage = string.Empty;
-                string strLogFile = string.Empty;
+                string strLogFile = UserLogTools.GetLogFileNameFull(pDoc, pblnLogResults, "ParameterPush", "_", ".csv");
                 string strProjectInfo = "RevitPathName=" + pDoc.PathName;
                 int intObjectsProcessed = 0;
 

@@ -2,6 +2,7 @@ using System;
 using Autodesk.Revit.UI;
 using Realtime.Common.Resources.Enums;
 using VChekalin.Revit.Ribbon;
+using static Realtime.Revit.Toolkit.CommandExecute;
 
 namespace Realtime.Revit.Toolkit
 {

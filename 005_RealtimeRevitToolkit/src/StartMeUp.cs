@@ -14,7 +14,7 @@ using Autodesk.Revit.ApplicationServices;
 using Realtime.Common.Resources;
 using Realtime.Common.Resources.Enums;
 using Realtime.Common.Toolkit;
-using Realtime.Common.Toolkit.IniTools;
+using static Realtime.Common.Toolkit.IniTools;
 using Realtime.Common.Toolkit.Win32;
 using Realtime.Common.Forms;
 using Realtime.OpenXML.Toolkit;

@@ -13,7 +13,7 @@ using Autodesk.AutoCAD.Runtime;
 namespace AcadHost
 {
   /// <summary>
-  /// AcadHost.exe [--plugin PATH] COMMAND [answers...]
+  /// AcadHost.exe [--plugin PATH | PATH.dll | default] COMMAND [answers...]
   /// Answers are queued for the command's prompts: numbers as double, "x,y[,z]" as Point3d, anything else as text.
   /// </summary>
   internal static class Program
@@ -24,9 +24,11 @@ namespace AcadHost
       var plugin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Realtime.AutoCAD.Toolkit.dll");
       var at = list.FindIndex(a => a == "--plugin");
       if (at >= 0 && at + 1 < list.Count) { plugin = list[at + 1]; list.RemoveRange(at, 2); }
+      else if (list.Count > 0 && list[0].EndsWith(".dll", StringComparison.OrdinalIgnoreCase)) { plugin = list[0]; list.RemoveAt(0); }
+      else if (list.Count > 0 && list[0] == "default") list.RemoveAt(0);
       if (list.Count == 0)
       {
-        Console.WriteLine("usage: AcadHost.exe [--plugin PATH] COMMAND [answers...]");
+        Console.WriteLine("usage: AcadHost.exe [--plugin PATH | PATH.dll | default] COMMAND [answers...]");
         return 1;
       }
       var applications = new List<IExtensionApplication>();

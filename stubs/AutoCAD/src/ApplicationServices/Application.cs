@@ -11,7 +11,6 @@ using Autodesk.AutoCAD.Geometry;
 
 namespace Autodesk.AutoCAD.ApplicationServices
 {
-  public enum DocumentLockMode { NotLocked = 0, AutoWrite = 1, NotLocked2 = 2, Write = 4, ProtectedAutoWrite = 20, Read = 32, ExclusiveWrite = 64 }
 
   public sealed class DocumentLock : IDisposable
   {
@@ -22,20 +21,21 @@ namespace Autodesk.AutoCAD.ApplicationServices
   /// <summary>An open drawing: its database, editor and name.</summary>
   public sealed class Document
   {
+    private readonly string name;
     internal Document(Database database, string name)
     {
       Database = database;
-      Name = name;
+      this.name = name;
       Editor = new Editor(this);
     }
     public Database Database { get; }
     public Editor Editor { get; }
-    public string Name { get; internal set; }
+    /// <summary>The drawing's file once it has one, else its "DrawingN.dwg" name.</summary>
+    public string Name => string.IsNullOrEmpty(Database.Filename) ? name : Database.Filename;
     public DatabaseServices.TransactionManager TransactionManager => Database.TransactionManager;
     public bool IsReadOnly { get; internal set; }
     public bool IsActive => Application.DocumentManager.MdiActiveDocument == this;
     public DocumentLock LockDocument() => new DocumentLock();
-    public DocumentLock LockDocument(DocumentLockMode lockMode, string globalCommandName, string localCommandName, bool promptIfFails) => new DocumentLock();
     /// <summary>Queues a command string; the stand-in only echoes it.</summary>
     public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand) =>
       Console.WriteLine("Command: " + command.TrimEnd('\n', ' '));
@@ -47,13 +47,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
     public static System.Drawing.Bitmap CapturePreviewImage(this Document document, uint width, uint height) => new System.Drawing.Bitmap((int)width, (int)height);
   }
 
-  public class DocumentCollectionEventArgs : EventArgs
-  {
-    internal DocumentCollectionEventArgs(Document document) { Document = document; }
-    public Document Document { get; }
-  }
 
-  public delegate void DocumentCollectionEventHandler(object sender, DocumentCollectionEventArgs e);
 
   /// <summary>The open drawings; one of them is active.</summary>
   public sealed class DocumentCollection : IEnumerable
@@ -70,19 +64,15 @@ namespace Autodesk.AutoCAD.ApplicationServices
         if (value != null && !documents.Contains(value)) documents.Add(value);
         active = value;
         if (value != null) HostApplicationServices.WorkingDatabase = value.Database;
-        DocumentActivated?.Invoke(this, new DocumentCollectionEventArgs(value));
       }
     }
     public int Count => documents.Count;
-    public event DocumentCollectionEventHandler DocumentActivated;
-    public event DocumentCollectionEventHandler DocumentCreated;
     public Document GetDocument(Database database) => documents.FirstOrDefault(d => d.Database == database);
     /// <summary>A new drawing (the template is only named, not read), made active.</summary>
     public Document Add(string templateFileName)
     {
       var doc = new Document(new Database(true, false), "Drawing" + (++untitled) + ".dwg");
       documents.Add(doc);
-      DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs(doc));
       MdiActiveDocument = doc;
       return doc;
     }
@@ -94,7 +84,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
       db.ReadDwgFile(fileName, FileOpenMode.OpenForReadAndAllShare, false, password);
       var doc = new Document(db, Path.GetFullPath(fileName)) { IsReadOnly = forReadOnly };
       documents.Add(doc);
-      DocumentCreated?.Invoke(this, new DocumentCollectionEventArgs(doc));
       MdiActiveDocument = doc;
       return doc;
     }
@@ -122,7 +111,6 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
     private static readonly DocumentCollection documents = new DocumentCollection();
     public static DocumentCollection DocumentManager => documents;
     public static Version Version => new Version(24, 3);
-    public static event EventHandler<SystemVariableChangedEventArgs> SystemVariableChanged;
 
     private static Database Db => documents.MdiActiveDocument?.Database ?? HostApplicationServices.WorkingDatabase;
     private static string DocName => documents.MdiActiveDocument?.Name ?? "Drawing1.dwg";
@@ -202,7 +190,6 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
             ? Convert.ChangeType(value, old.GetType(), CultureInfo.InvariantCulture) : value;
           break;
       }
-      SystemVariableChanged?.Invoke(null, new SystemVariableChangedEventArgs(name, true));
       Windows.Data.SystemVariable.Changed(name);
     }
 
@@ -210,12 +197,6 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
     public static void UpdateScreen() { }
   }
 
-  public class SystemVariableChangedEventArgs : EventArgs
-  {
-    public SystemVariableChangedEventArgs(string name, bool changed) { Name = name; Changed = changed; }
-    public string Name { get; }
-    public bool Changed { get; }
-  }
 }
 
 namespace Autodesk.AutoCAD.ApplicationServices

@@ -93,7 +93,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         if (e is AttributeDefinition ad && !ad.Constant) continue;
         var copy = (Entity)e.Clone();
         copy.Transform(m);
-        if (copy.Layer == "0") copy.Layer = Layer;
         list.Add(copy);
       }
       return list;

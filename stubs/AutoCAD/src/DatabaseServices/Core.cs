@@ -133,6 +133,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
       Erased?.Invoke(this, new ObjectErasedEventArgs(this, erasing));
       Database?.OnErased(this, erasing);
     }
+    /// <summary>Leaves the ids of an object taken out of its database (an aborted addition) erased.</summary>
+    internal void MarkRemoved() => IsErased = true;
     public void UpgradeOpen() { OpenedFor = OpenMode.ForWrite; }
     public void DowngradeOpen() { OpenedFor = OpenMode.ForRead; }
     public void Close() { }
@@ -244,13 +246,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
       if (!add) added.Remove(obj); else if (!added.Contains(obj)) added.Add(obj);
     }
     internal void Track(DBObject obj) { if (!added.Contains(obj)) added.Add(obj); }
-    public virtual void Commit()
+    public void Commit()
     {
       foreach (var o in added) o.IsNewObject = false;
       added.Clear();
       End();
     }
-    public virtual void Abort()
+    public void Abort()
     {
       foreach (var o in added) o.Database?.Remove(o);
       added.Clear();
@@ -267,11 +269,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
       if (!done) Abort();
       base.Dispose();
     }
-  }
-
-  public class OpenCloseTransaction : Transaction
-  {
-    internal OpenCloseTransaction(TransactionManager manager) : base(manager) { }
   }
 
   public class TransactionManager : RXObject

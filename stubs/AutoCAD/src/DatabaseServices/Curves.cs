@@ -33,8 +33,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public override double Area => Math.PI * Radius * Radius;
     public double Thickness { get; set; }
     public override bool Closed { get => true; set { } }
-    public override double GetDistanceAtParameter(double param) => param * Radius;
-    public override double GetParameterAtDistance(double dist) => Radius == 0 ? 0 : dist / Radius;
     internal override List<Point3d> Samples() => ArcSamples(Center, Radius, 0, 2 * Math.PI);
     internal override IEnumerable<Point3d> ExtentPoints() => new[] { Center + new Vector3d(-Radius, -Radius, 0), Center + new Vector3d(Radius, Radius, 0) };
     internal override void Transform(Matrix3d m)
@@ -69,8 +67,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public override Point3d StartPoint { get => Center + new Vector3d(Radius * Math.Cos(StartAngle), Radius * Math.Sin(StartAngle), 0); set { } }
     public override Point3d EndPoint { get => Center + new Vector3d(Radius * Math.Cos(EndAngle), Radius * Math.Sin(EndAngle), 0); set { } }
     public override bool Closed { get => false; set { } }
-    public override double GetDistanceAtParameter(double param) => (param - StartAngle) * Radius;
-    public override double GetParameterAtDistance(double dist) => StartAngle + (Radius == 0 ? 0 : dist / Radius);
     internal override List<Point3d> Samples() => Circle.ArcSamples(Center, Radius, StartAngle, StartAngle + TotalAngle);
     internal override void Transform(Matrix3d m)
     {
@@ -120,7 +116,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
   }
 
 
-  /// <summary>A lightweight polyline: 2D vertices with bulges at an elevation; parameter = vertex index.</summary>
+  /// <summary>A lightweight polyline: 2D vertices with bulges at an elevation.</summary>
   public class Polyline : Curve
   {
     private class Vertex { public Point2d Point; public double Bulge, StartWidth, EndWidth; }
@@ -184,24 +180,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         for (int i = 0; i < s.Count; i++) { var p = s[i]; var q = s[(i + 1) % s.Count]; a += p.X * q.Y - q.X * p.Y; }
         return Math.Abs(a) / 2;
       }
-    }
-    public override double GetDistanceAtParameter(double param)
-    {
-      double d = 0;
-      int whole = (int)Math.Floor(param);
-      for (int i = 0; i < Math.Min(whole, SegmentCount); i++) d += SegLen(i);
-      if (whole < SegmentCount) d += SegLen(whole) * (param - whole);
-      return d;
-    }
-    public override double GetParameterAtDistance(double dist)
-    {
-      for (int i = 0; i < SegmentCount; i++)
-      {
-        var l = SegLen(i);
-        if (dist <= l) return i + (l == 0 ? 0 : dist / l);
-        dist -= l;
-      }
-      return SegmentCount;
     }
     private double SegLen(int i) { var s = SegmentSamples(i); double l = 0; for (int k = 0; k + 1 < s.Count; k++) l += s[k].DistanceTo(s[k + 1]); return l; }
     internal override void Transform(Matrix3d m)

@@ -104,8 +104,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
       if (obj.OwnerId.Target is BlockTableRecord btr) btr.Entities.Remove(obj.ObjectId);
       else if (obj.OwnerId.Target is SymbolTable st) st.Records.Remove(obj.ObjectId);
       else if (obj.OwnerId.Target is DBDictionary d) d.RemoveId(obj.ObjectId);
-      obj.Database = null;
-      obj.ObjectId = ObjectId.Null;
+      obj.MarkRemoved();
     }
     internal void OnErased(DBObject obj, bool erased) => ObjectErased?.Invoke(this, new ObjectErasedEventArgs(obj, erased));
     internal IEnumerable<DBObject> AllObjects => objects.Values;
@@ -195,7 +194,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
       Filename = fileName;
       LastSavedAsVersion = version;
     }
-    public void SaveAs(string fileName, DwgVersion version, SecurityParameters security) => SaveAs(fileName, false, version, security);
     public void ReadDwgFile(string fileName, FileOpenMode mode, bool allowCPConversion, string password) => ReadFile(fileName);
     public void ReadDwgFile(string fileName, FileShare share, bool allowCPConversion, string password) => ReadFile(fileName);
     private void ReadFile(string fileName)
@@ -225,113 +223,138 @@ namespace Autodesk.AutoCAD.DatabaseServices
     #endregion
 
     #region cloning
+    /// <summary>A copy of the whole drawing: tables, blocks, model space and the paper layouts.</summary>
     public Database Wblock()
     {
       var target = new Database(true, true);
-      CloneInto(target, ModelSpace.Cast<ObjectId>().ToList(), target.ModelSpace.ObjectId, new IdMapping(), DuplicateRecordCloning.Ignore);
+      foreach (var tableId in new[] { LayerTableId, LinetypeTableId, TextStyleTableId, DimStyleTableId, RegAppTableId, UcsTableId, ViewTableId })
+        foreach (ObjectId id in Table<SymbolTable>(tableId)) target.ImportRecord(id);
+      foreach (ObjectId id in Table<BlockTable>(BlockTableId))
+        if (!((BlockTableRecord)id.Target).IsLayout) target.ImportRecord(id);
+      foreach (ObjectId id in ModelSpace) target.AppendCopy(target.ModelSpace, (Entity)id.Target, null);
+      var manager = LayoutManager.For(target);
+      var paper = Table<DBDictionary>(LayoutDictionaryId).Entries.Select(e => (Layout)e.Value.Target).Where(l => !l.ModelType).OrderBy(l => l.TabOrder).ToList();
+      for (int i = 0; i < paper.Count; i++)
+      {
+        if (i == 0) manager.RenameLayout("Layout1", paper[i].LayoutName); else manager.CreateLayout(paper[i].LayoutName);
+        var copy = (Layout)manager.GetLayoutId(paper[i].LayoutName).Target;
+        copy.CopyFrom(paper[i]);
+        var btr = (BlockTableRecord)copy.BlockTableRecordId.Target;
+        foreach (ObjectId id in (BlockTableRecord)paper[i].BlockTableRecordId.Target) target.AppendCopy(btr, (Entity)id.Target, null);
+      }
+      target.clayer = target.ImportRecord(clayer);
       return target;
     }
+    /// <summary>A new drawing whose model space holds copies of a block's entities.</summary>
     public Database Wblock(ObjectId blockId)
     {
       var target = new Database(true, true);
-      var btr = (BlockTableRecord)blockId.Target;
-      CloneInto(target, btr.Cast<ObjectId>().ToList(), target.ModelSpace.ObjectId, new IdMapping(), DuplicateRecordCloning.Ignore);
+      foreach (ObjectId id in (BlockTableRecord)blockId.Target) target.AppendCopy(target.ModelSpace, (Entity)id.Target, null);
       return target;
     }
-    public Database Wblock(ObjectIdCollection ids, Point3d basePoint)
+    public void Wblock(Database target, ObjectIdCollection ids, Point3d basePoint, DuplicateRecordCloning cloning)
     {
-      var target = new Database(true, true);
-      CloneInto(target, ids.ToList(), target.ModelSpace.ObjectId, new IdMapping(), DuplicateRecordCloning.Ignore);
-      return target;
+      foreach (var id in ids) if (id.Target is Entity e) target.AppendCopy(target.ModelSpace, e, null);
     }
-    public void Wblock(Database target, ObjectIdCollection ids, Point3d basePoint, DuplicateRecordCloning cloning) =>
-      CloneInto(target, ids.ToList(), target.ModelSpace.ObjectId, new IdMapping(), cloning);
     public void WblockCloneObjects(ObjectIdCollection ids, ObjectId ownerId, IdMapping mapping, DuplicateRecordCloning cloning, bool deferTranslation) =>
-      ownerId.Database.CloneInto(ownerId.Database, ids.ToList(), ownerId, mapping, cloning);
+      ownerId.Database.CloneInto(ids, ownerId, mapping, cloning);
     public void DeepCloneObjects(ObjectIdCollection ids, ObjectId ownerId, IdMapping mapping, bool deferTranslation) =>
-      CloneInto(this, ids.ToList(), ownerId, mapping, DuplicateRecordCloning.Ignore);
+      CloneInto(ids, ownerId, mapping, DuplicateRecordCloning.Ignore);
+    /// <summary>Defines a block of this drawing from the model space of another.</summary>
     public ObjectId Insert(string blockName, Database source, bool preserveSourceDatabase)
     {
       var btr = new BlockTableRecord { Name = blockName };
       var id = Table<BlockTable>(BlockTableId).Add(btr);
-      CloneInto(this, source.ModelSpace.Cast<ObjectId>().ToList(), id, new IdMapping(), DuplicateRecordCloning.Ignore);
+      foreach (ObjectId e in source.ModelSpace) AppendCopy(btr, (Entity)e.Target, null);
       return id;
     }
-    public void Insert(Matrix3d transform, Database source, bool preserveSourceDatabase)
-    {
-      var ids = new List<ObjectId>();
-      CloneInto(this, source.ModelSpace.Cast<ObjectId>().ToList(), ModelSpace.ObjectId, new IdMapping(), DuplicateRecordCloning.Ignore);
-    }
-    /// <summary>Copies the objects named by ids into the owner (block, table or dictionary) of target.</summary>
-    private void CloneInto(Database target, List<ObjectId> ids, ObjectId ownerId, IdMapping mapping, DuplicateRecordCloning cloning)
+    /// <summary>Copies the objects into an owner of this drawing (a block, a symbol table or a dictionary).</summary>
+    private void CloneInto(IEnumerable<ObjectId> ids, ObjectId ownerId, IdMapping mapping, DuplicateRecordCloning cloning)
     {
       var owner = ownerId.Target;
       foreach (var id in ids)
       {
         var src = id.Target;
-        if (src == null) continue;
         if (owner is SymbolTable table && src is SymbolTableRecord rec)
         {
-          if (table.Has(rec.Name))
+          if (table.Has(rec.Name) && cloning == DuplicateRecordCloning.Replace)
           {
-            var existing = table[rec.Name];
-            if (cloning == DuplicateRecordCloning.Ignore || cloning == DuplicateRecordCloning.NotApplicable)
-            { mapping.Add(new IdPair(id, existing, false, true, true)); continue; }
-            if (cloning == DuplicateRecordCloning.Replace)
+            var old = (SymbolTableRecord)table[rec.Name].Target;
+            old.CopyPropertiesFrom(rec);
+            if (old is BlockTableRecord oldBtr && rec is BlockTableRecord srcBtr)
             {
-              var old = (SymbolTableRecord)existing.Target;
-              old.CopyPropertiesFrom(rec);
-              if (old is BlockTableRecord oldBtr && rec is BlockTableRecord srcBtr)
-              {
-                foreach (var e in oldBtr.Entities.ToList()) e.Target.Erase();
-                target.CopyEntities(srcBtr, oldBtr, mapping);
-              }
-              mapping.Add(new IdPair(id, existing, true, true, true));
-              continue;
+              foreach (var e in oldBtr.Entities.ToList()) e.Target.Erase();
+              foreach (ObjectId e in srcBtr) AppendCopy(oldBtr, (Entity)e.Target, mapping);
             }
+            mapping.Add(new IdPair(id, old.ObjectId, true, true, true));
           }
-          var copy = (SymbolTableRecord)rec.Clone();
-          if (table.Has(copy.Name)) copy.Name = "$0$" + copy.Name;
-          if (copy is BlockTableRecord cb) cb.Entities.Clear();
-          var newId = table.Add(copy);
-          if (rec is BlockTableRecord sb) target.CopyEntities(sb, (BlockTableRecord)copy, mapping);
-          mapping.Add(new IdPair(id, newId, true, true, true));
+          else if (table.Has(rec.Name) && cloning != DuplicateRecordCloning.MangleName)
+            mapping.Add(new IdPair(id, table[rec.Name], false, true, true));
+          else
+            mapping.Add(new IdPair(id, ImportRecord(id, table.Has(rec.Name) ? "$0$" + rec.Name : rec.Name), true, true, true));
         }
         else if (owner is BlockTableRecord btr && src is Entity ent)
-        {
-          var copy = (Entity)ent.Clone();
-          copy.Database = null;
-          target.EnsureLayer(copy.Layer, ent.Database);
-          mapping.Add(new IdPair(id, btr.AppendEntity(copy), true, true, true));
-        }
-        else if (owner is DBDictionary dict)
+          AppendCopy(btr, ent, mapping);
+        else if (owner is DBDictionary dict && src != null)
         {
           var name = src.OwnerId.Target is DBDictionary sd ? sd.NameAt(id) : "*A" + id.Handle;
-          var copy = (DBObject)src.Clone();
-          if (dict.Contains(name) && cloning == DuplicateRecordCloning.Ignore)
-          { mapping.Add(new IdPair(id, dict.GetAt(name), false, true, true)); continue; }
-          mapping.Add(new IdPair(id, dict.SetAt(name, copy), true, true, true));
+          if (dict.Contains(name) && cloning != DuplicateRecordCloning.Replace)
+            mapping.Add(new IdPair(id, dict.GetAt(name), false, true, true));
+          else
+            mapping.Add(new IdPair(id, dict.SetAt(name, (DBObject)src.Clone()), true, true, true));
         }
       }
     }
-    private void CopyEntities(BlockTableRecord source, BlockTableRecord target, IdMapping mapping)
+    /// <summary>
+    /// Appends a copy of an entity to a block of this drawing. From another drawing its layer,
+    /// text style and block definition come along by name; a block reference's attributes are copied.
+    /// </summary>
+    internal ObjectId AppendCopy(BlockTableRecord owner, Entity source, IdMapping mapping)
     {
-      foreach (var eid in source.Entities.ToList())
+      var copy = (Entity)source.Clone();
+      var from = source.Database;
+      if (from != null && from != this)
       {
-        var e = (Entity)((Entity)eid.Target).Clone();
-        EnsureLayer(e.Layer, source.Database);
-        mapping.Add(new IdPair(eid, target.AppendEntity(e), true, false, true));
+        EnsureLayer(source.Layer, from);
+        if (copy is BlockReference br) br.BlockTableRecord = ImportRecord(br.BlockTableRecord);
+        if (copy is DBText t) t.TextStyleId = ImportRecord(t.TextStyleId);
+        if (copy is MText m) m.TextStyleId = ImportRecord(m.TextStyleId);
       }
+      var id = owner.AppendEntity(copy);
+      mapping?.Add(new IdPair(source.ObjectId, id, true, true, true));
+      if (source is BlockReference sbr)
+        foreach (ObjectId a in sbr.AttributeCollection)
+        {
+          var att = (AttributeReference)((Entity)a.Target).Clone();
+          if (from != this) att.TextStyleId = ImportRecord(att.TextStyleId);
+          ((BlockReference)copy).AttributeCollection.AppendAttribute(att);
+        }
+      return id;
+    }
+    /// <summary>The record of this drawing with the same name as a record of another drawing, copied in when missing.</summary>
+    internal ObjectId ImportRecord(ObjectId sourceId, string name = null)
+    {
+      if (!(sourceId.Target is SymbolTableRecord rec) || rec.Database == this || rec.Database == null) return sourceId;
+      var table = (SymbolTable)(rec is LayerTableRecord ? LayerTableId : rec is LinetypeTableRecord ? LinetypeTableId : rec is TextStyleTableRecord ? TextStyleTableId
+        : rec is DimStyleTableRecord ? DimStyleTableId : rec is RegAppTableRecord ? RegAppTableId : rec is UcsTableRecord ? UcsTableId
+        : rec is ViewTableRecord ? ViewTableId : rec is BlockTableRecord ? BlockTableId : ViewportTableId).Target;
+      name = name ?? rec.Name;
+      if (table.Has(name)) return table[name];
+      var copy = (SymbolTableRecord)rec.Clone();
+      copy.Name = name;
+      if (copy is LayerTableRecord l) l.LinetypeObjectId = ImportRecord(((LayerTableRecord)rec).LinetypeObjectId);
+      var id = table.Add(copy);
+      if (rec is BlockTableRecord srcBtr)
+        foreach (ObjectId e in srcBtr) AppendCopy((BlockTableRecord)copy, (Entity)e.Target, null);
+      return id;
     }
     internal void EnsureLayer(string name, Database from)
     {
       var lt = Table<LayerTable>(LayerTableId);
       if (string.IsNullOrEmpty(name) || lt.Has(name)) return;
-      var src = from != null && from != this && from.Table<LayerTable>(from.LayerTableId).Has(name)
-        ? (LayerTableRecord)((LayerTableRecord)from.Table<LayerTable>(from.LayerTableId)[name].Target).Clone()
-        : new LayerTableRecord { Name = name };
-      src.LinetypeObjectId = ContinuousLinetype;
-      lt.Add(src);
+      var src = from?.Table<LayerTable>(from.LayerTableId);
+      if (src != null && from != this && src.Has(name)) ImportRecord(src[name]);
+      else lt.Add(new LayerTableRecord { Name = name });
     }
     #endregion
 

@@ -56,8 +56,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
     public int TabOrder { get; set; }
     public ObjectId BlockTableRecordId { get; internal set; }
-    public Point2d Limits_Max { get; set; } = new Point2d(420, 297);
-    public Point2d Limits => Limits_Max;
     public Extents3d Extents { get; set; }
     public bool Annotative { get; set; }
     internal void AttachTo(BlockTableRecord btr)
@@ -95,7 +93,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     private IEnumerable<Layout> Layouts => Dict.Entries.Select(e => (Layout)e.Value.Target);
     private Layout Find(string name) => Layouts.FirstOrDefault(l => string.Equals(l.LayoutName, name, StringComparison.OrdinalIgnoreCase));
     private Layout Get(string name) => Find(name) ?? throw new Runtime.Exception(ErrorStatus.KeyNotFound, name);
-    public event EventHandler LayoutSwitched;
 
     public string CurrentLayout
     {
@@ -105,7 +102,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         var l = Get(value);
         Db.CurrentLayoutId = l.ObjectId;
         if (!l.ModelType) l.Initialize();
-        LayoutSwitched?.Invoke(this, EventArgs.Empty);
       }
     }
     public int LayoutCount => Dict.Count;
@@ -165,7 +161,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
       copy.CopyFrom(src);
       var srcBtr = (BlockTableRecord)src.BlockTableRecordId.Target;
       var dstBtr = (BlockTableRecord)copy.BlockTableRecordId.Target;
-      foreach (ObjectId e in srcBtr) dstBtr.AppendEntity((Entity)((Entity)e.Target).Clone());
+      foreach (ObjectId e in srcBtr) Db.AppendCopy(dstBtr, (Entity)e.Target, null);
     }
     public void CloneLayout(Layout layout, string newName, int tabOrder)
     {

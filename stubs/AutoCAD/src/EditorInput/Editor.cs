@@ -296,17 +296,10 @@ namespace Autodesk.AutoCAD.EditorInput
     {
       if (polygon == null || polygon.Count == 0) return new PromptSelectionResult(PromptStatus.Error, null);
       var box = Extents3d.Of(polygon);
-      return Selected(Entities(true).Where(e => e.TryGetExtents(out var x) && Overlap(x, box, false)).Select(e => e.ObjectId), filter, SelectionMethod.Crossing);
+      return Selected(Entities(true).Where(e => e.TryGetExtents(out var x) && Overlap(x, box)).Select(e => e.ObjectId), filter, SelectionMethod.Crossing);
     }
-    public PromptSelectionResult SelectWindowPolygon(Point3dCollection polygon) => SelectWindowPolygon(polygon, null);
-    public PromptSelectionResult SelectWindowPolygon(Point3dCollection polygon, SelectionFilter filter)
-    {
-      var box = Extents3d.Of(polygon);
-      return Selected(Entities(true).Where(e => e.TryGetExtents(out var x) && Overlap(x, box, true)).Select(e => e.ObjectId), filter, SelectionMethod.Window);
-    }
-    private static bool Overlap(Extents3d e, Extents3d box, bool inside) => inside
-      ? e.MinPoint.X >= box.MinPoint.X && e.MinPoint.Y >= box.MinPoint.Y && e.MaxPoint.X <= box.MaxPoint.X && e.MaxPoint.Y <= box.MaxPoint.Y
-      : e.MinPoint.X <= box.MaxPoint.X && e.MaxPoint.X >= box.MinPoint.X && e.MinPoint.Y <= box.MaxPoint.Y && e.MaxPoint.Y >= box.MinPoint.Y;
+    private static bool Overlap(Extents3d e, Extents3d box) =>
+      e.MinPoint.X <= box.MaxPoint.X && e.MaxPoint.X >= box.MinPoint.X && e.MinPoint.Y <= box.MaxPoint.Y && e.MaxPoint.Y >= box.MinPoint.Y;
     /// <summary>Copies of the closed curves of the current space around the point, smallest first.</summary>
     public DBObjectCollection TraceBoundary(Point3d seedPoint, bool detectIslands)
     {

@@ -121,12 +121,6 @@ namespace Autodesk.AutoCAD.EditorInput
     public bool UseDashedLine { get; set; }
   }
 
-  public class PromptAngleOptions : PromptDoubleOptions
-  {
-    public PromptAngleOptions(string message) : base(message) { }
-    public Point3d BasePoint { get; set; }
-    public bool UseBasePoint { get; set; }
-  }
 
   public class PromptPointOptions : PromptOptions
   {
@@ -139,10 +133,6 @@ namespace Autodesk.AutoCAD.EditorInput
     public bool UseDashedLine { get; set; }
   }
 
-  public class PromptCornerOptions : PromptPointOptions
-  {
-    public PromptCornerOptions(string message, Point3d basePoint) : base(message) { BasePoint = basePoint; UseBasePoint = true; }
-  }
 
   public class PromptEntityOptions : PromptOptions
   {
@@ -183,10 +173,6 @@ namespace Autodesk.AutoCAD.EditorInput
     public bool SearchPath { get; set; }
   }
 
-  public class PromptSaveFileOptions : PromptOpenFileOptions
-  {
-    public PromptSaveFileOptions(string message) : base(message) { }
-  }
 
   public class PromptResult
   {

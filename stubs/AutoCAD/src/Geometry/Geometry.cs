@@ -290,11 +290,6 @@ namespace Autodesk.AutoCAD.Geometry
     }
   }
 
-  public class LineSegment3d : Line3d
-  {
-    public LineSegment3d(Point3d p1, Point3d p2) : base(p1, p2) { }
-    public double Length => Direction.Length;
-  }
 
 
   public class Point3dCollection : List<Point3d>

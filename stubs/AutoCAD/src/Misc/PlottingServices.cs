@@ -14,7 +14,6 @@ namespace Autodesk.AutoCAD.PlottingServices
     public ObjectId Layout { get; set; }
     public PlotSettings OverrideSettings { get; set; }
     public string DeviceOverride { get; set; }
-    public bool IsValidated { get; internal set; }
   }
 
   public class PlotInfoValidator
@@ -23,7 +22,6 @@ namespace Autodesk.AutoCAD.PlottingServices
     public void Validate(PlotInfo info)
     {
       if (info.Layout.IsNull) throw new Runtime.Exception(Runtime.ErrorStatus.InvalidInput, "plot info has no layout");
-      info.IsValidated = true;
     }
   }
 

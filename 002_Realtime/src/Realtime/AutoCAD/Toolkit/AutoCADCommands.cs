@@ -819,11 +819,28 @@ namespace Realtime.AutoCAD.Toolkit
         [CommandMethod("DDRTKK")]
         public void KrookiExport_ProcessStart()
         {
+            if (doCommand(string.Empty, "Realtime Toolkit") == false) return;
+            if (ExcelDataOptionsForm.ExcelDataOptionsShowDialog("Krooki", out bool lblnSqMetresConvert) == false) return;
+            bool lblnApartment = PropertySets.ExcelDataOptionsProps.KrookiBuildingType == "Apartment";
+            int lintTotalAttributesProcessed = 0;
+            int lintTotalBlocksProcessed = 0;
+            if (PropertySets.ExcelDataOptionsProps.KrookiDataImport)
+                KrookiTools.KrookiImportProcess(lblnApartment, PropertySets.ExcelDataOptionsProps.KrookiTitleBlockName, PropertySets.ExcelDataOptionsProps.KrookiXLSFileName, PropertySets.ExcelDataOptionsProps.KrookiXLSWorksheetName, PropertySets.ExcelDataOptionsProps.KrookiXLSColumnPriKey,
+                    PropertySets.ExcelDataOptionsProps.KrookiXLSRowFirst, PropertySets.ExcelDataOptionsProps.KrookiXLSRowLast, PropertySets.ExcelDataOptionsProps.KrookiXLSRowCommon, ref lintTotalAttributesProcessed, ref lintTotalBlocksProcessed);
+            else
+                KrookiTools.KrookiExportProcess(lblnApartment, PropertySets.ExcelDataOptionsProps.KrookiTitleBlockName, PropertySets.ExcelDataOptionsProps.KrookiXLSFileName, PropertySets.ExcelDataOptionsProps.KrookiXLSWorksheetName, PropertySets.ExcelDataOptionsProps.KrookiXLSColumnPriKey,
+                    PropertySets.ExcelDataOptionsProps.KrookiXLSRowFirst, PropertySets.ExcelDataOptionsProps.KrookiXLSRowLast, PropertySets.ExcelDataOptionsProps.KrookiXLSRowCommon, ref lintTotalAttributesProcessed, ref lintTotalBlocksProcessed, lblnSqMetresConvert);
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\nAttributes processed: {0}, blocks processed: {1}", lintTotalAttributesProcessed, lintTotalBlocksProcessed);
         }
 
         [CommandMethod("DDRTLX")]
         public void LayerImport_ProcessStart()
         {
+            if (doCommand(string.Empty, "Realtime Toolkit") == false) return;
+            if (ExcelDataOptionsForm.ExcelDataOptionsShowDialog("Layer", out _) == false) return;
+            int lintTotalLayersProcessed = 0;
+            LayerTools.LayerImportProcess(PropertySets.ExcelDataOptionsProps.LayerXLSFileName, PropertySets.ExcelDataOptionsProps.LayerXLSWorksheetName, PropertySets.ExcelDataOptionsProps.LayerXLSRowFirst, PropertySets.ExcelDataOptionsProps.LayerXLSRowLast, ref lintTotalLayersProcessed);
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\nLayers processed: {0}", lintTotalLayersProcessed);
         }
 
         [CommandMethod("DDRTRLS")]
@@ -868,6 +885,13 @@ namespace Realtime.AutoCAD.Toolkit
         [CommandMethod("DDRTSA")]
         public void SaudiExport_ProcessStart()
         {
+            if (doCommand(string.Empty, "Realtime Toolkit") == false) return;
+            if (ExcelDataOptionsForm.ExcelDataOptionsShowDialog("Saudi", out bool lblnSqMetresConvert) == false) return;
+            int lintTotalAttributesProcessed = 0;
+            int lintTotalBlocksProcessed = 0;
+            KrookiTools.SaudiExportProcess(PropertySets.ExcelDataOptionsProps.KrookiXLSFileName, PropertySets.ExcelDataOptionsProps.KrookiXLSWorksheetName, PropertySets.ExcelDataOptionsProps.KrookiXLSColumnPriKey, PropertySets.ExcelDataOptionsProps.KrookiXLSRowFirst, PropertySets.ExcelDataOptionsProps.KrookiXLSRowLast,
+                ref lintTotalAttributesProcessed, ref lintTotalBlocksProcessed, lblnSqMetresConvert);
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\nAttributes processed: {0}, blocks processed: {1}", lintTotalAttributesProcessed, lintTotalBlocksProcessed);
         }
 
         [CommandMethod("XXGET")]

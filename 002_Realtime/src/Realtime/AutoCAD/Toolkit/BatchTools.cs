@@ -115,6 +115,13 @@ namespace Realtime.AutoCAD.Toolkit
 
         static bool PurgeDgnLinetypesInDb(Database db, Editor ed)
         {
+            string lstrMessage = string.Empty;
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                PurgeDGNTools.PurgeDgnLinetypes(db, tr, ref lstrMessage);
+                tr.Commit();
+            }
+            ed.WriteMessage(lstrMessage);
             // This always returns true, so every file read is saved as a _Purged copy.
             return true;
         }
