@@ -374,8 +374,17 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
     public void Purge(ObjectIdCollection ids)
     {
+      // A record is in use when a live entity (one whose block is not erased) or a live layer names it.
       var used = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-      foreach (var e in objects.Values.OfType<Entity>().Where(x => !x.IsErased)) { used.Add(e.Layer); used.Add(e.Linetype); if (e is BlockReference br) used.Add(br.Name); }
+      foreach (var e in objects.Values.OfType<Entity>().Where(x => !x.IsErased && !x.OwnerId.IsErased))
+      {
+        used.Add(e.Layer); used.Add(e.Linetype);
+        if (e is BlockReference br) used.Add(br.Name);
+        if (e is DBText t && t.TextStyleId.Target is SymbolTableRecord ts) used.Add(ts.Name);
+        if (e is MText m && m.TextStyleId.Target is SymbolTableRecord ms) used.Add(ms.Name);
+      }
+      foreach (var l in objects.Values.OfType<LayerTableRecord>().Where(x => !x.IsErased))
+        if (l.LinetypeObjectId.Target is SymbolTableRecord lt) used.Add(lt.Name);
       foreach (var id in ids.ToList())
       {
         var r = id.Target as SymbolTableRecord;
