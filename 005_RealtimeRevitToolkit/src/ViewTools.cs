@@ -68,7 +68,7 @@ namespace Realtime.Revit.Toolkit
                     vs2.SheetNumber = (vs.SheetNumber + "_RTI");
                     vs2.Name = vs.Name;
                     System.Windows.Forms.MessageBox.Show("4");
-                    ICollection<ElementId> viewportIds = vs.GetAllViewports();
+                    ICollection<ElementId> viewportIds = vs.GetAllPlacedViews();
                     
                     MessageBox.Show("GetAllViewports - Elements Count: " + viewportIds.Count.ToString());
                     if (viewportIds == null)

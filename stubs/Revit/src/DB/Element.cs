@@ -85,7 +85,10 @@ namespace Autodesk.Revit.DB
                         Min = new XYZ(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Min(a.Z, b.Z)),
                         Max = new XYZ(Math.Max(a.X, b.X), Math.Max(a.Y, b.Y), Math.Max(a.Z, b.Z)),
                     };
-                default: return null;
+                default:
+                    // Sheet elements are boxed at their placement point.
+                    XYZ at = (this as Viewport)?.center ?? (this as ScheduleSheetInstance)?.Point;
+                    return at == null ? null : new BoundingBoxXYZ { Min = at, Max = at };
             }
         }
         public bool IsHidden(View view) => view.IsElementHidden(Id);

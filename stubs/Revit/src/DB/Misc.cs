@@ -134,6 +134,7 @@ namespace Autodesk.Revit.DB
                 case LocationCurve lc: lc.Curve = lc.Curve.CreateTransformed(Transform.CreateTranslation(translation)); break;
             }
             if (e is Viewport vp) vp.center = vp.center + translation;
+            if (e is ScheduleSheetInstance ssi) ssi.Point = ssi.Point + translation;
             if (e is TextElement t) t.Coord = t.Coord + translation;
         }
         public static ICollection<ElementId> CopyElement(Document document, ElementId elementId, XYZ translation)

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.UI;
+using Realtime.Common.Resources.Enums;
+using Realtime.Revit.Toolkit;
+using Xunit;
+
+namespace Realtime.Tests
+{
+    /// <summary>The form jobs behind the licence check, through the method the checked button runs.</summary>
+    public class RevitToolTests
+    {
+        /// <summary>Purge deletes the elements of the ticked categories only, and logs each one as Purged.</summary>
+        [Fact]
+        public void PurgeDeletesTheTickedCategoriesOnly()
+        {
+            var doc = Rvt.NewDocument();
+            var import = new ImportInstance(doc);
+            var link = new ImportInstance(doc) { IsLinked = true };
+            var room = new Room(doc);
+            var area = new Area(doc);
+
+            var result = PurgeTools.PurgeElementsProcess(Rvt.UiApp(doc), ProcessScope.ProjectWide,
+                new List<ElementCategory> { ElementCategory.ImportCAD, ElementCategory.Room }, "", false, out string log, out int processed, out int purged);
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal(2, processed);
+            Assert.Equal(2, purged);
+            Assert.Null(doc.GetElement(import.Id));
+            Assert.Null(doc.GetElement(room.Id));
+            Assert.NotNull(doc.GetElement(link.Id));
+            Assert.NotNull(doc.GetElement(area.Id));
+            Assert.Equal(2, log.Split('\n').Count(l => l.TrimEnd().EndsWith(",Purged")));
+        }
+
+        /// <summary>Lock pins the ticked categories, Pin selects the pinned elements, UnPin unpins; others are left alone.</summary>
+        [Fact]
+        public void PinLocksSelectsAndUnpinsTheTickedCategories()
+        {
+            var doc = Rvt.NewDocument();
+            var levels = new[] { Rvt.Level(doc, "L1"), Rvt.Level(doc, "L2") };
+            var grid = new Grid(doc, Rvt.Line(0, 0, 0, 10));
+            var uiApp = Rvt.UiApp(doc);
+            var ticked = new List<ElementCategory> { ElementCategory.Levels };
+
+            using (new DialogCloser())
+            {
+                var args = new object[] { uiApp, ProcessScope.ProjectWide, ticked, CommandAction.Lock, null, 0 };
+                Rvt.Tool("PinTools", "PinElementsProcess", args);
+                Assert.Equal(2, args[5]);
+                Assert.All(levels, l => Assert.True(l.Pinned));
+                Assert.False(grid.Pinned);
+
+                args[3] = CommandAction.Pin;
+                Rvt.Tool("PinTools", "PinElementsProcess", args);
+                Assert.Equal(2, args[5]);
+                Assert.Equal(levels.Select(l => l.Id), uiApp.ActiveUIDocument.Selection.GetElementIds().OrderBy(i => i.IntegerValue));
+
+                args[3] = CommandAction.UnPin;
+                Rvt.Tool("PinTools", "PinElementsProcess", args);
+                Assert.All(levels, l => Assert.False(l.Pinned));
+            }
+        }
+
+        /// <summary>Line styles: the filter lists the styles whose name holds the text; those are renamed, then purged.</summary>
+        [Fact]
+        public void LineStylesFoundByNameAreRenamedAndPurged()
+        {
+            var doc = Rvt.NewDocument();
+            var lines = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Lines);
+            var cats = doc.Settings.Categories;
+            cats.NewSubcategory(lines, "A-Thin");
+            cats.NewSubcategory(lines, "IMPORT-A-Wall");
+            cats.NewSubcategory(lines, "import-dims");
+
+            var ids = (IList<ElementId>)Rvt.Tool("LineStyleTools", "ListLineStyles", doc, true, "IMPORT", false, null, null);
+            Assert.Equal(2, ids.Count);
+
+            var rename = new object[] { doc, ids, true, "A-", "RT-", true, null, 0 };
+            Rvt.Tool("LineStyleTools", "RenameLineStyles", rename);
+            Assert.Equal(2, rename[7]);
+            Assert.True(lines.SubCategories.Contains("IMPORT-RT-Wall") && lines.SubCategories.Contains("import-dims"));
+
+            var delete = new object[] { doc, ids, null, 0 };
+            Assert.Equal(Result.Succeeded, Rvt.Tool("LineStyleTools", "DeleteLineStyles", delete));
+            Assert.Equal(2, delete[3]);
+            Assert.Equal(new[] { "A-Thin" }, lines.SubCategories.Cast<Category>().Select(c => c.Name));
+        }
+    }
+}
