@@ -62,7 +62,7 @@ namespace Realtime.Tests
             File.WriteAllText(notCtb, new string('x', 100));
             using (var closer = new DialogCloser())
             {
-                Assert.Empty(new TestClass().TestMethod3(notCtb));
+                Assert.Empty(new Output().getCTBList(notCtb));
                 Assert.Single(closer.Closed);
             }
         }

@@ -7,7 +7,7 @@ namespace Realtime.Tests
     /// <summary>
     /// Answers the modal dialogs that the code under test opens on the calling thread: while it is
     /// alive, a WinForms timer (which ticks inside any modal loop of this thread) closes each form
-    /// that was not open when it started, and records the form's caption and text.
+    /// that was not open when it started, after handing it to look if given, and records the form's caption and text.
     /// </summary>
     public sealed class DialogCloser : IDisposable
     {
@@ -18,7 +18,7 @@ namespace Realtime.Tests
         /// <summary>Caption and text of each dialog closed, in order.</summary>
         public List<string> Closed { get; } = new List<string>();
 
-        public DialogCloser(DialogResult answer = DialogResult.OK)
+        public DialogCloser(DialogResult answer = DialogResult.OK, Action<Form> look = null)
         {
             m_answer = answer;
             foreach (Form form in Application.OpenForms) m_formsBefore.Add(form);
@@ -29,6 +29,7 @@ namespace Realtime.Tests
                     if (!m_formsBefore.Contains(form) && form.Visible) open.Add(form);
                 foreach (Form form in open)
                 {
+                    look?.Invoke(form);
                     Closed.Add(form.Text + ": " + TextOf(form));
                     form.DialogResult = m_answer;
                     form.Close();

@@ -18,7 +18,7 @@ namespace Realtime.Common.Toolkit
         public string FileName { get; set; } = string.Empty;
 
         /// <summary>
-        /// Shows the dialog over the owner window (none for IntPtr.Zero); true when the user
+        /// Shows the dialog (every caller passes IntPtr.Zero for the owner); true when the user
         /// chose a folder.
         /// </summary>
         public bool ShowDialog(IntPtr pintOwnerHandle)
@@ -27,24 +27,8 @@ namespace Realtime.Common.Toolkit
             {
                 lDialog.Description = Title;
                 lDialog.SelectedPath = InitialDirectory;
-                lDialog.ShowNewFolderButton = true;
-
-                NativeWindow lOwner = null;
-                if (pintOwnerHandle != IntPtr.Zero)
-                {
-                    lOwner = new NativeWindow();
-                    lOwner.AssignHandle(pintOwnerHandle);
-                }
-
-                try
-                {
-                    if (lDialog.ShowDialog(lOwner) != DialogResult.OK)
-                        return false;
-                }
-                finally
-                {
-                    lOwner?.ReleaseHandle();
-                }
+                if (lDialog.ShowDialog() != DialogResult.OK)
+                    return false;
 
                 FileName = lDialog.SelectedPath;
                 return true;

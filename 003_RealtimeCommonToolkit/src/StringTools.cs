@@ -10,7 +10,7 @@ namespace Realtime.Common.Toolkit
     /// <summary>
     /// String parsing and comparison helpers shared by the toolkits.
     /// </summary>
-    public static partial class StringTools
+    public static class StringTools
     {
         /// <summary>
         /// True when the whole string parses as a number in the given style (invariant culture).
@@ -197,14 +197,14 @@ namespace Realtime.Common.Toolkit
         public static string BytesToString(long plngBytes)
         {
             string[] lstrUnits = { "B", "KB", "MB", "GB", "TB", "PB", "EB" };
-            double ldblSize = Math.Abs((double)plngBytes);
+            double ldblSize = plngBytes;
             int lintUnit = 0;
             while (ldblSize >= 1024 && lintUnit < lstrUnits.Length - 1)
             {
                 ldblSize /= 1024;
                 lintUnit++;
             }
-            return (Math.Sign(plngBytes) * Math.Round(ldblSize, 2)).ToString(CultureInfo.InvariantCulture) + " " + lstrUnits[lintUnit];
+            return Math.Round(ldblSize, 2).ToString(CultureInfo.InvariantCulture) + " " + lstrUnits[lintUnit];
         }
 
         #endregion
@@ -225,26 +225,22 @@ namespace Realtime.Common.Toolkit
         }
 
         /// <summary>
-        /// The next letter code, counting as spreadsheet columns do: A to B, Z to AA, AZ to BA.
-        /// An empty string gives "A".
+        /// The next capital-letter code, counting as spreadsheet columns do: A to B, Z to AA,
+        /// AZ to BA.
         /// </summary>
         public static string IncrementChar(string pstrValue)
         {
-            if (string.IsNullOrEmpty(pstrValue))
-                return "A";
-
             char[] lchrLetters = pstrValue.ToCharArray();
             for (int i = lchrLetters.Length - 1; i >= 0; i--)
             {
-                if (lchrLetters[i] == 'Z' || lchrLetters[i] == 'z')
+                if (lchrLetters[i] != 'Z')
                 {
-                    lchrLetters[i] = lchrLetters[i] == 'Z' ? 'A' : 'a';
-                    continue;
+                    lchrLetters[i]++;
+                    return new string(lchrLetters);
                 }
-                lchrLetters[i]++;
-                return new string(lchrLetters);
+                lchrLetters[i] = 'A';
             }
-            return (char.IsLower(lchrLetters[0]) ? "a" : "A") + new string(lchrLetters);
+            return "A" + new string(lchrLetters);
         }
 
         /// <summary>
@@ -293,7 +289,7 @@ namespace Realtime.Common.Toolkit
     /// <summary>
     /// Extension forms of the string helpers, and the string members that .NET Framework 4.8 lacks.
     /// </summary>
-    public static partial class StringToolsExtensions
+    public static class StringToolsExtensions
     {
         /// <summary>
         /// Contains with a comparison type (.NET Framework has only the ordinal form).

@@ -23,8 +23,6 @@ namespace Realtime.Common.Toolkit
         public static string TimeSpanMessage(DateTime pdtmStart, string pstrPrefix)
         {
             TimeSpan ltsElapsed = DateTime.Now - pdtmStart;
-            if (ltsElapsed < TimeSpan.Zero)
-                ltsElapsed = TimeSpan.Zero;
 
             return pstrPrefix + string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00}",
                 (int)ltsElapsed.TotalHours, ltsElapsed.Minutes, ltsElapsed.Seconds);

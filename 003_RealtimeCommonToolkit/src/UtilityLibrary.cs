@@ -8,7 +8,7 @@ namespace Realtime.Common.Toolkit
     /// <summary>
     /// General helpers: error text for message boxes and small collection helpers.
     /// </summary>
-    public static partial class UtilityLibrary
+    public static class UtilityLibrary
     {
         /// <summary>
         /// The text shown to the user for an error: the method and file it happened in, the
@@ -61,8 +61,6 @@ namespace Realtime.Common.Toolkit
             {
                 if (lControl is CheckBox lCheckBox)
                     lCheckBox.Checked = pblnSelect;
-                else if (lControl.HasChildren)
-                    SelectAllNone(lControl, pblnSelect);
             }
         }
 

@@ -10,7 +10,8 @@ using Realtime.Revit.Toolkit.PropertySets;
 namespace Realtime.Revit.Toolkit
 {
     /// <summary>
-    /// The ribbon's command classes that run a CommandExecute method of the same name.
+    /// The ribbon's command classes that run a CommandExecute method of the same name
+    /// (CmdLinkedFileElements runs the doLinkElementVisibility command).
     /// </summary>
     public partial class CommandExecute
     {

@@ -74,7 +74,7 @@ namespace Realtime.Revit.Toolkit
                 {
                     //Do nothing
                 }
-                else if (pDocInfoOptions == DocumentInfoOptions.FileNameWithPath || pDocInfoOptions == DocumentInfoOptions.FullNameLocalPriKey || pDocInfoOptions == DocumentInfoOptions.LocalModelVersion) //Full path
+                else if (pDocInfoOptions == DocumentInfoOptions.FileNameWithPath) //Full path
                 {
                     strReturn = strRevitFileNameFull;
                 }
@@ -84,15 +84,15 @@ namespace Realtime.Revit.Toolkit
                     // C:\Projects\Tower.
                     strReturn = System.IO.Path.ChangeExtension(strRevitFileNameFull, null);
                 }
-                else if (pDocInfoOptions == DocumentInfoOptions.FileNameOnly || pDocInfoOptions == DocumentInfoOptions.Name) //File name only
+                else if (pDocInfoOptions == DocumentInfoOptions.FileNameOnly) //File name only
                 {
                     strReturn = System.IO.Path.GetFileName(strRevitFileNameFull);
                 }
-                else if (pDocInfoOptions == DocumentInfoOptions.FileNameOnlyNoExtension || pDocInfoOptions == DocumentInfoOptions.FileNameShort) //File name only, no extension
+                else if (pDocInfoOptions == DocumentInfoOptions.FileNameOnlyNoExtension) //File name only, no extension
                 {
                     strReturn = System.IO.Path.GetFileNameWithoutExtension(strRevitFileNameFull);
                 }
-                else if (pDocInfoOptions == DocumentInfoOptions.PathOnly || pDocInfoOptions == DocumentInfoOptions.FilePath) //Path only
+                else if (pDocInfoOptions == DocumentInfoOptions.PathOnly) //Path only
                 {
                     strReturn = System.IO.Path.GetDirectoryName(strRevitFileNameFull);
                 }

@@ -105,11 +105,11 @@ namespace Realtime.Revit.Toolkit
                 case ElementCategory.ScopeBox:
                     return col.OfCategory(BuiltInCategory.OST_VolumeOfInterest).ToElementIds().ToList();
                 case ElementCategory.TextNoteType:
-                    return GetUnusedTextNoteTypeIds(doc);
+                    return TextTools.GetUnusedTextNoteTypes(doc).ToList();
                 case ElementCategory.ElementID:
-                    int lintId;
-                    if (int.TryParse(pstrElementID, out lintId) && lintId > 0 && doc.GetElement(new ElementId(lintId)) != null)
-                        return new List<ElementId> { new ElementId(lintId) };
+                    ElementId lid = ElementTools.GetElementIdFromString(pstrElementID);
+                    if (doc.GetElement(lid) != null)
+                        return new List<ElementId> { lid };
                     break;
             }
             return new List<ElementId>();
@@ -126,17 +126,6 @@ namespace Realtime.Revit.Toolkit
         {
             return new FilteredElementCollector(pDoc).OfClass(typeof(ReferencePlane))
                 .Where(e => string.IsNullOrWhiteSpace(e.Name) || e.Name == "Reference Plane").Select(e => e.Id).ToList();
-        }
-
-        /// <summary>
-        /// Text note types that no text note uses.
-        /// </summary>
-        private static IList<ElementId> GetUnusedTextNoteTypeIds(Document pDoc)
-        {
-            HashSet<int> lintUsed = new HashSet<int>(new FilteredElementCollector(pDoc).OfClass(typeof(TextNote))
-                .Select(e => e.GetTypeId().IntegerValue));
-            return new FilteredElementCollector(pDoc).OfClass(typeof(TextNoteType))
-                .Where(e => !lintUsed.Contains(e.Id.IntegerValue)).Select(e => e.Id).ToList();
         }
 
         /// <summary>
@@ -170,7 +159,7 @@ namespace Realtime.Revit.Toolkit
             using (Transaction t = new Transaction(pDoc, "PurgeTextNoteTypes"))
             {
                 t.Start();
-                foreach (ElementId id in GetUnusedTextNoteTypeIds(pDoc))
+                foreach (ElementId id in TextTools.GetUnusedTextNoteTypes(pDoc))
                 {
                     lintCount += 1;
                     string lstrName = pDoc.GetElement(id).Name;
@@ -196,8 +185,8 @@ namespace Realtime.Revit.Toolkit
         public static Result DeleteElementByID(UIDocument puiDoc, string pstrElementID, out string pstrMsg)
         {
             Document doc = puiDoc.Document;
-            int lintId;
-            if (!int.TryParse(pstrElementID, out lintId) || doc.GetElement(new ElementId(lintId)) == null)
+            ElementId lid = ElementTools.GetElementIdFromString(pstrElementID);
+            if (doc.GetElement(lid) == null)
             {
                 pstrMsg = "Element ID = " + pstrElementID + " not found";
                 return Result.Failed;
@@ -206,7 +195,7 @@ namespace Realtime.Revit.Toolkit
             using (Transaction t = new Transaction(doc, "DeleteElementByID"))
             {
                 t.Start();
-                ICollection<ElementId> lDeleted = doc.Delete(new ElementId(lintId));
+                ICollection<ElementId> lDeleted = doc.Delete(lid);
                 t.Commit();
                 pstrMsg = "Deleted Element ID = " + pstrElementID + Environment.NewLine +
                           "Total Elements deleted (with dependents) [" + lDeleted.Count.ToString() + "]";

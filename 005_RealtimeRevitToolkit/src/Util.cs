@@ -7,10 +7,10 @@ namespace Realtime.Revit.Toolkit
     /// </summary>
     public static class Util
     {
-        /// <summary>A real number with at most two decimals, as ViewTools prints it.</summary>
+        /// <summary>See ViewTools.RealString.</summary>
         public static string RealString(double a)
         {
-            return a.ToString("0.##");
+            return ViewTools.RealString(a);
         }
 
         /// <summary>See ElementTools.ElementDescription.</summary>

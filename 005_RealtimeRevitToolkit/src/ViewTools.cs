@@ -469,7 +469,7 @@ namespace Realtime.Revit.Toolkit
             
         }
         
-        private static string RealString(double a)
+        internal static string RealString(double a)
         {
             return a.ToString("0.##");
         }

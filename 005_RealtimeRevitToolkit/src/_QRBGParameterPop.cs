@@ -20,7 +20,7 @@ namespace Realtime.Revit.Toolkit
         /// The discipline of the model, read from the parts of its file name ("...-S-..." or
         /// "..._STR_..." is structural); architectural when none is named.
         /// </summary>
-        public static string GetDisciplineCode(Document pDoc)
+        private static string GetDisciplineCode(Document pDoc)
         {
             string[] lstrParts = Path.GetFileNameWithoutExtension(pDoc.PathName ?? string.Empty).ToUpper().Split('-', '_', ' ', '.');
             if (lstrParts.Contains("S") || lstrParts.Contains("STR")) return "STR";

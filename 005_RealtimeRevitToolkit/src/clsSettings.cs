@@ -64,18 +64,14 @@ namespace Realtime.Revit.Toolkit
         /// </summary>
         public bool SetTemplate(string pstrTemplateId)
         {
-            int lintId;
-            if (!int.TryParse(pstrTemplateId, out lintId))
-                return false;
-
-            ElementId lidTemplate = new ElementId(lintId);
-            if (lintId != -1 && !m_View.IsValidViewTemplate(lidTemplate))
+            ElementId lidTemplate = ElementTools.GetElementIdFromString(pstrTemplateId);
+            if (lidTemplate != ElementId.InvalidElementId && !m_View.IsValidViewTemplate(lidTemplate))
                 return false;
 
             using (Transaction t = new Transaction(m_View.Document, "Set View Template"))
             {
                 t.Start();
-                m_View.ViewTemplateId = lintId == -1 ? ElementId.InvalidElementId : lidTemplate;
+                m_View.ViewTemplateId = lidTemplate;
                 t.Commit();
             }
             return true;

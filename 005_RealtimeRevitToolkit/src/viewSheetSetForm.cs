@@ -13,6 +13,7 @@ namespace Realtime.Revit.Toolkit
     /// </summary>
     public class viewSheetSetForm : System.Windows.Forms.Form
     {
+        private readonly Document m_Doc;
         private readonly ViewSheets m_ViewSheets;
         private readonly CheckedListBox lstViews = new CheckedListBox();
         private readonly Button cmdDelete = new Button();
@@ -20,6 +21,7 @@ namespace Realtime.Revit.Toolkit
 
         public viewSheetSetForm(Document pDoc, ViewSheets pViewSheets)
         {
+            m_Doc = pDoc;
             m_ViewSheets = pViewSheets;
 
             Text = AssemblyInfo.GetFormTitle("Keep Sheets and Views");
@@ -51,16 +53,16 @@ namespace Realtime.Revit.Toolkit
         }
 
         /// <summary>
-        /// The ids of the ticked (kept) sheets and views.
+        /// The names of the ticked (kept) sheets and views.
         /// </summary>
-        public List<ElementId> GetKeepIds()
+        private List<string> GetKeepNames()
         {
-            List<ElementId> lIds = new List<ElementId>();
+            List<string> lstrNames = new List<string>();
             foreach (int i in lstViews.CheckedIndices)
             {
-                lIds.Add(m_ViewSheets.Views[i].Id);
+                lstrNames.Add(m_ViewSheets.Views[i].Name);
             }
-            return lIds;
+            return lstrNames;
         }
 
         private void cmdDelete_Click(object sender, EventArgs e)
@@ -68,7 +70,9 @@ namespace Realtime.Revit.Toolkit
             if (MessageBox.Show("Delete all unticked Sheets and Views?", "Confirm", MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
 
-            int lintCount = m_ViewSheets.DeleteAllExcept(GetKeepIds());
+            string lstrLog;
+            int lintCount;
+            ViewTools.DeleteAllSheetsAndViews(m_Doc, GetKeepNames(), out lstrLog, out lintCount);
             MessageBox.Show("Total Views/Sheets Deleted [" + lintCount.ToString() + "]", "Results");
             DialogResult = DialogResult.OK;
             Close();

@@ -9,7 +9,7 @@ using System.Text;
 namespace SimpleLogger
 {
     /// <summary>Kinds of log entry.</summary>
-    public enum MessageType { Debug, Info, Warning, Error, Exception }
+    public enum MessageType { Debug, Info, Exception }
 
     /// <summary>Static file logger.</summary>
     public static class SimpleLog
@@ -22,7 +22,7 @@ namespace SimpleLogger
         private static string _dateFormat = "yyyy_MM_dd";
 
         /// <summary>The full name of the file that entries are written to now.</summary>
-        public static string FileName
+        private static string FileName
         {
             get
             {

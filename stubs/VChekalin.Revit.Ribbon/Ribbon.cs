@@ -1,4 +1,4 @@
-// Small working replacement for the outside ribbon wrapper VChekalin.Revit.Ribbon (no registry serves it):
+// Plain stand-in for the outside ribbon wrapper VChekalin.Revit.Ribbon (no registry serves it):
 // a fluent builder that makes tabs, panels, buttons and stacked items on Revit's UIControlledApplication.
 using System;
 using System.Collections.Generic;

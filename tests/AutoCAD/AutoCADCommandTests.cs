@@ -189,14 +189,7 @@ namespace Realtime.Tests
         public void RTTSF_PointsEveryTextStyleAtTheNarrowArialFont()
         {
             var db = Acad.NewDrawing();
-            using (var tr = db.TransactionManager.StartTransaction())
-            {
-                var styles = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForWrite);
-                var notes = new TextStyleTableRecord { Name = "Notes", FileName = "romans.shx" };
-                styles.Add(notes);
-                tr.AddNewlyCreatedDBObject(notes, true);
-                tr.Commit();
-            }
+            Acad.AddRecord(db, db.TextStyleTableId, new TextStyleTableRecord { Name = "Notes", FileName = "romans.shx" });
 
             Acad.Run(new AutoCADCommands().TestRTTSF);
 
@@ -209,14 +202,7 @@ namespace Realtime.Tests
         {
             PropertySets.CleanupOptionsProps.CTBFileName = CTBReaderTests.WriteCtb(TempFolder.Make(), CTBReaderTests.Style(1, 0), CTBReaderTests.Style(7, 9));
             var db = Acad.NewDrawing();
-            using (var tr = db.TransactionManager.StartTransaction())
-            {
-                var linetypes = (LinetypeTable)tr.GetObject(db.LinetypeTableId, OpenMode.ForWrite);
-                var hidden = new LinetypeTableRecord { Name = "HIDDEN" };
-                linetypes.Add(hidden);
-                tr.AddNewlyCreatedDBObject(hidden, true);
-                tr.Commit();
-            }
+            Acad.AddRecord(db, db.LinetypeTableId, new LinetypeTableRecord { Name = "HIDDEN" });
             var heavy = new Line(Point3d.Origin, new Point3d(10, 0, 0)) { ColorIndex = 1, LineWeight = LineWeight.LineWeight050, Linetype = "HIDDEN" };
             var thin = new Line(Point3d.Origin, new Point3d(0, 10, 0)) { LineWeight = LineWeight.LineWeight013 };
             Acad.Add(db, heavy, thin);

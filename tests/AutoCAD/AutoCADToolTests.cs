@@ -79,6 +79,7 @@ namespace Realtime.Tests
             Assert.Equal(new[] { "Layout1.dwg", "Sheet 2.dwg" }, Directory.GetFiles(Path.Combine(folder, "Layouts_Plan")).Select(Path.GetFileName).OrderBy(f => f));
             Assert.True(File.Exists(Path.Combine(folder, "Plan_Layout1.dwg")));
             Assert.True(File.Exists(Path.Combine(folder, "Plan_Sheet 2.dwg")));
+            Assert.Equal(new[] { "Layout1", "Sheet 2" }, Acad.Layouts(db));
         }
 
         [Fact]
@@ -137,14 +138,7 @@ namespace Realtime.Tests
         {
             var db = Acad.NewDrawing();
             LayoutManager.Current.CreateLayout("KrookiTemplate");
-            using (var tr = db.TransactionManager.StartTransaction())
-            {
-                var apps = (RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite);
-                var app = new RegAppTableRecord { Name = "RTI_KrookiId" };
-                apps.Add(app);
-                tr.AddNewlyCreatedDBObject(app, true);
-                tr.Commit();
-            }
+            Acad.AddRecord(db, db.RegAppTableId, new RegAppTableRecord { Name = "RTI_KrookiId" });
             var plots = new[] { "K-8|Plot", "K-7|Plot" }.Select((tag, i) =>
             {
                 var pl = Acad.Polygon(100 * i, 0, 100 * i + 10, 0, 100 * i + 10, 10);
@@ -157,9 +151,10 @@ namespace Realtime.Tests
             Acad.Run(AutoCADCommands.TestRTKPL);
             Acad.Run(AutoCADCommands.TestRTKLO);
             var rows = new System.Collections.Generic.List<string>();
-            Acad.RunLooking(new AutoCADCommands().KrookiId_All, form =>
+            using (new DialogCloser(look: form =>
                 rows.AddRange(form.Controls.OfType<System.Windows.Forms.ListView>().SelectMany(v => v.Items.Cast<System.Windows.Forms.ListViewItem>())
-                    .Select(i => string.Join(" ", i.SubItems.Cast<System.Windows.Forms.ListViewItem.ListViewSubItem>().Select(x => x.Text)))));
+                    .Select(i => string.Join(" ", i.SubItems.Cast<System.Windows.Forms.ListViewItem.ListViewSubItem>().Select(x => x.Text))))))
+                new AutoCADCommands().KrookiId_All();
 
             Assert.Equal(new[] { "Krooki_K-8_Area_Plot", "Krooki_K-7_Area_Plot" }, plots.Select(p => p.Layer));
             var hatches = Acad.Entities(db).OfType<Hatch>().ToList();
@@ -252,7 +247,6 @@ namespace Realtime.Tests
             var ends = System.Xml.Linq.XDocument.Load(Path.Combine(folder, "Frame.xml")).Descendants("EndPoint").Select(e => e.Value);
             Assert.Equal(new[] { "(0,0,3000)", "(4000,0,3000)" }, ends);
         }
-
 
         [Fact]
         public void RTP2T_DrawsTheCoordinateTableWithTheAreaAndNumbersTheVertices()

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.Geometry;
 using ClosedXML.Excel;
 using Realtime.AutoCAD.Toolkit;
 using Xunit;
@@ -61,19 +60,8 @@ namespace Realtime.Tests
                 wb.SaveAs(file);
             }
             var db = Acad.NewDrawing();
-            using (var tr = db.TransactionManager.StartTransaction())
-            {
-                var rat = (RegAppTable)tr.GetObject(db.RegAppTableId, OpenMode.ForWrite);
-                var app = new RegAppTableRecord { Name = "RTI_KrookiId" };
-                rat.Add(app);
-                tr.AddNewlyCreatedDBObject(app, true);
-                tr.Commit();
-            }
-            var outline = new Polyline { Closed = true };
-            outline.AddVertexAt(0, new Point2d(0, 0), 0, 0, 0);
-            outline.AddVertexAt(1, new Point2d(20, 0), 0, 0, 0);
-            outline.AddVertexAt(2, new Point2d(20, 10), 0, 0, 0);
-            outline.AddVertexAt(3, new Point2d(0, 10), 0, 0, 0);
+            Acad.AddRecord(db, db.RegAppTableId, new RegAppTableRecord { Name = "RTI_KrookiId" });
+            var outline = Acad.Polygon(0, 0, 20, 0, 20, 10, 0, 10);
             outline.XData = new ResultBuffer(new TypedValue(1001, "RTI_KrookiId"), new TypedValue(1000, "K1|Plot"));
             Acad.Add(db, outline);
             PropertySets.ExcelDataOptionsProps.KrookiXLSFileName = file;

@@ -21,11 +21,10 @@ namespace Realtime.Tests
             var doc = Rvt.NewDocument();
             var symbol = Rvt.Symbol(doc, BuiltInCategory.OST_Doors, "Single", "900");
             var room = new Room(doc);
-            new Parameter(room, "Number", StorageType.String).Set("101");
+            room.LookupParameter("Number").Set("101");
             var doors = Enumerable.Range(0, 3).Select(i => new FamilyInstance(doc, symbol, new XYZ(i, 0, 0))).ToList();
             doors[0].ToRoom = room;
             doors[1].ToRoom = room;
-            foreach (var d in doors) new Parameter(d, "Mark", StorageType.String);
 
             Result result;
             using (new DialogCloser(DialogResult.Yes))
@@ -88,7 +87,6 @@ namespace Realtime.Tests
             Assert.True(placed.GetBoxCenter().IsAlmostEqualTo(new XYZ(1, 2, 0)));
         }
 
-
         /// <summary>cmdChangeTextCase: Yes makes the picked text notes upper case; notes not picked keep their text.</summary>
         [Fact]
         public void ChangeTextCaseUppersThePickedNotes()
@@ -130,7 +128,6 @@ namespace Realtime.Tests
             Assert.Null(doc.GetElement(note.Id));
             Assert.NotNull(doc.GetElement(wall.Id));
         }
-    
 
         /// <summary>
         /// Warnings isolate (the step ShowWarningElementsProcess runs once its dialog names the file): the
@@ -157,7 +154,6 @@ namespace Realtime.Tests
             Assert.False(walls[1].IsHidden(isolate));
             Assert.True(walls[2].IsHidden(isolate));
         }
-    
 
         /// <summary>
         /// Keynotes (the step cmdKeynoteBuilder runs once its dialogs name the files): the category, section

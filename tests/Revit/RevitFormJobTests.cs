@@ -42,7 +42,6 @@ namespace Realtime.Tests
                 Assert.Contains("Door-Single,.rfa,Export: New File,", log);
             }
         }
-    
 
         /// <summary>Param Bind: the ticked shared-parameter definitions are bound to the ticked categories; their elements get the parameter.</summary>
         [Fact]
@@ -77,7 +76,6 @@ namespace Realtime.Tests
             Assert.Null(room.LookupParameter("RT_Code"));
             Assert.Contains("RT_Code", log);
         }
-    
 
         /// <summary>Parameter export (what the form's Process runs): a workbook beside the model with one sheet a category holding its elements' parameter values.</summary>
         [Fact]
@@ -110,7 +108,6 @@ namespace Realtime.Tests
             }
             finally { File.Delete(file); }
         }
-    
 
         /// <summary>
         /// MDI import (the private process the form's checked Process button runs, called through reflection):

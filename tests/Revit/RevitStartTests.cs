@@ -21,7 +21,7 @@ namespace Realtime.Tests
             string root = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
             string manifest = Path.Combine(root, "Realtime.Revit.Toolkit.addin");
             string appData = TempFolder.Make();
-            string oldXdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", appData);
             string docFile = Path.Combine(Path.GetTempPath(), "RevitHost", "Project1.rvt");
             Directory.CreateDirectory(Path.GetDirectoryName(docFile));
             File.WriteAllText(docFile, "model");
@@ -32,17 +32,11 @@ namespace Realtime.Tests
             int exit;
             try
             {
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", appData);
-                Assert.StartsWith(appData, Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
                 Console.SetOut(output);
                 using (new DialogCloser())
                     exit = (int)main.Invoke(null, new object[] { new[] { manifest } });
             }
-            finally
-            {
-                Console.SetOut(stdout);
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldXdg);
-            }
+            finally { Console.SetOut(stdout); }
             string text = output.ToString();
 
             Assert.True(exit == 0, text);

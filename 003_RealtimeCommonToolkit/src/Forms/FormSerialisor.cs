@@ -1,5 +1,3 @@
-using System;
-using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -9,7 +7,7 @@ namespace Realtime.Common.Forms
     /// <summary>
     /// Saves a form's control values to an xml file and puts them back the next time the form
     /// opens. Text boxes and combo boxes keep their text, check boxes and option buttons whether
-    /// they are ticked, number boxes their value; each is found again by its name.
+    /// they are ticked; each is found again by its name.
     /// </summary>
     public static class FormSerialisor
     {
@@ -81,8 +79,6 @@ namespace Realtime.Common.Forms
                     return lCheckBox.Checked.ToString();
                 case RadioButton lRadioButton:
                     return lRadioButton.Checked.ToString();
-                case NumericUpDown lNumeric:
-                    return lNumeric.Value.ToString(CultureInfo.InvariantCulture);
                 case TextBoxBase lTextBox:
                     return lTextBox.Text;
                 case ComboBox lComboBox:
@@ -103,10 +99,6 @@ namespace Realtime.Common.Forms
                 case RadioButton lRadioButton:
                     if (bool.TryParse(pstrValue, out bool lblnSelected))
                         lRadioButton.Checked = lblnSelected;
-                    break;
-                case NumericUpDown lNumeric:
-                    if (decimal.TryParse(pstrValue, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal ldecValue))
-                        lNumeric.Value = Math.Max(lNumeric.Minimum, Math.Min(lNumeric.Maximum, ldecValue));
                     break;
                 case TextBoxBase lTextBox:
                     lTextBox.Text = pstrValue;

@@ -33,14 +33,17 @@ namespace Realtime.Common.Forms
                 lfrmBox.Controls.Add(llblText);
 
                 FlowLayoutPanel lpnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 40, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(6) };
-                List<DialogResult> lstResults = ButtonResults(pButtons);
+                // Callers ask for OK or YesNo only.
+                List<DialogResult> lstResults = pButtons == MessageBoxButtons.YesNo
+                    ? new List<DialogResult> { DialogResult.Yes, DialogResult.No }
+                    : new List<DialogResult> { DialogResult.OK };
                 for (int i = lstResults.Count - 1; i >= 0; i--)
                 {
                     Button lcmdButton = new Button { Text = lstResults[i].ToString(), DialogResult = lstResults[i] };
                     lpnlButtons.Controls.Add(lcmdButton);
                     if (i == 0)
                         lfrmBox.AcceptButton = lcmdButton;
-                    if (lstResults[i] == DialogResult.Cancel || lstResults[i] == DialogResult.No)
+                    if (lstResults[i] == DialogResult.No)
                         lfrmBox.CancelButton = lcmdButton;
                 }
                 lfrmBox.Controls.Add(lpnlButtons);
@@ -63,28 +66,6 @@ namespace Realtime.Common.Forms
 
                 DialogResult lResult = lfrmBox.ShowDialog();
                 return lblnTimedOut ? DialogResult.None : lResult;
-            }
-        }
-
-        /// <summary>
-        /// The results of the buttons, in the order they are shown.
-        /// </summary>
-        private static List<DialogResult> ButtonResults(MessageBoxButtons pButtons)
-        {
-            switch (pButtons)
-            {
-                case MessageBoxButtons.OKCancel:
-                    return new List<DialogResult> { DialogResult.OK, DialogResult.Cancel };
-                case MessageBoxButtons.AbortRetryIgnore:
-                    return new List<DialogResult> { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore };
-                case MessageBoxButtons.YesNoCancel:
-                    return new List<DialogResult> { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
-                case MessageBoxButtons.YesNo:
-                    return new List<DialogResult> { DialogResult.Yes, DialogResult.No };
-                case MessageBoxButtons.RetryCancel:
-                    return new List<DialogResult> { DialogResult.Retry, DialogResult.Cancel };
-                default:
-                    return new List<DialogResult> { DialogResult.OK };
             }
         }
     }

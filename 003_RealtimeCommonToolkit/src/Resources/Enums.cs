@@ -62,16 +62,17 @@ namespace Realtime.Common.Resources.Enums
     /// <summary>Which form of a document's name to return.</summary>
     public enum DocumentInfoOptions
     {
-        FullNameLocalPriKey,
-        Name,
-        FilePath,
-        LocalModelVersion,
-        FileNameShort,
         FileNameWithPath,
         FileNameWithPathNoExtension,
         FileNameOnly,
         FileNameOnlyNoExtension,
-        PathOnly
+        PathOnly,
+        // The names the usage log and the forms ask by, for the same parts of the file name.
+        FullNameLocalPriKey = FileNameWithPath,
+        LocalModelVersion = FileNameWithPath,
+        Name = FileNameOnly,
+        FileNameShort = FileNameOnlyNoExtension,
+        FilePath = PathOnly
     }
 
     /// <summary>The help topic or document a Help button opens.</summary>

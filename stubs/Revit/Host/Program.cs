@@ -1,4 +1,4 @@
-// Start program standing in for Revit: reads an add-in manifest, starts its applications, prints the
+// Plain stand-in for Revit's start: reads an add-in manifest, starts its applications, prints the
 // ribbon they build, opens a stand-in document and runs the named command on it.
 // Usage: RevitHost.exe <path-to-.addin> [CommandClassFullName] [pick answers...]
 using System;
@@ -76,7 +76,7 @@ namespace RevitHost
                 PrintRibbon(uiControlled);
 
                 var docPath = Path.Combine(Path.GetTempPath(), "RevitHost", "Project1.rvt");
-                controlled.RaiseDocumentOpening(docPath);
+                controlled.RaiseDocumentOpening();
                 var doc = app.OpenDocumentFile(docPath);
                 controlled.RaiseDocumentOpened(doc);
 
@@ -126,10 +126,6 @@ namespace RevitHost
                         switch (item)
                         {
                             case PushButton b: Console.WriteLine("    Button: " + b.Name + " \"" + b.ItemText + "\" -> " + b.ClassName + stack); break;
-                            case PulldownButton p:
-                                Console.WriteLine("    Pulldown: " + p.Name + " \"" + p.ItemText + "\"" + stack);
-                                foreach (PushButton b in p.GetItems()) Console.WriteLine("      Button: " + b.Name + " \"" + b.ItemText + "\" -> " + b.ClassName);
-                                break;
                             default: Console.WriteLine("    ---"); break;
                         }
                     }

@@ -16,12 +16,10 @@ namespace Autodesk.Revit.ApplicationServices
         public Application() { Create = new Creation.Application(this); }
 
         public string VersionNumber => "2021";
-        public string VersionName => "Autodesk Revit 2021";
         public string VersionBuild => "20210224_1515(x64)";
         public ProductType Product { get; set; } = ProductType.Revit;
         public string Username { get; set; } = Environment.UserName;
         public string LoginUserId { get; set; } = string.Empty;
-        public string Language { get; set; } = "English_USA";
         public string SharedParametersFilename { get; set; } = string.Empty;
         public Creation.Application Create { get; }
         public DocumentSet Documents => documents;
@@ -39,7 +37,6 @@ namespace Autodesk.Revit.ApplicationServices
             var isFamily = fileName.EndsWith(".rfa", StringComparison.OrdinalIgnoreCase);
             return new Document(this, fileName, isFamily);
         }
-        public Document NewProjectDocument(string templateFileName) => new Document(this, string.Empty);
         public Document NewFamilyDocument(string templateFileName) => new Document(this, string.Empty, true);
         public string FamilyTemplatePath { get; set; } = Path.Combine(Path.GetTempPath(), "RevitHost", "Family Templates");
 
@@ -56,8 +53,6 @@ namespace Autodesk.Revit.ApplicationServices
         public ControlledApplication(Application application) { Application = application; }
         internal Application Application { get; }
 
-        public string VersionNumber => Application.VersionNumber;
-        public string VersionName => Application.VersionName;
         public string VersionBuild => Application.VersionBuild;
         public ProductType Product => Application.Product;
         public string SharedParametersFilename { get => Application.SharedParametersFilename; set => Application.SharedParametersFilename = value; }
@@ -67,15 +62,13 @@ namespace Autodesk.Revit.ApplicationServices
         public event EventHandler<DocumentOpenedEventArgs> DocumentOpened;
         public event EventHandler<DocumentClosingEventArgs> DocumentClosing;
         public event EventHandler<DocumentClosedEventArgs> DocumentClosed;
-        public event EventHandler<DocumentCreatedEventArgs> DocumentCreated;
-        public event EventHandler<DocumentChangedEventArgs> DocumentChanged;
+        /// <summary>Not raised: the host opens its document and makes none.</summary>
+        public event EventHandler<DocumentCreatedEventArgs> DocumentCreated { add { } remove { } }
         public event EventHandler<ApplicationInitializedEventArgs> ApplicationInitialized;
 
         public void RaiseApplicationInitialized() => Raise(ApplicationInitialized, new ApplicationInitializedEventArgs());
-        public void RaiseDocumentOpening(string pathName) => Raise(DocumentOpening, new DocumentOpeningEventArgs(pathName));
+        public void RaiseDocumentOpening() => Raise(DocumentOpening, new DocumentOpeningEventArgs());
         public void RaiseDocumentOpened(Document document) => Raise(DocumentOpened, new DocumentOpenedEventArgs(document));
-        public void RaiseDocumentCreated(Document document) => Raise(DocumentCreated, new DocumentCreatedEventArgs(document));
-        public void RaiseDocumentChanged(DocumentChangedEventArgs args) => Raise(DocumentChanged, args);
         public void RaiseDocumentClosing(Document document) => Raise(DocumentClosing, new DocumentClosingEventArgs(document));
         public void RaiseDocumentClosed(Document document) => Raise(DocumentClosed, new DocumentClosedEventArgs(document.GetHashCode()));
 

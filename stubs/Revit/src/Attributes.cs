@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.Attributes
 {
-    public enum TransactionMode { Automatic, Manual, ReadOnly }
+    public enum TransactionMode { Automatic, Manual }
     public enum RegenerationOption { Automatic, Manual }
     public enum JournalingMode { UsingCommandData, NoCommandData }
 

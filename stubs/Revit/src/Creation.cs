@@ -11,15 +11,9 @@ namespace Autodesk.Revit.Creation
         public Plane NewPlane(XYZ normal, XYZ origin) => new Plane(normal, origin);
         /// <summary>The plane through three points.</summary>
         public Plane NewPlane(XYZ a, XYZ b, XYZ c) => new Plane((b - a).CrossProduct(c - a), a);
-        public Plane NewPlane(CurveArray curves)
-        {
-            var c = curves.Cast<Curve>().ToList();
-            return NewPlane(c[0].GetEndPoint(0), c[0].GetEndPoint(1), c[1].GetEndPoint(1));
-        }
         public ProjectPosition NewProjectPosition(double eastWest, double northSouth, double elevation, double angle) => new ProjectPosition(eastWest, northSouth, elevation, angle);
         public InstanceBinding NewInstanceBinding(CategorySet categories) => new InstanceBinding(categories);
         public TypeBinding NewTypeBinding(CategorySet categories) => new TypeBinding(categories);
-        public CategorySet NewCategorySet() => new CategorySet();
         public ReferenceArray NewReferenceArray() => new ReferenceArray();
         public SweepProfile NewCurveLoopsProfile(CurveArrArray loops) => new CurveLoopsProfile(loops);
     }
@@ -31,24 +25,15 @@ namespace Autodesk.Revit.Creation
         internal Document(DB.Document doc) { this.doc = doc; }
 
         public ModelCurve NewModelCurve(Curve curve, SketchPlane sketchPlane) =>
-            curve is Line ? new ModelLine(doc, curve) { SketchPlane = sketchPlane } : new ModelCurve(doc, curve) { SketchPlane = sketchPlane };
+            curve is Line ? new ModelLine(doc, curve) : new ModelCurve(doc, curve);
         public DetailCurve NewDetailCurve(View view, Curve curve) =>
             curve is Line ? new DetailLine(doc, curve, view.Id) : new DetailCurve(doc, curve, view.Id);
         public Level NewLevel(double elevation) => new Level(doc) { Elevation = elevation, Name = "Level " + doc.Elements.OfType<Level>().Count() };
         public Room NewRoom(Phase phase) => new Room(doc);
-        public Room NewRoom(Level level, UV point) => new Room(doc) { LevelId = level.Id, Location = new LocationPoint(new XYZ(point.U, point.V, level.Elevation)) };
         /// <summary>Places an unplaced room in a plan circuit (a circuit has no geometry here).</summary>
         public Room NewRoom(Room room, PlanCircuit circuit) { room.Area = circuit.Area; return room; }
-        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, View specView) =>
-            new FamilyInstance(doc, symbol, location) { OwnerViewId = specView.Id };
-        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Level level, DB.Structure.StructuralType structuralType) =>
-            new FamilyInstance(doc, symbol, location) { LevelId = level.Id, StructuralType = structuralType };
-        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Element host, DB.Structure.StructuralType structuralType) =>
-            new FamilyInstance(doc, symbol, location) { Host = host, LevelId = host?.LevelId ?? ElementId.InvalidElementId, StructuralType = structuralType };
         public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, XYZ referenceDirection, Element host, DB.Structure.StructuralType structuralType) =>
             new FamilyInstance(doc, symbol, location) { Host = host, StructuralType = structuralType };
-        public FamilyInstance NewFamilyInstance(Curve curve, FamilySymbol symbol, Level level, DB.Structure.StructuralType structuralType) =>
-            new FamilyInstance(doc, symbol, curve.GetEndPoint(0)) { LevelId = level.Id, Location = new LocationCurve(curve), StructuralType = structuralType };
         /// <summary>Groups the elements under a new group type named "Group N".</summary>
         public Group NewGroup(System.Collections.Generic.ICollection<ElementId> elementIds)
         {
@@ -72,8 +57,8 @@ namespace Autodesk.Revit.Creation
         public Extrusion NewExtrusion(bool isSolid, CurveArrArray profile, SketchPlane sketchPlane, double end) => new Extrusion(doc) { IsSolid = isSolid };
         public Blend NewBlend(bool isSolid, CurveArray topProfile, CurveArray baseProfile, SketchPlane sketchPlane) => new Blend(doc) { IsSolid = isSolid };
         public Revolution NewRevolution(bool isSolid, CurveArrArray profile, SketchPlane sketchPlane, Line axis, double startAngle, double endAngle) => new Revolution(doc) { IsSolid = isSolid };
-        public Sweep NewSweep(bool isSolid, CurveArray path, SketchPlane pathPlane, SweepProfile profile, int profileLocationCurveIndex, ProfilePlaneLocation profilePlaneLocation) => new Sweep(doc) { IsSolid = isSolid, ProfileSymbol = (profile as FamilySymbolProfile)?.Profile, ProfileSketch = Sketch(profile), PathSketch = new Sketch(doc, Loop(path)) };
-        public Sweep NewSweep(bool isSolid, ReferenceArray path, SweepProfile profile, int profileLocationCurveIndex, ProfilePlaneLocation profilePlaneLocation) => new Sweep(doc) { IsSolid = isSolid, ProfileSymbol = (profile as FamilySymbolProfile)?.Profile, ProfileSketch = Sketch(profile) };
+        public Sweep NewSweep(bool isSolid, CurveArray path, SketchPlane pathPlane, SweepProfile profile, int profileLocationCurveIndex, ProfilePlaneLocation profilePlaneLocation) => new Sweep(doc) { IsSolid = isSolid, ProfileSketch = Sketch(profile), PathSketch = new Sketch(doc, Loop(path)) };
+        public Sweep NewSweep(bool isSolid, ReferenceArray path, SweepProfile profile, int profileLocationCurveIndex, ProfilePlaneLocation profilePlaneLocation) => new Sweep(doc) { IsSolid = isSolid, ProfileSketch = Sketch(profile) };
         private Sketch Sketch(SweepProfile profile) => profile is CurveLoopsProfile c ? new Sketch(doc, c.Profile) : null;
         private static CurveArrArray Loop(CurveArray path) { var a = new CurveArrArray(); a.Append(path); return a; }
         public SweptBlend NewSweptBlend(bool isSolid, Curve path, SketchPlane pathPlane, SweepProfile bottomProfile, SweepProfile topProfile) => new SweptBlend(doc) { IsSolid = isSolid };

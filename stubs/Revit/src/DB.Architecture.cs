@@ -26,6 +26,10 @@ namespace Autodesk.Revit.DB.Architecture
     public class Room : SpatialElement
     {
         public Room(Document document) : base(document) { Category = document.Settings.Categories.get_Item(BuiltInCategory.OST_Rooms); }
+        internal override IEnumerable<Parameter> BuiltIns() => base.BuiltIns().Concat(new[]
+        {
+            new Parameter(this, BuiltInParameter.ROOM_NUMBER, StorageType.String, () => Number, v => Number = (string)v),
+        });
         /// <summary>No boundary geometry: a room is the box set in Outline.</summary>
         public Outline Outline { get; set; }
         public bool IsPointInRoom(XYZ point) => Outline != null && Outline.Contains(point, 0);

@@ -12,7 +12,6 @@ namespace Autodesk.Revit.DB.Events
     {
         protected RevitAPIPreDocEventArgs(Document document) { Document = document; }
         public Document Document { get; }
-        public void Cancel() { }
     }
     public abstract class RevitAPIPostDocEventArgs : RevitAPIEventArgs
     {
@@ -20,17 +19,9 @@ namespace Autodesk.Revit.DB.Events
         public Document Document { get; }
     }
 
-    public class DocumentOpeningEventArgs : RevitAPIPreDocEventArgs
-    {
-        public DocumentOpeningEventArgs(string pathName) : base(null) { PathName = pathName; }
-        public string PathName { get; }
-    }
+    public class DocumentOpeningEventArgs : RevitAPIPreDocEventArgs { public DocumentOpeningEventArgs() : base(null) { } }
     public class DocumentOpenedEventArgs : RevitAPIPostDocEventArgs { public DocumentOpenedEventArgs(Document document) : base(document) { } }
-    public class DocumentClosingEventArgs : RevitAPIPreDocEventArgs
-    {
-        public DocumentClosingEventArgs(Document document) : base(document) { DocumentId = document.GetHashCode(); }
-        public int DocumentId { get; }
-    }
+    public class DocumentClosingEventArgs : RevitAPIPreDocEventArgs { public DocumentClosingEventArgs(Document document) : base(document) { } }
     public class DocumentClosedEventArgs : RevitAPIPostDocEventArgs
     {
         public DocumentClosedEventArgs(int documentId) : base(null) { DocumentId = documentId; }

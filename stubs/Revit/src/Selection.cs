@@ -8,8 +8,8 @@ using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI.Selection
 {
-    public enum ObjectType { Nothing, Element, PointOnElement, Edge, Face, LinkedElement, Subelement }
-    public enum PickBoxStyle { Crossing, Enclosing, Directional }
+    public enum ObjectType { Nothing, Element, Edge }
+    public enum PickBoxStyle { Crossing }
 
     public interface ISelectionFilter
     {

@@ -23,7 +23,6 @@ namespace Autodesk.Revit.UI
     {
         public ExternalCommandData(UIApplication application) { Application = application; }
         public UIApplication Application { get; set; }
-        public View View => Application.ActiveUIDocument?.ActiveView;
     }
 
     /// <summary>The session seen by a command: the application and the document made active on it.</summary>
@@ -39,18 +38,13 @@ namespace Autodesk.Revit.UI
             active = new UIDocument(activeDocument);
         }
         public ApplicationServices.Application Application { get; }
-        public UIDocument ActiveUIDocument
-        {
-            get => active != null && Application.Documents.Contains(active.Document) ? active : null;
-            set => active = value;
-        }
+        public UIDocument ActiveUIDocument => active != null && Application.Documents.Contains(active.Document) ? active : null;
         public UIDocument OpenAndActivateDocument(string fileName)
         {
             var doc = Application.Documents.Cast<Document>().FirstOrDefault(d => string.Equals(d.PathName, fileName, StringComparison.OrdinalIgnoreCase))
                 ?? Application.OpenDocumentFile(fileName);
             return active = new UIDocument(doc);
         }
-        public ApplicationServices.ControlledApplication ControlledApplication => new ApplicationServices.ControlledApplication(Application);
     }
 
     public class UIDocument
@@ -70,7 +64,6 @@ namespace Autodesk.Revit.UI
         }
         public void RefreshActiveView() { }
         public bool SaveAndClose() { Document.Save(); return Document.Close(false); }
-        public bool SaveAs() => Document.Save();
     }
 
     public class UIView
@@ -93,7 +86,7 @@ namespace Autodesk.Revit.UI
                 doc.ActiveView = doc.OpenViews.Select(doc.GetElement).OfType<View>().FirstOrDefault();
         }
     }
-    public enum TaskDialogResult { None = 0, Ok = 1, Cancel = 2, Yes = 6, No = 7, Close = 8 }
+    public enum TaskDialogResult { None = 0, Close = 8 }
 
     /// <summary>Task dialogs write their title and text to standard output; no one is asked, so the answer is Close.</summary>
     public static class TaskDialog

@@ -6,7 +6,7 @@ using Autodesk.Revit.ApplicationServices;
 
 namespace Autodesk.Revit.UI
 {
-    /// <summary>The application an add-in sees at start-up. The ribbon it builds is kept in Tabs.</summary>
+    /// <summary>The application an add-in sees at start-up. The ribbon it builds is kept in memory, tab by tab.</summary>
     public class UIControlledApplication
     {
         private const string AddInsTab = "Add-Ins";
@@ -15,8 +15,6 @@ namespace Autodesk.Revit.UI
 
         public UIControlledApplication(ControlledApplication controlledApplication) { ControlledApplication = controlledApplication; }
         public ControlledApplication ControlledApplication { get; }
-        public string VersionNumber => ControlledApplication.VersionNumber;
-        public string VersionBuild => ControlledApplication.VersionBuild;
         public IList<string> TabNames => tabOrder.ToList();
 
         public void CreateRibbonTab(string tabName)
@@ -25,7 +23,6 @@ namespace Autodesk.Revit.UI
             tabs[tabName] = new List<RibbonPanel>();
             tabOrder.Add(tabName);
         }
-        public RibbonPanel CreateRibbonPanel(string panelName) => CreateRibbonPanel(AddInsTab, panelName);
         public RibbonPanel CreateRibbonPanel(string tabName, string panelName)
         {
             if (!tabs.TryGetValue(tabName, out var panels)) throw new Exceptions.ArgumentException("Tab " + tabName + " does not exist.");
@@ -34,18 +31,15 @@ namespace Autodesk.Revit.UI
             panels.Add(panel);
             return panel;
         }
-        public List<RibbonPanel> GetRibbonPanels() => GetRibbonPanels(AddInsTab);
         public List<RibbonPanel> GetRibbonPanels(string tabName) =>
             tabs.TryGetValue(tabName, out var panels) ? panels.ToList() : throw new Exceptions.ArgumentException("Tab " + tabName + " does not exist.");
     }
 
-    public enum ContextualHelpType { None, Url, ContextId, ChmFile }
+    public enum ContextualHelpType { None, ChmFile }
 
     public class ContextualHelp
     {
-        public ContextualHelp(ContextualHelpType type, string helpPath) { HelpType = type; HelpPath = helpPath; }
-        public ContextualHelpType HelpType { get; }
-        public string HelpPath { get; }
+        public ContextualHelp(ContextualHelpType type, string helpPath) { }
     }
 
     public abstract class RibbonItemData
@@ -54,11 +48,8 @@ namespace Autodesk.Revit.UI
         public string Name { get; }
         public string Text { get; set; }
         public string ToolTip { get; set; }
-        public string LongDescription { get; set; }
         public System.Drawing.Image ToolTipImage { get; set; }
-        internal ContextualHelp help;
-        public ContextualHelp GetContextualHelp() => help;
-        public void SetContextualHelp(ContextualHelp contextualHelp) => help = contextualHelp;
+        public void SetContextualHelp(ContextualHelp contextualHelp) { }
     }
 
     public abstract class ButtonData : RibbonItemData
@@ -70,65 +61,24 @@ namespace Autodesk.Revit.UI
 
     public class PushButtonData : ButtonData
     {
-        public PushButtonData(string name, string text, string assemblyName, string className) : base(name, text)
-        {
-            AssemblyName = assemblyName; ClassName = className;
-        }
-        public string AssemblyName { get; set; }
+        public PushButtonData(string name, string text, string assemblyName, string className) : base(name, text) { ClassName = className; }
         public string ClassName { get; set; }
     }
 
-    public class PulldownButtonData : ButtonData { public PulldownButtonData(string name, string text) : base(name, text) { } }
-    public class SplitButtonData : PulldownButtonData { public SplitButtonData(string name, string text) : base(name, text) { } }
-
     public abstract class RibbonItem
     {
-        protected RibbonItem(RibbonItemData data)
-        {
-            Name = data.Name; ItemText = data.Text; ToolTip = data.ToolTip; LongDescription = data.LongDescription;
-            ToolTipImage = data.ToolTipImage; help = data.help;
-        }
+        protected RibbonItem(string name, string text) { Name = name; ItemText = text; }
         public string Name { get; }
         public string ItemText { get; set; }
-        public string ToolTip { get; set; }
-        public string LongDescription { get; set; }
-        public System.Drawing.Image ToolTipImage { get; set; }
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
-        private ContextualHelp help;
-        public ContextualHelp GetContextualHelp() => help;
-        public void SetContextualHelp(ContextualHelp contextualHelp) => help = contextualHelp;
     }
 
-    public class RibbonButton : RibbonItem
+    public class PushButton : RibbonItem
     {
-        protected RibbonButton(ButtonData data) : base(data) { Image = data.Image; LargeImage = data.LargeImage; }
-        public System.Drawing.Image Image { get; set; }
-        public System.Drawing.Image LargeImage { get; set; }
-    }
-
-    public class PushButton : RibbonButton
-    {
-        internal PushButton(PushButtonData data) : base(data) { AssemblyName = data.AssemblyName; ClassName = data.ClassName; }
-        public string AssemblyName { get; set; }
+        internal PushButton(PushButtonData data) : base(data.Name, data.Text) { ClassName = data.ClassName; }
         public string ClassName { get; }
     }
 
-    public class PulldownButton : RibbonButton
-    {
-        internal readonly List<PushButton> items = new List<PushButton>();
-        internal PulldownButton(PulldownButtonData data) : base(data) { }
-        public PushButton AddPushButton(PushButtonData data) { var b = new PushButton(data); items.Add(b); return b; }
-        public void AddSeparator() { }
-        public IList<RibbonItem> GetItems() => items.Cast<RibbonItem>().ToList();
-    }
-
-    public class SplitButton : PulldownButton
-    {
-        internal SplitButton(SplitButtonData data) : base(data) { }
-    }
-
-    public class RibbonSeparator : RibbonItem { internal RibbonSeparator() : base(new SeparatorData()) { } private class SeparatorData : RibbonItemData { public SeparatorData() : base("-") { } } }
+    public class RibbonSeparator : RibbonItem { internal RibbonSeparator() : base("-", null) { } }
 
     /// <summary>A ribbon panel: its items in order; a stack is kept as its items with a shared StackIndex.</summary>
     public class RibbonPanel
@@ -137,22 +87,11 @@ namespace Autodesk.Revit.UI
         private readonly Dictionary<RibbonItem, int> stacks = new Dictionary<RibbonItem, int>();
         private int stackCount;
 
-        internal RibbonPanel(string name) { Name = name; Title = name; }
-        public string Name { get; set; }
-        public string Title { get; set; }
-        public bool Enabled { get; set; } = true;
-        public bool Visible { get; set; } = true;
+        internal RibbonPanel(string name) { Name = name; }
+        public string Name { get; }
 
-        private static RibbonItem Make(RibbonItemData data)
-        {
-            switch (data)
-            {
-                case PushButtonData p: return new PushButton(p);
-                case SplitButtonData s: return new SplitButton(s);
-                case PulldownButtonData d: return new PulldownButton(d);
-                default: throw new Exceptions.ArgumentException("Unsupported ribbon item data " + data.GetType().Name + ".");
-            }
-        }
+        private static RibbonItem Make(RibbonItemData data) =>
+            data is PushButtonData p ? new PushButton(p) : throw new Exceptions.ArgumentException("Unsupported ribbon item data " + data.GetType().Name + ".");
 
         public RibbonItem AddItem(RibbonItemData itemData) { var i = Make(itemData); items.Add(i); return i; }
         public void AddSeparator() => items.Add(new RibbonSeparator());

@@ -13,15 +13,12 @@ namespace Realtime.Common.Resources.Properties
 
         private static Bitmap Blank(string pstrName, int pintSize)
         {
-            lock (m_dicImages)
+            if (!m_dicImages.TryGetValue(pstrName, out Bitmap lbmpImage))
             {
-                if (!m_dicImages.TryGetValue(pstrName, out Bitmap lbmpImage))
-                {
-                    lbmpImage = new Bitmap(pintSize, pintSize);
-                    m_dicImages.Add(pstrName, lbmpImage);
-                }
-                return lbmpImage;
+                lbmpImage = new Bitmap(pintSize, pintSize);
+                m_dicImages.Add(pstrName, lbmpImage);
             }
+            return lbmpImage;
         }
 
         public static Bitmap ROnly3D_16px => Blank(nameof(ROnly3D_16px), 16);

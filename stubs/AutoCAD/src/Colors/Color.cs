@@ -3,25 +3,19 @@ namespace Autodesk.AutoCAD.Colors
 {
   public enum ColorMethod { ByAci = 195, ByBlock = 193, ByColor = 194, ByLayer = 192, ByPen = 197, Foreground = 198, None = 200 }
 
-  /// <summary>A colour by index (ACI), by layer/block, or by true RGB.</summary>
+  /// <summary>A colour by index (ACI) or by layer/block.</summary>
   public sealed class Color
   {
-    private Color(ColorMethod method, short index, byte r, byte g, byte b)
-    { ColorMethod = method; ColorIndex = index; Red = r; Green = g; Blue = b; }
+    private Color(ColorMethod method, short index) { ColorMethod = method; ColorIndex = index; }
     public ColorMethod ColorMethod { get; }
     public short ColorIndex { get; }
-    public byte Red { get; }
-    public byte Green { get; }
-    public byte Blue { get; }
-    public System.Drawing.Color ColorValue =>
-      ColorMethod == ColorMethod.ByColor ? System.Drawing.Color.FromArgb(Red, Green, Blue) : AciToRgb(ColorIndex);
+    public System.Drawing.Color ColorValue => AciToRgb(ColorIndex);
     public static Color FromColorIndex(ColorMethod method, short index)
     {
       if (method == ColorMethod.ByLayer) index = 256;
       else if (method == ColorMethod.ByBlock) index = 0;
-      return new Color(method, index, 0, 0, 0);
+      return new Color(method, index);
     }
-    public static Color FromRgb(byte red, byte green, byte blue) => new Color(ColorMethod.ByColor, 0, red, green, blue);
     private static System.Drawing.Color AciToRgb(short i)
     {
       switch (i)
@@ -37,10 +31,9 @@ namespace Autodesk.AutoCAD.Colors
         default: return System.Drawing.Color.White;
       }
     }
-    public override bool Equals(object obj) => obj is Color c && c.ColorMethod == ColorMethod && c.ColorIndex == ColorIndex && c.Red == Red && c.Green == Green && c.Blue == Blue;
-    public override int GetHashCode() => ((int)ColorMethod << 24) ^ ColorIndex ^ (Red << 16) ^ (Green << 8) ^ Blue;
+    public override bool Equals(object obj) => obj is Color c && c.ColorMethod == ColorMethod && c.ColorIndex == ColorIndex;
+    public override int GetHashCode() => ((int)ColorMethod << 16) ^ ColorIndex;
     public override string ToString() =>
-      ColorMethod == ColorMethod.ByLayer ? "BYLAYER" : ColorMethod == ColorMethod.ByBlock ? "BYBLOCK" :
-      ColorMethod == ColorMethod.ByColor ? Red + "," + Green + "," + Blue : ColorIndex.ToString();
+      ColorMethod == ColorMethod.ByLayer ? "BYLAYER" : ColorMethod == ColorMethod.ByBlock ? "BYBLOCK" : ColorIndex.ToString();
   }
 }

@@ -147,11 +147,5 @@ namespace Autodesk.AutoCAD.DatabaseServices
       var s = Vector3d.XAxis.TransformBy(m).Length;
       CenterPoint = c; Width *= s; Height *= s;
     }
-    internal override IEnumerable<Tuple<Point3d, Point3d>> Segments()
-    {
-      var p = ExtentPoints().ToArray();
-      var c = new[] { p[0], new Point3d(p[1].X, p[0].Y, 0), p[1], new Point3d(p[0].X, p[1].Y, 0) };
-      for (int i = 0; i < 4; i++) yield return Tuple.Create(c[i], c[(i + 1) % 4]);
-    }
   }
 }

@@ -129,12 +129,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public virtual void Erase(bool erasing)
     {
       if (IsErased == erasing) return;
+      OnUndo(() => IsErased = !erasing);
       IsErased = erasing;
       Erased?.Invoke(this, new ObjectErasedEventArgs(this, erasing));
       Database?.OnErased(this, erasing);
     }
     /// <summary>Leaves the ids of an object taken out of its database (an aborted addition) erased.</summary>
     internal void MarkRemoved() => IsErased = true;
+    /// <summary>Gives the top transaction the way back from a change about to be made.</summary>
+    internal void OnUndo(Action restore) => Database?.TransactionManager.OnUndo(restore);
     public void UpgradeOpen() { OpenedFor = OpenMode.ForWrite; }
     public void DowngradeOpen() { OpenedFor = OpenMode.ForRead; }
     public void Close() { }
@@ -229,12 +232,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
     protected virtual void CopyLists() { }
   }
 
-  /// <summary>One transaction of a database; aborting removes the objects it added.</summary>
+  /// <summary>One transaction of a database; aborting undoes its changes and removes the objects it added.</summary>
   public class Transaction : RXObject, IDisposable
   {
     private readonly TransactionManager manager;
     private readonly List<DBObject> added = new List<DBObject>();
-    private bool done;
+    private readonly List<Action> undo = new List<Action>();
+    private bool done, aborting;
     internal Transaction(TransactionManager manager) { this.manager = manager; }
     public TransactionManager TransactionManager => manager;
     public DBObject GetObject(ObjectId id, OpenMode mode) => id.GetObject(mode, false);
@@ -246,14 +250,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
       if (!add) added.Remove(obj); else if (!added.Contains(obj)) added.Add(obj);
     }
     internal void Track(DBObject obj) { if (!added.Contains(obj)) added.Add(obj); }
+    internal void OnUndo(Action restore) { if (!aborting) undo.Add(restore); }
     public void Commit()
     {
       foreach (var o in added) o.IsNewObject = false;
       added.Clear();
+      undo.Clear();
       End();
     }
     public void Abort()
     {
+      aborting = true;
+      for (int i = undo.Count - 1; i >= 0; i--) undo[i]();
+      undo.Clear();
       foreach (var o in added) o.Database?.Remove(o);
       added.Clear();
       End();
@@ -280,6 +289,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public Transaction StartTransaction() { var t = new Transaction(this); stack.Add(t); return t; }
     internal void Pop(Transaction t) { stack.Remove(t); }
     internal void Track(DBObject o) => TopTransaction?.Track(o);
+    internal void OnUndo(Action restore) => TopTransaction?.OnUndo(restore);
     public DBObject GetObject(ObjectId id, OpenMode mode) => id.GetObject(mode, false);
     public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased) => id.GetObject(mode, openErased);
     public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer) => id.GetObject(mode, openErased);

@@ -84,37 +84,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
     private static double Norm(double a) => a < 0 ? a + 2 * Math.PI : a;
   }
 
+  /// <summary>The plug-in only names this type (selection filters); it holds no geometry.</summary>
   public class Ellipse : Curve
   {
-    public Ellipse() { }
-    public Ellipse(Point3d center, Vector3d unitNormal, Vector3d majorAxis, double radiusRatio, double startAngle, double endAngle)
-    { Center = center; Normal = unitNormal; MajorAxis = majorAxis; RadiusRatio = radiusRatio; StartAngle = startAngle; EndAngle = endAngle; }
-    public Point3d Center { get; set; }
-    public Vector3d MajorAxis { get; set; } = Vector3d.XAxis;
-    public Vector3d MinorAxis => Normal.CrossProduct(MajorAxis) * RadiusRatio;
-    public double RadiusRatio { get; set; } = 1;
-    public double StartAngle { get; set; }
-    public double EndAngle { get; set; } = 2 * Math.PI;
-    internal override List<Point3d> Samples()
-    {
-      var pts = new List<Point3d>();
-      var end = EndAngle <= StartAngle ? EndAngle + 2 * Math.PI : EndAngle;
-      for (int i = 0; i <= 72; i++) { var a = StartAngle + (end - StartAngle) * i / 72; pts.Add(Center + MajorAxis * Math.Cos(a) + MinorAxis * Math.Sin(a)); }
-      return pts;
-    }
-    internal override void Transform(Matrix3d m) { MajorAxis = MajorAxis.TransformBy(m); Center = Center.TransformBy(m); }
+    internal override List<Point3d> Samples() => new List<Point3d> { Point3d.Origin };
+    internal override void Transform(Matrix3d m) { }
   }
 
+  /// <summary>The plug-in only names this type (selection filters); it holds no geometry.</summary>
   public class Spline : Curve
   {
-    private List<Point3d> points = new List<Point3d>();
-    public Spline() { }
-    public Spline(Point3dCollection fitPoints, int order, double fitTolerance) { points.AddRange(fitPoints); }
-    protected override void CopyLists() { points = new List<Point3d>(points); }
-    internal override List<Point3d> Samples() => points.Count == 0 ? new List<Point3d> { Point3d.Origin } : points;
-    internal override void Transform(Matrix3d m) { points = points.Select(p => p.TransformBy(m)).ToList(); }
+    internal override List<Point3d> Samples() => new List<Point3d> { Point3d.Origin };
+    internal override void Transform(Matrix3d m) { }
   }
-
 
   /// <summary>A lightweight polyline: 2D vertices with bulges at an elevation.</summary>
   public class Polyline : Curve
@@ -200,39 +182,17 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
   }
 
-  public enum Poly2dType { SimplePoly = 0, FitCurvePoly = 1, QuadSplinePoly = 2, CubicSplinePoly = 3 }
-  public enum Poly3dType { SimplePoly = 0, QuadSplinePoly = 1, CubicSplinePoly = 2 }
-
-  /// <summary>Base of the old-style polylines whose vertices are separate objects.</summary>
-  public abstract class VertexPolyline : Curve, IEnumerable
+  /// <summary>Old-style polylines and their vertex objects: the plug-in only names these types.</summary>
+  public class Polyline2d : Curve
   {
-    internal List<ObjectId> VertexIds = new List<ObjectId>();
-    private bool closed;
-    protected override void CopyLists() { VertexIds = new List<ObjectId>(); }
-    public override bool Closed { get => closed; set => closed = value; }
-    internal ObjectId AppendVertexObject(Vertex v)
-    {
-      if (Database == null) throw new Runtime.Exception(ErrorStatus.NotApplicable, "polyline is not in a database");
-      var id = Database.AddObject(v, ObjectId);
-      VertexIds.Add(id);
-      return id;
-    }
-    internal abstract IEnumerable<Point3d> VertexPoints();
-    internal override List<Point3d> Samples()
-    {
-      var pts = VertexPoints().ToList();
-      if (pts.Count == 0) pts.Add(Point3d.Origin);
-      else if (closed) pts.Add(pts[0]);
-      return pts;
-    }
-    internal override void Transform(Matrix3d m) { foreach (var id in VertexIds) ((Vertex)id.Target).Position = ((Vertex)id.Target).Position.TransformBy(m); }
-    internal override IEnumerable<Entity> ExplodePieces()
-    {
-      var s = Samples();
-      for (int i = 0; i + 1 < s.Count; i++) yield return new Line(s[i], s[i + 1]);
-    }
-    public double Length => TotalLength();
-    public IEnumerator GetEnumerator() => VertexIds.Where(id => !id.IsErased).ToList().GetEnumerator();
+    internal override List<Point3d> Samples() => new List<Point3d> { Point3d.Origin };
+    internal override void Transform(Matrix3d m) { }
+  }
+
+  public class Polyline3d : Curve
+  {
+    internal override List<Point3d> Samples() => new List<Point3d> { Point3d.Origin };
+    internal override void Transform(Matrix3d m) { }
   }
 
   public abstract class Vertex : Entity
@@ -242,42 +202,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     internal override void Transform(Matrix3d m) { Position = Position.TransformBy(m); }
   }
 
-  public class Vertex2d : Vertex
-  {
-    public Vertex2d() { }
-    public Vertex2d(Point3d position, double bulge, double startWidth, double endWidth, double tangent) { Position = position; Bulge = bulge; }
-    public double Bulge { get; set; }
-  }
-
-  public class PolylineVertex3d : Vertex
-  {
-    public PolylineVertex3d() { }
-    public PolylineVertex3d(Point3d position) { Position = position; }
-  }
-
-  public class Polyline2d : VertexPolyline
-  {
-    public Polyline2d() { }
-    public Polyline2d(Poly2dType type, Point3dCollection vertices, double elevation, bool closed, double startWidth, double endWidth, DoubleCollection bulges)
-    { PolyType = type; Elevation = elevation; Closed = closed; pending = vertices.ToList(); }
-    private List<Point3d> pending = new List<Point3d>();
-    public Poly2dType PolyType { get; set; }
-    public double Elevation { get; set; }
-    public ObjectId AppendVertex(Vertex2d vertex) => AppendVertexObject(vertex);
-    internal override void Appended() { base.Appended(); foreach (var p in pending) AppendVertex(new Vertex2d(p, 0, 0, 0, 0)); pending.Clear(); }
-    internal override IEnumerable<Point3d> VertexPoints() => VertexIds.Count == 0 ? pending : VertexIds.Where(i => !i.IsErased).Select(i => ((Vertex)i.Target).Position);
-  }
-
-  public class Polyline3d : VertexPolyline
-  {
-    public Polyline3d() { }
-    public Polyline3d(Poly3dType type, Point3dCollection vertices, bool closed) { PolyType = type; Closed = closed; pending = vertices.ToList(); }
-    private List<Point3d> pending = new List<Point3d>();
-    public Poly3dType PolyType { get; set; }
-    public ObjectId AppendVertex(PolylineVertex3d vertex) => AppendVertexObject(vertex);
-    internal override void Appended() { base.Appended(); foreach (var p in pending) AppendVertex(new PolylineVertex3d(p)); pending.Clear(); }
-    internal override IEnumerable<Point3d> VertexPoints() => VertexIds.Count == 0 ? pending : VertexIds.Where(i => !i.IsErased).Select(i => ((Vertex)i.Target).Position);
-  }
+  public class Vertex2d : Vertex { }
+  public class PolylineVertex3d : Vertex { }
 
   public class DBPoint : Entity
   {

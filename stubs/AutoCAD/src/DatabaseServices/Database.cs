@@ -9,10 +9,10 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-  public enum DwgVersion { Current = 29, Newest = 29, AC1015 = 23, AC1021 = 27, AC1024 = 29, AC1027 = 31, AC1032 = 33, MC0To0 = 0 }
+  public enum DwgVersion { Current = 29, AC1027 = 31, MC0To0 = 0 }
   public enum FileOpenMode { OpenTryForReadShare = 1, OpenForReadAndReadShare = 1, OpenForReadAndWriteNoShare = 2, OpenForReadAndAllShare = 3 }
   public enum DuplicateRecordCloning { NotApplicable = 0, Ignore = 1, Replace = 2, XrefMangleName = 3, MangleName = 4 }
-  public enum FindFileHint { Default = 0, FontFile, CompiledShapeFile, TrueTypeFontFile, EmbeddedImageFile, XRefDrawing, PatternFile, ArxApplication, FontMapFile }
+  public enum FindFileHint { Default = 0 }
   public class SecurityParameters { }
 
   /// <summary>A drawing held in memory: symbol tables, named-object dictionary, layouts and entities, all by id.</summary>
@@ -140,7 +140,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
       var ltt = Table<LinetypeTable>(LinetypeTableId);
       ByLayerLinetype = ltt.Add(new LinetypeTableRecord { Name = "ByLayer" });
       ByBlockLinetype = ltt.Add(new LinetypeTableRecord { Name = "ByBlock" });
-      ContinuousLinetype = ltt.Add(new LinetypeTableRecord { Name = "Continuous", AsciiDescription = "Solid line" });
+      ContinuousLinetype = ltt.Add(new LinetypeTableRecord { Name = "Continuous" });
       LayerZero = Table<LayerTable>(LayerTableId).Add(new LayerTableRecord { Name = "0", Color = Color.FromColorIndex(ColorMethod.ByAci, 7), LinetypeObjectId = ContinuousLinetype });
       clayer = LayerZero;
       celtype = ByLayerLinetype;
@@ -174,7 +174,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     internal ObjectId CurrentLayoutId
     {
       get => currentLayoutId;
-      set { currentLayoutId = value; if (value.Target is Layout l && !l.ModelType) lastPaperLayoutId = value; }
+      set { var old = currentLayoutId; TransactionManager.OnUndo(() => currentLayoutId = old); currentLayoutId = value; if (value.Target is Layout l && !l.ModelType) lastPaperLayoutId = value; }
     }
     internal Layout CurrentLayout() => CurrentLayoutId.Target as Layout;
     internal string CurrentLayoutName() => CurrentLayout()?.LayoutName ?? "Model";
@@ -286,12 +286,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
               foreach (var e in oldBtr.Entities.ToList()) e.Target.Erase();
               foreach (ObjectId e in srcBtr) AppendCopy(oldBtr, (Entity)e.Target, mapping);
             }
-            mapping.Add(new IdPair(id, old.ObjectId, true, true, true));
+            mapping.Add(new IdPair(id, old.ObjectId));
           }
           else if (table.Has(rec.Name) && cloning != DuplicateRecordCloning.MangleName)
-            mapping.Add(new IdPair(id, table[rec.Name], false, true, true));
+            mapping.Add(new IdPair(id, table[rec.Name]));
           else
-            mapping.Add(new IdPair(id, ImportRecord(id, table.Has(rec.Name) ? "$0$" + rec.Name : rec.Name), true, true, true));
+            mapping.Add(new IdPair(id, ImportRecord(id, table.Has(rec.Name) ? "$0$" + rec.Name : rec.Name)));
         }
         else if (owner is BlockTableRecord btr && src is Entity ent)
           AppendCopy(btr, ent, mapping);
@@ -299,9 +299,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         {
           var name = src.OwnerId.Target is DBDictionary sd ? sd.NameAt(id) : "*A" + id.Handle;
           if (dict.Contains(name) && cloning != DuplicateRecordCloning.Replace)
-            mapping.Add(new IdPair(id, dict.GetAt(name), false, true, true));
+            mapping.Add(new IdPair(id, dict.GetAt(name)));
           else
-            mapping.Add(new IdPair(id, dict.SetAt(name, (DBObject)src.Clone()), true, true, true));
+            mapping.Add(new IdPair(id, dict.SetAt(name, (DBObject)src.Clone())));
         }
       }
     }
@@ -321,7 +321,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         if (copy is MText m) m.TextStyleId = ImportRecord(m.TextStyleId);
       }
       var id = owner.AppendEntity(copy);
-      mapping?.Add(new IdPair(source.ObjectId, id, true, true, true));
+      mapping?.Add(new IdPair(source.ObjectId, id));
       if (source is BlockReference sbr)
         foreach (ObjectId a in sbr.AttributeCollection)
         {
@@ -424,13 +424,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
   public class IdPair
   {
-    public IdPair(ObjectId key, ObjectId value, bool isCloned, bool isPrimary, bool isOwnerXlated)
-    { Key = key; Value = value; IsCloned = isCloned; IsPrimary = isPrimary; IsOwnerXlated = isOwnerXlated; }
+    internal IdPair(ObjectId key, ObjectId value) { Key = key; Value = value; }
     public ObjectId Key { get; }
     public ObjectId Value { get; }
-    public bool IsCloned { get; }
-    public bool IsPrimary { get; }
-    public bool IsOwnerXlated { get; }
   }
 
   public class IdMapping : RXObject, IEnumerable<IdPair>

@@ -21,6 +21,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     private List<DBDictionaryEntry> entries = new List<DBDictionaryEntry>();
     internal IEnumerable<DBDictionaryEntry> Entries => entries.Where(e => !e.Value.IsErased).ToList();
     protected override void CopyLists() { entries = new List<DBDictionaryEntry>(); }
+    private void KeepEntries() { var old = entries.ToList(); OnUndo(() => entries = old); }
     private int IndexOf(string name) => entries.FindIndex(e => !e.Value.IsErased && string.Equals(e.Key, name, StringComparison.OrdinalIgnoreCase));
     public int Count => Entries.Count();
     public bool Contains(string name) => IndexOf(name) >= 0;
@@ -36,6 +37,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
       if (Database == null) throw new Runtime.Exception(ErrorStatus.NotApplicable, "dictionary is not in a database");
       var id = obj.Database == Database && !obj.ObjectId.IsNull ? obj.ObjectId : Database.AddObject(obj, ObjectId);
       var i = IndexOf(name);
+      KeepEntries();
       if (i >= 0) entries[i] = new DBDictionaryEntry(name, id); else entries.Add(new DBDictionaryEntry(name, id));
       if (obj is Layout l && string.IsNullOrEmpty(l.LayoutName)) l.LayoutName = name;
       return id;
@@ -46,53 +48,25 @@ namespace Autodesk.AutoCAD.DatabaseServices
       var i = IndexOf(name);
       if (i < 0) throw new Runtime.Exception(ErrorStatus.KeyNotFound, name);
       var id = entries[i].Value;
+      KeepEntries();
       entries.RemoveAt(i);
       return id;
     }
     public void Remove(ObjectId id) => RemoveId(id);
-    internal void RemoveId(ObjectId id) => entries.RemoveAll(e => e.Value == id);
+    internal void RemoveId(ObjectId id) { KeepEntries(); entries.RemoveAll(e => e.Value == id); }
     public void SetName(string oldName, string newName)
     {
       var i = IndexOf(oldName);
       if (i < 0) throw new Runtime.Exception(ErrorStatus.KeyNotFound, oldName);
       if (Contains(newName)) throw new Runtime.Exception(ErrorStatus.DuplicateKey, newName);
+      KeepEntries();
       entries[i] = new DBDictionaryEntry(newName, entries[i].Value);
     }
     public IEnumerator<DBDictionaryEntry> GetEnumerator() => Entries.GetEnumerator();
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
   }
 
-  public enum DxfCode
-  {
-    Invalid = -9999, Operator = -4, Start = 0, Text = 1, XRefPath = 1, ShapeName = 2, BlockName = 2, AttributeTag = 2,
-    SymbolTableName = 2, MlineStyleName = 2, SymbolTableRecordName = 2, AttributePrompt = 3, DimStyleName = 3,
-    LinetypeProse = 3, TextFontFile = 3, Description = 3, DimPostString = 3, TextBigFontFile = 4, DimensionAlternativePrefixSuffix = 4,
-    CurrentVPortName = 4, Handle = 5, DimensionBlock = 5, LinetypeName = 6, DimBlk1 = 6, TextStyleName = 7, DimBlk2 = 7,
-    LayerName = 8, CLShapeText = 9, XCoordinate = 10, YCoordinate = 20, ZCoordinate = 30, Elevation = 38, Thickness = 39,
-    Real = 40, TxtSize = 40, ViewportHeight = 40, CircleRadius = 40, TxtStyleXScale = 41, ViewWidth = 41, ViewportAspect = 41,
-    TxtStylePSize = 42, ViewLensLength = 42, ViewFrontClip = 43, ViewBackClip = 44, ShapeXOffset = 44, ShapeYOffset = 45,
-    ViewHeight = 45, ShapeScale = 46, PixelScale = 47, LinetypeScale = 48, DashLength = 49, MlineOffset = 49, LinetypeElement = 49,
-    Angle = 50, ViewportSnapAngle = 50, ViewportTwist = 51, Visibility = 60, LayerLinetype = 61, Color = 62,
-    HasSubentities = 66, ViewportVisibility = 67, ViewportActive = 68, ViewportNumber = 69, Int16 = 70, ViewMode = 71,
-    TxtStyleFlags = 71, RegAppFlags = 71, CircleSides = 72, LinetypeAlign = 72, ViewportZoom = 73, LinetypePdc = 73,
-    ViewportIcon = 74, ViewportSnap = 75, ViewportGrid = 76, ViewportSnapStyle = 77, ViewportSnapPair = 78,
-    Int32 = 90, Subclass = 100, EmbeddedObjectStart = 101, ControlString = 102, DimVarHandle = 105, UcsOrg = 110,
-    UcsOrientationX = 111, UcsOrientationY = 112, XReal = 140, ViewBrightness = 141, ViewContrast = 142, Int64 = 160,
-    XInt16 = 170, NormalX = 210, NormalY = 220, NormalZ = 230, XXInt16 = 270, Int8 = 280, RenderMode = 281, Bool = 290,
-    XTextString = 300, BinaryChunk = 310, ArbitraryHandle = 320, SoftPointerId = 330, HardPointerId = 340,
-    SoftOwnershipId = 350, HardOwnershipId = 360, LineWeight = 370, PlotStyleNameType = 380, PlotStyleNameId = 390,
-    ExtendedInt16 = 400, LayoutName = 410, ColorRgb = 420, ColorName = 430, Alpha = 440, GradientObjType = 450,
-    GradientPatType = 451, GradientTintType = 452, GradientColCount = 453, GradientAngle = 460, GradientShift = 461,
-    GradientTintVal = 462, GradientColVal = 463, GradientName = 470, Comment = 999,
-    ExtendedDataAsciiString = 1000, ExtendedDataRegAppName = 1001, ExtendedDataControlString = 1002,
-    ExtendedDataLayerName = 1003, ExtendedDataBinaryChunk = 1004, ExtendedDataHandle = 1005,
-    ExtendedDataXCoordinate = 1010, ExtendedDataWorldXCoordinate = 1011, ExtendedDataWorldXDisp = 1012,
-    ExtendedDataWorldXDir = 1013, ExtendedDataYCoordinate = 1020, ExtendedDataWorldYCoordinate = 1021,
-    ExtendedDataWorldYDisp = 1022, ExtendedDataWorldYDir = 1023, ExtendedDataZCoordinate = 1030,
-    ExtendedDataWorldZCoordinate = 1031, ExtendedDataWorldZDisp = 1032, ExtendedDataWorldZDir = 1033,
-    ExtendedDataReal = 1040, ExtendedDataDist = 1041, ExtendedDataScale = 1042, ExtendedDataInteger16 = 1070,
-    ExtendedDataInteger32 = 1071
-  }
+  public enum DxfCode { Operator = -4, Start = 0, BlockName = 2, LayerName = 8, XCoordinate = 10, CircleRadius = 40, ExtendedDataAsciiString = 1000, ExtendedDataRegAppName = 1001 }
 
   public struct TypedValue
   {

@@ -9,8 +9,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
   public enum PlotRotation { Degrees000 = 0, Degrees090 = 1, Degrees180 = 2, Degrees270 = 3 }
   public enum PlotPaperUnit { Inches = 0, Millimeters = 1, Pixels = 2 }
-  public enum PlotType { Display = 0, Extents = 1, Limits = 2, View = 3, Window = 4, Layout = 5 }
-  public enum StdScaleType { ScaleToFit = 0, StdScale1To1 = 16 }
 
   public class PlotSettings : DBObject
   {
@@ -19,24 +17,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public bool ModelType { get; internal set; }
     public string PlotConfigurationName { get; internal set; } = "None";
     public string CanonicalMediaName { get; internal set; } = "ISO_A3_(420.00_x_297.00_MM)";
-    public string CurrentStyleSheet { get; internal set; } = "";
     public PlotRotation PlotRotation { get; internal set; }
     public PlotPaperUnit PlotPaperUnits { get; internal set; } = PlotPaperUnit.Millimeters;
-    public PlotType PlotType { get; internal set; } = PlotType.Layout;
-    public bool PlotCentered { get; internal set; }
-    public bool UseStandardScale { get; internal set; } = true;
-    public StdScaleType StdScaleType { get; internal set; } = StdScaleType.StdScale1To1;
     public Point2d PlotPaperSize { get; internal set; } = new Point2d(420, 297);
     public Extents2d PlotPaperMargins { get; internal set; } = new Extents2d(0, 0, 0, 0);
-    public Point2d PlotOrigin { get; internal set; }
-    public Extents2d PlotWindowArea { get; internal set; }
     public void CopyFrom(PlotSettings other)
     {
       PlotConfigurationName = other.PlotConfigurationName; CanonicalMediaName = other.CanonicalMediaName;
-      CurrentStyleSheet = other.CurrentStyleSheet; PlotRotation = other.PlotRotation; PlotPaperUnits = other.PlotPaperUnits;
-      PlotType = other.PlotType; PlotCentered = other.PlotCentered; UseStandardScale = other.UseStandardScale;
-      StdScaleType = other.StdScaleType; PlotPaperSize = other.PlotPaperSize; PlotPaperMargins = other.PlotPaperMargins;
-      PlotOrigin = other.PlotOrigin; PlotWindowArea = other.PlotWindowArea;
+      PlotRotation = other.PlotRotation; PlotPaperUnits = other.PlotPaperUnits;
+      PlotPaperSize = other.PlotPaperSize; PlotPaperMargins = other.PlotPaperMargins;
     }
   }
 
@@ -51,10 +40,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
       {
         if (OwnerId.Target is DBDictionary d && d.Contains(ObjectId) && !string.Equals(d.NameAt(ObjectId), value, StringComparison.OrdinalIgnoreCase))
           d.SetName(d.NameAt(ObjectId), value);
+        var old = layoutName;
+        OnUndo(() => layoutName = old);
         layoutName = value;
       }
     }
-    public int TabOrder { get; set; }
+    private int tabOrder;
+    public int TabOrder { get => tabOrder; set { var old = tabOrder; OnUndo(() => tabOrder = old); tabOrder = value; } }
     public ObjectId BlockTableRecordId { get; internal set; }
     public Extents3d Extents { get; set; }
     public bool Annotative { get; set; }
@@ -107,7 +99,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public int LayoutCount => Dict.Count;
     public ObjectId GetLayoutId(string name) => Find(name)?.ObjectId ?? ObjectId.Null;
     public bool LayoutExists(string name) => Find(name) != null;
-    public void SetCurrentLayoutId(ObjectId layoutId) => CurrentLayout = ((Layout)layoutId.Target).LayoutName;
     public ObjectId CreateLayout(string name)
     {
       if (Find(name) != null) throw new Runtime.Exception(ErrorStatus.DuplicateKey, name);
@@ -162,11 +153,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
       var srcBtr = (BlockTableRecord)src.BlockTableRecordId.Target;
       var dstBtr = (BlockTableRecord)copy.BlockTableRecordId.Target;
       foreach (ObjectId e in srcBtr) Db.AppendCopy(dstBtr, (Entity)e.Target, null);
-    }
-    public void CloneLayout(Layout layout, string newName, int tabOrder)
-    {
-      CopyLayout(layout.LayoutName, newName);
-      Get(newName).TabOrder = tabOrder;
     }
     public ObjectId GetNonRectangularViewportIdFromClipId(ObjectId clipId)
     {

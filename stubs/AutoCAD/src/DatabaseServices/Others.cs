@@ -35,19 +35,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
     internal override void Transform(Matrix3d m) { outline = outline.Select(p => p.TransformBy(m)).ToList(); }
   }
 
-  public class RevolveOptions
-  {
-    public bool CloseToAxis { get; internal set; }
-    public double DraftAngle { get; internal set; }
-    public double TwistAngle { get; internal set; }
-  }
+  public class RevolveOptions { }
 
   public class RevolveOptionsBuilder
   {
     public bool CloseToAxis { get; set; }
     public double DraftAngle { get; set; }
     public double TwistAngle { get; set; }
-    public RevolveOptions ToRevolveOptions() => new RevolveOptions { CloseToAxis = CloseToAxis, DraftAngle = DraftAngle, TwistAngle = TwistAngle };
+    public RevolveOptions ToRevolveOptions() => new RevolveOptions();
   }
 
   /// <summary>A solid kept as the corners of its bounding box; how it was made is not modelled.</summary>
@@ -61,11 +56,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
       corners = region.Outline.SelectMany(p => new[] { p, p + Vector3d.ZAxis * height }).ToList();
     }
-    public void CreateExtrudedSolid(Entity profile, Vector3d direction, SweepOptions options)
-    {
-      var pts = profile.ExtentPoints().ToList();
-      corners = pts.SelectMany(p => new[] { p, p + direction }).ToList();
-    }
     public void CreateRevolvedSolid(Entity profile, Point3d axisPoint, Vector3d axisDir, double revAngle, double startAngle, RevolveOptions options)
     {
       var pts = profile.ExtentPoints().ToList();
@@ -75,8 +65,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     internal override IEnumerable<Point3d> ExtentPoints() => corners;
     internal override void Transform(Matrix3d m) { corners = corners.Select(p => p.TransformBy(m)).ToList(); }
   }
-
-  public class SweepOptions { }
 
   public class Face : Entity
   {
@@ -139,19 +127,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
   }
 
 
+  /// <summary>The plug-in only names this type (a constraint's dependent entity); it holds no geometry.</summary>
   public class Dimension : Entity
   {
-    public string DimensionText { get; set; } = "";
-    public double Measurement { get; set; }
-    public Point3d TextPosition { get; set; }
-    internal override IEnumerable<Point3d> ExtentPoints() => new[] { TextPosition };
-    internal override void Transform(Matrix3d m) { TextPosition = TextPosition.TransformBy(m); }
-    internal override IEnumerable<Entity> ExplodePieces() =>
-      new Entity[] { new DBText { Position = TextPosition, TextString = string.IsNullOrEmpty(DimensionText) ? Measurement.ToString(System.Globalization.CultureInfo.InvariantCulture) : DimensionText } };
+    internal override IEnumerable<Point3d> ExtentPoints() => Enumerable.Empty<Point3d>();
+    internal override void Transform(Matrix3d m) { }
   }
 
   public enum FrameSetting { ImageFrameOff = 0, ImageFrameAbove = 1, ImageFrameBelow = 2, ImageFrameOnNoPlot = 3 }
-  public enum Unit { None = 0, Millimeter = 1, Centimeter = 2, Meter = 3, Kilometer = 4, Inch = 5, Foot = 6 }
 
   public class RasterVariables : DBObject
   {
@@ -164,9 +147,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
   {
     public string SourceFileName { get; set; } = "";
     public string ActiveFileName => SourceFileName;
-    public bool IsLoaded { get; private set; }
     public Vector2d Size { get; set; } = new Vector2d(1, 1);
-    public void Load() { IsLoaded = System.IO.File.Exists(SourceFileName); }
+    public void Load() { }
     public static ObjectId GetImageDictionary(Database db)
     {
       var nod = (DBDictionary)db.NamedObjectsDictionaryId.Target;
@@ -201,8 +183,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
   {
     public string SourceFileName { get; set; } = "";
     public string ActiveFileName => SourceFileName;
-    public bool Loaded { get; private set; }
-    public void Load(string password) { Loaded = System.IO.File.Exists(SourceFileName); }
+    public void Load(string password) { }
     public static string GetDictionaryKey(Type underlayDefinitionType) =>
       underlayDefinitionType == typeof(DwfDefinition) ? "ACAD_DWFDEFINITIONS" : "ACAD_" + underlayDefinitionType.Name.Replace("Definition", "").ToUpperInvariant() + "DEFINITIONS";
   }
@@ -290,7 +271,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
   public enum HatchPatternType { UserDefined = 0, PreDefined = 1, CustomDefined = 2 }
   [System.Flags]
-  public enum HatchLoopTypes { Default = 0, External = 1, Polyline = 2, Derived = 4, Textbox = 8, Outermost = 16, NotClosed = 32, SelfIntersecting = 64, TextIsland = 128, Duplicate = 256 }
+  public enum HatchLoopTypes { Outermost = 16 }
 
   /// <summary>A hatch: its pattern and the boundary loops (copies of the boundary outlines).</summary>
   public class Hatch : Entity

@@ -49,7 +49,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
   public abstract class SymbolTableRecord : DBObject
   {
     private string name = "";
-    public string Name { get => name; set => name = value ?? ""; }
+    public string Name { get => name; set { var old = name; OnUndo(() => name = old); name = value ?? ""; } }
     public bool IsDependent => name.Contains("|");
     public bool IsResolved => true;
     internal virtual void Added() { }
@@ -91,11 +91,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public new bool IsResolved => !IsFromExternalReference || System.IO.File.Exists(PathName);
     public XrefStatus XrefStatus => !IsFromExternalReference ? XrefStatus.NotAnXref : IsResolved ? XrefStatus.Resolved : XrefStatus.FileNotFound;
     public bool IsDynamicBlock { get; set; }
-    public bool Explodable { get; set; } = true;
     public string PathName { get; set; } = "";
-    public string Comments { get; set; } = "";
     public Point3d Origin { get; set; }
-    public UnitsValue Units { get; set; }
     public bool HasAttributeDefinitions => this.Any(id => id.Target is AttributeDefinition);
     public ObjectId DrawOrderTableId { get; private set; }
     public ObjectIdCollection GetBlockReferenceIds(bool directOnly, bool forceValidity)
@@ -112,12 +109,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     internal override void CopyPropertiesFrom(SymbolTableRecord other)
     {
-      var o = (BlockTableRecord)other;
-      Origin = o.Origin; Comments = o.Comments; Explodable = o.Explodable; Units = o.Units;
+      Origin = ((BlockTableRecord)other).Origin;
     }
   }
-
-  public enum UnitsValue { Undefined = 0, Inches = 1, Feet = 2, Millimeters = 4, Centimeters = 5, Meters = 6 }
 
   public class LayerTableRecord : SymbolTableRecord
   {
@@ -129,7 +123,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public bool IsLocked { get; set; }
     public bool IsPlottable { get; set; } = true;
     public string Description { get; set; } = "";
-    public Transparency Transparency { get; set; }
     internal override void Added() { if (LinetypeObjectId.IsNull) LinetypeObjectId = Database.ContinuousLinetype; }
     internal override void CopyPropertiesFrom(SymbolTableRecord other)
     {
@@ -139,16 +132,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     }
   }
 
-  public struct Transparency
-  {
-    public Transparency(byte alpha) { Alpha = alpha; }
-    public byte Alpha { get; }
-  }
-
   public class LinetypeTableRecord : SymbolTableRecord
   {
-    public string AsciiDescription { get; set; } = "";
-    public string Comments { get; set; } = "";
     public int NumDashes { get; set; }
     public int ShapeNumberAt(int index) => 0;
     public ObjectId ShapeStyleAt(int index) => ObjectId.Null;
@@ -164,11 +149,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public bool IsShapeFile { get; set; }
     public bool IsVertical { get; set; }
     public AnnotativeStates Annotative { get; set; } = AnnotativeStates.False;
-    public GraphicsInterface.FontDescriptor Font { get; set; } = new GraphicsInterface.FontDescriptor("", false, false, 0, 0);
     internal override void CopyPropertiesFrom(SymbolTableRecord other)
     {
       var o = (TextStyleTableRecord)other;
-      FileName = o.FileName; TextSize = o.TextSize; XScale = o.XScale; Font = o.Font;
+      FileName = o.FileName; TextSize = o.TextSize; XScale = o.XScale;
     }
   }
 

@@ -94,7 +94,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public AttributeReference(Point3d position, string text, string tag, ObjectId style) { Position = position; TextString = text; Tag = tag; TextStyleId = style; }
     public string Tag { get; set; } = "";
     public bool Invisible { get; set; }
-    public bool IsConstant { get; private set; }
     public bool IsMTextAttribute { get; set; }
     public MText MTextAttribute { get; set; }
     /// <summary>Copies the definition's text properties, placed by the reference's transform.</summary>
@@ -102,7 +101,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
       Tag = def.Tag; TextString = def.TextString; Height = def.Height; Rotation = def.Rotation; WidthFactor = def.WidthFactor;
       Oblique = def.Oblique; TextStyleId = def.TextStyleId; HorizontalMode = def.HorizontalMode; VerticalMode = def.VerticalMode;
-      Invisible = def.Invisible; IsConstant = def.Constant; Position = def.Position; AlignmentPoint = def.AlignmentPoint;
+      Invisible = def.Invisible; Position = def.Position; AlignmentPoint = def.AlignmentPoint;
       Layer = def.Layer; Color = def.Color; Linetype = def.Linetype;
       IsMTextAttribute = def.IsMTextAttributeDefinition;
       if (def.MTextAttributeDefinition != null) MTextAttribute = (MText)def.MTextAttributeDefinition.Clone();
@@ -118,7 +117,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
   {
     public string Text { get; internal set; }
     public Point3d Location { get; internal set; }
-    public double CapsHeight { get; internal set; }
     public double WidthFactor { get; internal set; } = 1;
     public string Font { get; internal set; } = "";
     public Color Color { get; internal set; }
@@ -147,7 +145,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
       var lines = Text.Split('\n');
       for (int i = 0; i < lines.Length; i++)
       {
-        var f = new MTextFragment { Text = lines[i].TrimEnd('\r'), Location = Location - new Vector3d(0, TextHeight * 1.6 * (i + 1), 0), CapsHeight = TextHeight, Color = Color };
+        var f = new MTextFragment { Text = lines[i].TrimEnd('\r'), Location = Location - new Vector3d(0, TextHeight * 1.6 * (i + 1), 0), Color = Color };
         if (callback(f, userData) == MTextFragmentCallbackStatus.Terminate) break;
       }
     }

@@ -11,15 +11,9 @@ namespace Autodesk.AutoCAD.EditorInput
   public enum PromptStatus { None = 5000, Modeless = 5027, Other = 5028, Keyword = -5005, Cancel = -5002, Error = -5001, OK = 5100 }
 
   [Flags]
-  public enum UserInputControls
-  {
-    GovernedByUCSDetect = 0, NullResponseAccepted = 1, DoNotEchoCancelForCtrlC = 2, DoNotUpdateLastPoint = 4,
-    NoDwgLimitsChecking = 8, NoZeroResponseAccepted = 16, NoNegativeResponseAccepted = 32, Accept3dCoordinates = 64,
-    AcceptMouseUpAsPoint = 128, AnyBlankTerminatesInput = 256, InitialBlankTerminatesInput = 512, AcceptOtherInputString = 1024,
-    GovernedByOrthoMode = 2048, NoZDirectionOrtho = 4096, NullResponseIsNotAccepted = 8192, Accept = 16384
-  }
+  public enum UserInputControls { NullResponseAccepted = 1, NoZeroResponseAccepted = 16, Accept3dCoordinates = 64 }
 
-  public enum CursorType { NoSpecialCursor = 0, Crosshair = 1, RectangularCursor = 2, RubberBand = 3, NotRotated = 4, TargetBox = 5, RotatedCrosshair = 6, CrosshairNoRotate = 7, Invisible = 8, EntitySelect = 9, Parallelogram = 10, EntitySelectNoPersistent = 11, PickfirstOrGrips = 12, CrosshairDashed = 13 }
+  public enum CursorType { RubberBand = 3 }
 
   public class Keyword
   {
@@ -227,7 +221,7 @@ namespace Autodesk.AutoCAD.EditorInput
     internal PromptFileNameResult(PromptStatus status, string fileName) : base(status, fileName) { }
   }
 
-  public enum SelectionMethod { Unavailable = -1, NonGraphical = 0, PickPoint = 1, Window = 2, Crossing = 3, Fence = 4, SubEntity = 5 }
+  public enum SelectionMethod { NonGraphical = 0, PickPoint = 1, Crossing = 3 }
 
   public class SelectedObject
   {
@@ -315,7 +309,7 @@ namespace Autodesk.AutoCAD.EditorInput
         case 40: return e is Circle c ? Compare(c.Radius, Convert.ToDouble(tv.Value), relation) : e is DBText dt ? Compare(dt.Height, Convert.ToDouble(tv.Value), relation) : false;
         case 10:
           var p = e is DBText d ? d.Position : e is BlockReference b ? b.Position : e is DBPoint pt ? pt.Position : e is Circle ci ? ci.Center : e is Line l ? l.StartPoint : e is MText mt ? mt.Location : (Point3d?)null;
-          return p.HasValue && tv.Value is Point3d q && (relation == null || relation == "=" || relation == "*" ? p.Value.IsEqualTo(q, new Tolerance(1e-6, 1e-6)) : true);
+          return p.HasValue && tv.Value is Point3d q && (relation == null || relation == "=" || relation == "*" ? p.Value.DistanceTo(q) <= 1e-6 : true);
         case 1: return Wildcard.Matches(e is DBText t1 ? t1.TextString : e is MText m1 ? m1.Contents : "", tv.Value as string);
         case 67: return Convert.ToInt32(tv.Value) == ((e.OwnerId.Target as BlockTableRecord)?.Name.Equals(BlockTableRecord.ModelSpace, StringComparison.OrdinalIgnoreCase) == true ? 0 : 1);
         case 410: return Wildcard.Matches(LayoutName(e), tv.Value as string);

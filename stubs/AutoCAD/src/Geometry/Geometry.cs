@@ -5,13 +5,6 @@ using System.Globalization;
 
 namespace Autodesk.AutoCAD.Geometry
 {
-  public struct Tolerance
-  {
-    public Tolerance(double equalVector, double equalPoint) { EqualVector = equalVector; EqualPoint = equalPoint; }
-    public double EqualVector { get; }
-    public double EqualPoint { get; }
-  }
-
   public struct Point2d
   {
     public Point2d(double x, double y) { X = x; Y = y; }
@@ -24,8 +17,6 @@ namespace Autodesk.AutoCAD.Geometry
     public Vector2d GetVectorTo(Point2d p) => new Vector2d(p.X - X, p.Y - Y);
     public Vector2d GetAsVector() => new Vector2d(X, Y);
     public double[] ToArray() => new[] { X, Y };
-    public bool IsEqualTo(Point2d p) => GetDistanceTo(p) <= 1e-10;
-    public bool IsEqualTo(Point2d p, Tolerance t) => GetDistanceTo(p) <= t.EqualPoint;
     public static Point2d operator +(Point2d p, Vector2d v) => new Point2d(p.X + v.X, p.Y + v.Y);
     public static Point2d operator -(Point2d p, Vector2d v) => new Point2d(p.X - v.X, p.Y - v.Y);
     public static Vector2d operator -(Point2d a, Point2d b) => new Vector2d(a.X - b.X, a.Y - b.Y);
@@ -46,8 +37,6 @@ namespace Autodesk.AutoCAD.Geometry
     public static Vector2d XAxis => new Vector2d(1, 0);
     public static Vector2d YAxis => new Vector2d(0, 1);
     public Vector2d GetNormal() { var l = Length; return l == 0 ? this : new Vector2d(X / l, Y / l); }
-    public double DotProduct(Vector2d v) => X * v.X + Y * v.Y;
-    public double GetAngleTo(Vector2d v) { var l = Length * v.Length; return l == 0 ? 0 : Math.Acos(Math.Max(-1, Math.Min(1, DotProduct(v) / l))); }
     public static Vector2d operator *(double s, Vector2d v) => new Vector2d(v.X * s, v.Y * s);
     public static Vector2d operator *(Vector2d v, double s) => new Vector2d(v.X * s, v.Y * s);
     public static Vector2d operator +(Vector2d a, Vector2d b) => new Vector2d(a.X + b.X, a.Y + b.Y);
@@ -74,7 +63,6 @@ namespace Autodesk.AutoCAD.Geometry
     public Point3d MultiplyBy(double s) => new Point3d(X * s, Y * s, Z * s);
     public Point3d DivideBy(double s) => new Point3d(X / s, Y / s, Z / s);
     public bool IsEqualTo(Point3d p) => DistanceTo(p) <= 1e-10;
-    public bool IsEqualTo(Point3d p, Tolerance t) => DistanceTo(p) <= t.EqualPoint;
     public static Point3d operator +(Point3d p, Vector3d v) => new Point3d(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
     public static Point3d operator -(Point3d p, Vector3d v) => new Point3d(p.X - v.X, p.Y - v.Y, p.Z - v.Z);
     public static Vector3d operator -(Point3d a, Point3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
@@ -103,12 +91,6 @@ namespace Autodesk.AutoCAD.Geometry
     public Vector3d GetNormal() { var l = Length; return l == 0 ? this : new Vector3d(X / l, Y / l, Z / l); }
     public double DotProduct(Vector3d v) => X * v.X + Y * v.Y + Z * v.Z;
     public Vector3d CrossProduct(Vector3d v) => new Vector3d(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X);
-    public double GetAngleTo(Vector3d v) { var l = Length * v.Length; return l == 0 ? 0 : Math.Acos(Math.Max(-1, Math.Min(1, DotProduct(v) / l))); }
-    public double GetAngleTo(Vector3d v, Vector3d refAxis)
-    {
-      var a = GetAngleTo(v);
-      return CrossProduct(v).DotProduct(refAxis) < 0 ? 2 * Math.PI - a : a;
-    }
     public Vector3d GetPerpendicularVector()
     {
       var n = GetNormal();
@@ -119,7 +101,6 @@ namespace Autodesk.AutoCAD.Geometry
     public Vector3d RotateBy(double angle, Vector3d axis) => TransformBy(Matrix3d.Rotation(angle, axis, Point3d.Origin));
     public Vector3d MultiplyBy(double s) => new Vector3d(X * s, Y * s, Z * s);
     public Vector3d Negate() => new Vector3d(-X, -Y, -Z);
-    public bool IsEqualTo(Vector3d v) => (this - v).Length <= 1e-10;
     public double[] ToArray() => new[] { X, Y, Z };
     public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
     public static Vector3d operator -(Vector3d a, Vector3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
@@ -180,7 +161,6 @@ namespace Autodesk.AutoCAD.Geometry
       return new Matrix3d(r);
     }
     public Matrix3d PreMultiplyBy(Matrix3d left) => left * this;
-    public Matrix3d PostMultiplyBy(Matrix3d right) => this * right;
     public double Determinant()
     {
       var a = M;
@@ -233,12 +213,6 @@ namespace Autodesk.AutoCAD.Geometry
       var x = (Math.Abs(z.X) < 1.0 / 64 && Math.Abs(z.Y) < 1.0 / 64 ? Vector3d.YAxis : Vector3d.ZAxis).CrossProduct(z).GetNormal();
       return FromAxes(Point3d.Origin, x, z.CrossProduct(x).GetNormal(), z);
     }
-    public static Matrix3d PlaneToWorld(Plane plane)
-    {
-      var r = PlaneToWorld(plane.Normal);
-      return Displacement(plane.PointOnPlane.GetAsVector()) * r;
-    }
-    public bool IsEqualTo(Matrix3d o) { for (int i = 0; i < 16; i++) if (Math.Abs(M[i] - o.M[i]) > 1e-10) return false; return true; }
     public override string ToString() => string.Join(",", Array.ConvertAll(M, d => d.ToString(CultureInfo.InvariantCulture)));
   }
 
@@ -250,47 +224,20 @@ namespace Autodesk.AutoCAD.Geometry
     public Vector3d Yaxis { get; }
   }
 
-  public class Plane
+  /// <summary>An unbounded line through a point along a direction.</summary>
+  public class Line3d : IDisposable
   {
-    public Plane() : this(Point3d.Origin, Vector3d.ZAxis) { }
-    public Plane(Point3d origin, Vector3d normal) { PointOnPlane = origin; Normal = normal.GetNormal(); }
-    public Point3d PointOnPlane { get; }
-    public Vector3d Normal { get; }
-  }
-
-  public class Entity3d : IDisposable
-  {
+    private readonly Point3d origin;
+    private readonly Vector3d direction;
+    public Line3d(Point3d point, Vector3d direction) { origin = point; this.direction = direction; }
     public void Dispose() { }
-  }
-
-
-  public class Line3d : Entity3d
-  {
-    public Line3d() { }
-    public Line3d(Point3d p1, Point3d p2) { PointOnLine = p1; Direction = p2 - p1; }
-    public Line3d(Point3d p, Vector3d dir) { PointOnLine = p; Direction = dir; }
-    public Point3d PointOnLine { get; set; }
-    public Vector3d Direction { get; set; }
-    public Point3d StartPoint => PointOnLine;
-    public Point3d EndPoint => PointOnLine + Direction;
     public double GetDistanceTo(Point3d point)
     {
-      var d = Direction.GetNormal();
-      var v = point - PointOnLine;
+      var d = direction.GetNormal();
+      var v = point - origin;
       return (v - d * v.DotProduct(d)).Length;
     }
-    public Point3d[] IntersectWith(Line3d other)
-    {
-      var w = other.PointOnLine - PointOnLine;
-      var c = Direction.CrossProduct(other.Direction);
-      var d = c.DotProduct(c);
-      if (d < 1e-20) return null;
-      var t = w.CrossProduct(other.Direction).DotProduct(c) / d;
-      return new[] { PointOnLine + Direction * t };
-    }
   }
-
-
 
   public class Point3dCollection : List<Point3d>
   {
@@ -310,11 +257,5 @@ namespace Autodesk.AutoCAD.Geometry
   {
     public IntegerCollection() { }
     public IntegerCollection(int[] values) : base(values) { }
-  }
-
-  public class DoubleCollection : List<double>
-  {
-    public DoubleCollection() { }
-    public DoubleCollection(double[] values) : base(values) { }
   }
 }

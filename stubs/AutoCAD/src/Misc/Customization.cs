@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.AutoCAD.Customization
 {
-  public enum RibbonButtonStyle { SmallWithText = 0, SmallWithoutText = 1, LargeWithText = 2, LargeWithHorizontalText = 3, LargeWithoutText = 4 }
+  public enum RibbonButtonStyle { LargeWithText = 2 }
 
   public class MenuGroup
   {
@@ -17,9 +17,6 @@ namespace Autodesk.AutoCAD.Customization
     public string Name { get; internal set; }
     public string Text { get; internal set; }
     public string Command { get; internal set; }
-    public string Tooltip { get; internal set; }
-    public string SmallImage { get; internal set; }
-    public string LargeImage { get; internal set; }
     public RibbonButtonStyle Style { get; internal set; }
   }
 
@@ -28,7 +25,7 @@ namespace Autodesk.AutoCAD.Customization
     public List<RibbonButton> Items { get; } = new List<RibbonButton>();
     public RibbonButton AddNewButton(string name, string text, string command, string tooltip, string smallImage, string largeImage, RibbonButtonStyle style)
     {
-      var b = new RibbonButton { Name = name, Text = text, Command = command, Tooltip = tooltip, SmallImage = smallImage, LargeImage = largeImage, Style = style };
+      var b = new RibbonButton { Name = name, Text = text, Command = command, Style = style };
       Items.Add(b);
       return b;
     }

@@ -50,23 +50,11 @@ namespace Autodesk.AutoCAD.GraphicsInterface
     public Viewport Viewport { get; } = new Viewport();
   }
 
-  public struct FontDescriptor
-  {
-    public FontDescriptor(string typeFace, bool bold, bool italic, int characterSet, int pitchAndFamily)
-    { TypeFace = typeFace; Bold = bold; Italic = italic; CharacterSet = characterSet; PitchAndFamily = pitchAndFamily; }
-    public string TypeFace { get; }
-    public bool Bold { get; }
-    public bool Italic { get; }
-    public int CharacterSet { get; }
-    public int PitchAndFamily { get; }
-  }
-
   public class TextStyle : DisposableWrapper
   {
     public double TextSize { get; set; } = 1;
     public double XScale { get; set; } = 1;
     public string FileName { get; set; } = "";
-    public FontDescriptor Font { get; set; }
     public Extents2d ExtentsBox(string text, bool bigFontDisabled, bool raw, WorldDraw draw) =>
       new Extents2d(0, 0, TextSize * XScale * 0.8 * (text ?? "").Length, TextSize);
   }

@@ -6,7 +6,6 @@ namespace Autodesk.AutoCAD.Interop
   public interface AcadPreferencesFiles
   {
     string PrinterStyleSheetPath { get; set; }
-    string SupportPath { get; set; }
   }
 
   public interface AcadPreferences
@@ -17,7 +16,6 @@ namespace Autodesk.AutoCAD.Interop
   public class AcadPreferencesFilesClass : AcadPreferencesFiles
   {
     public string PrinterStyleSheetPath { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
-    public string SupportPath { get; set; } = AppDomain.CurrentDomain.BaseDirectory;
   }
 
   public class AcadPreferencesClass : AcadPreferences

@@ -10,8 +10,7 @@ namespace Autodesk.Windows
 
   public class RibbonPropertyChangedEventArgs : EventArgs
   {
-    public RibbonPropertyChangedEventArgs(object oldValue, object newValue) { OldValue = oldValue; NewValue = newValue; }
-    public object OldValue { get; }
+    public RibbonPropertyChangedEventArgs(object newValue) { NewValue = newValue; }
     public object NewValue { get; }
   }
 
@@ -41,7 +40,7 @@ namespace Autodesk.Windows
     public object Current
     {
       get => current;
-      set { var old = current; current = value; if (!Equals(old, value)) CurrentChanged?.Invoke(this, new RibbonPropertyChangedEventArgs(old, value)); }
+      set { var old = current; current = value; if (!Equals(old, value)) CurrentChanged?.Invoke(this, new RibbonPropertyChangedEventArgs(value)); }
     }
     public event EventHandler<RibbonPropertyChangedEventArgs> CurrentChanged;
   }

@@ -35,7 +35,7 @@ namespace Autodesk.AutoCAD.Windows
   public class OpenFileDialog
   {
     [Flags]
-    public enum OpenFileDialogFlags { AllowAnyExtension = 4, DefaultIsFolder = 16, ForceDefaultFolder = 32, AllowMultiple = 256, AllowFoldersOnly = 512, NoUrls = 2, NoShellExtensions = 8, SearchPath = 1 }
+    public enum OpenFileDialogFlags { AllowMultiple = 256 }
     public OpenFileDialog(string title, string defaultName, string extension, string dialogName, OpenFileDialogFlags flags)
     { Title = title; Filename = defaultName ?? ""; Extension = extension; }
     public string Title { get; }

@@ -5,11 +5,7 @@ using System.Collections.Generic;
 namespace Autodesk.AutoCAD.Runtime
 {
   [Flags]
-  public enum CommandFlags
-  {
-    Modal = 0, Transparent = 1, UsePickSet = 2, Redraw = 4, NoPerspective = 8, NoMultiple = 16,
-    NoTileMode = 32, NoPaperSpace = 64, NoOem = 256, Undefined = 512, Session = 0x200000
-  }
+  public enum CommandFlags { Modal = 0, NoTileMode = 32, Session = 0x200000 }
 
   [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
   public sealed class CommandMethodAttribute : Attribute
@@ -18,25 +14,9 @@ namespace Autodesk.AutoCAD.Runtime
     public CommandMethodAttribute(string globalName, CommandFlags flags) : this(null, globalName, null, flags) { }
     public CommandMethodAttribute(string groupName, string globalName, CommandFlags flags) : this(groupName, globalName, null, flags) { }
     public CommandMethodAttribute(string groupName, string globalName, string localizedNameId, CommandFlags flags)
-    { GroupName = groupName; GlobalName = globalName; LocalizedNameId = localizedNameId; Flags = flags; }
-    public string GroupName { get; }
+    { GlobalName = globalName; Flags = flags; }
     public string GlobalName { get; }
-    public string LocalizedNameId { get; }
     public CommandFlags Flags { get; }
-  }
-
-  [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-  public sealed class CommandClassAttribute : Attribute
-  {
-    public CommandClassAttribute(Type type) { Type = type; }
-    public Type Type { get; }
-  }
-
-  [AttributeUsage(AttributeTargets.Assembly)]
-  public sealed class ExtensionApplicationAttribute : Attribute
-  {
-    public ExtensionApplicationAttribute(Type type) { Type = type; }
-    public Type Type { get; }
   }
 
   public interface IExtensionApplication
@@ -62,9 +42,8 @@ namespace Autodesk.AutoCAD.Runtime
 
   public abstract class DisposableWrapper : IDisposable
   {
-    public bool IsDisposed { get; private set; }
     public IntPtr UnmanagedObject => IntPtr.Zero;
-    public void Dispose() { IsDisposed = true; }
+    public void Dispose() { }
   }
 
   public class RXObject : DisposableWrapper
@@ -98,11 +77,7 @@ namespace Autodesk.AutoCAD.Runtime
     public static void AttachUnmanagedObject(DisposableWrapper wrapper, IntPtr unmanagedPointer, bool autoDelete) { }
   }
 
-  public enum LispDataType : short
-  {
-    None = 5000, Double = 5001, Point2d = 5002, Int16 = 5003, Angle = 5004, Text = 5005, SelectionSet = 5007,
-    Orientation = 5008, Point3d = 5009, Int32 = 5010, Void = 5014, ListBegin = 5016, ListEnd = 5017, Nil = 5019, T_atom = 5021
-  }
+  public enum LispDataType : short { Int16 = 5003 }
 
   /// <summary>Writes progress to standard output.</summary>
   public class ProgressMeter : IDisposable

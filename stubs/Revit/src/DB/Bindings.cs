@@ -28,10 +28,8 @@ namespace Autodesk.Revit.DB
         private readonly List<KeyValuePair<Definition, Binding>> items = new List<KeyValuePair<Definition, Binding>>();
         internal BindingMap(Document doc) { this.doc = doc; }
 
-        public int Size => items.Count;
         public bool Contains(Definition key) => items.Any(kv => kv.Key == key || kv.Key.Name == key.Name);
         public Binding get_Item(Definition key) => items.FirstOrDefault(kv => kv.Key == key || kv.Key.Name == key.Name).Value;
-        public bool Insert(Definition key, Binding item) => Insert(key, item, key.ParameterGroup);
         public bool Insert(Definition key, Binding item, BuiltInParameterGroup group)
         {
             if (Contains(key)) return false;
@@ -40,8 +38,7 @@ namespace Autodesk.Revit.DB
             Apply(key, item);
             return true;
         }
-        public bool ReInsert(Definition key, Binding item) => ReInsert(key, item, key.ParameterGroup);
-        public bool ReInsert(Definition key, Binding item, BuiltInParameterGroup group)
+        public bool ReInsert(Definition key, Binding item)
         {
             var i = items.FindIndex(kv => kv.Key == key || kv.Key.Name == key.Name);
             if (i < 0) return false;
@@ -57,7 +54,6 @@ namespace Autodesk.Revit.DB
             foreach (var e in doc.Elements) e.parameters.RemoveAll(p => p.Definition.Name == key.Name && !(p.Definition is InternalDefinition d && d.BuiltInParameter != BuiltInParameter.INVALID));
             return true;
         }
-        public void Clear() { foreach (var k in items.Select(kv => kv.Key).ToList()) Remove(k); }
 
         private void Apply(Definition key, Binding item)
         {
@@ -155,8 +151,6 @@ namespace Autodesk.Revit.DB
     public class Definitions : IEnumerable
     {
         internal readonly List<Definition> items = new List<Definition>();
-        public int Size => items.Count;
-        public bool Contains(Definition d) => items.Contains(d);
         public Definition this[string name] => items.FirstOrDefault(d => d.Name == name);
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
@@ -169,11 +163,8 @@ namespace Autodesk.Revit.DB
             var words = s.Split(new[] { '_' }, StringSplitOptions.RemoveEmptyEntries);
             return string.Join(" ", words.Select(w => w.Length == 0 ? w : w.Substring(0, 1).ToUpperInvariant() + w.Substring(1).ToLowerInvariant()));
         }
-        public static string GetLabelFor(BuiltInParameter parameter) => Readable(parameter.ToString());
+        public static string GetLabelFor(BuiltInParameter parameter) =>
+            parameter == BuiltInParameter.ALL_MODEL_MARK ? "Mark" : parameter == BuiltInParameter.ROOM_NUMBER ? "Number" : Readable(parameter.ToString());
         public static string GetLabelFor(BuiltInParameterGroup group) => Readable(group.ToString().Replace("PG_", string.Empty));
-        public static string GetLabelFor(ParameterType type) => type.ToString();
-        public static string GetLabelFor(UnitType type) => Readable(type.ToString().Replace("UT_", string.Empty));
-        public static string GetLabelFor(DisplayUnitType type) => Readable(type.ToString().Replace("DUT_", string.Empty));
-        public static string GetLabelFor(BuiltInCategory category) => Categories.NameOf(category);
     }
 }

@@ -25,10 +25,9 @@ namespace Autodesk.Revit.DB
         internal CategoryType CategoryType { get; }
         public bool HasMaterialQuantities => CategoryType == CategoryType.Model;
         public CategoryNameMap SubCategories { get; }
-        private readonly HashSet<View> hiddenIn = new HashSet<View>();
         public bool get_AllowsVisibilityControl(View view) => true;
-        public bool get_Visible(View view) => !hiddenIn.Contains(view) && !view.GetCategoryHidden(Id);
-        public void set_Visible(View view, bool visible) { if (visible) hiddenIn.Remove(view); else hiddenIn.Add(view); view.SetCategoryHidden(Id, !visible); }
+        public bool get_Visible(View view) => !view.GetCategoryHidden(Id);
+        public void set_Visible(View view, bool visible) => view.SetCategoryHidden(Id, !visible);
         internal GraphicsStyle GetGraphicsStyle() =>
             doc.Elements.OfType<GraphicsStyle>().FirstOrDefault(g => g.GraphicsStyleCategory == this);
 
@@ -56,7 +55,6 @@ namespace Autodesk.Revit.DB
         public int Size => Items.Count;
         public bool Contains(string name) => Items.Any(c => c.Name == name);
         public Category get_Item(string name) => Items.FirstOrDefault(c => c.Name == name);
-        public bool Insert(string name, Category c) { if (Contains(name)) return false; Items.Add(c); return true; }
         internal void Remove(Category c) => Items.Remove(c);
         public IEnumerator GetEnumerator() => Items.ToList().GetEnumerator();
     }

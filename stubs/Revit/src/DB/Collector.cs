@@ -31,7 +31,6 @@ namespace Autodesk.Revit.DB
 
         public FilteredElementCollector OfClass(Type type) => Add(e => type.IsInstanceOfType(e));
         public FilteredElementCollector OfCategory(BuiltInCategory category) => Add(e => e.Category != null && e.Category.Id.IntegerValue == (int)category);
-        public FilteredElementCollector OfCategoryId(ElementId categoryId) => Add(e => e.Category != null && e.Category.Id == categoryId);
         public FilteredElementCollector WhereElementIsElementType() => Add(e => e is ElementType);
         public FilteredElementCollector WhereElementIsNotElementType() => Add(e => !(e is ElementType));
         public FilteredElementCollector WhereElementIsViewIndependent() => Add(e => !e.ViewSpecific);
@@ -63,17 +62,13 @@ namespace Autodesk.Revit.DB
     {
         protected bool Inverted { get; set; }
         public bool PassesElement(Element element) => Test(element) != Inverted;
-        public bool PassesElement(Document document, ElementId id) => PassesElement(document.GetElement(id));
         protected abstract bool Test(Element e);
     }
 
     public class ElementCategoryFilter : ElementFilter
     {
         private readonly ElementId category;
-        public ElementCategoryFilter(BuiltInCategory category) : this(new ElementId(category), false) { }
-        public ElementCategoryFilter(BuiltInCategory category, bool inverted) : this(new ElementId(category), inverted) { }
-        public ElementCategoryFilter(ElementId categoryId) : this(categoryId, false) { }
-        public ElementCategoryFilter(ElementId categoryId, bool inverted) { category = categoryId; Inverted = inverted; }
+        public ElementCategoryFilter(BuiltInCategory category) { this.category = new ElementId(category); }
         protected override bool Test(Element e) => e.Category != null && e.Category.Id == category;
     }
 
@@ -87,7 +82,6 @@ namespace Autodesk.Revit.DB
 
     public class ElementIsElementTypeFilter : ElementFilter
     {
-        public ElementIsElementTypeFilter() : this(false) { }
         public ElementIsElementTypeFilter(bool inverted) { Inverted = inverted; }
         protected override bool Test(Element e) => e is ElementType;
     }
@@ -103,8 +97,7 @@ namespace Autodesk.Revit.DB
     public class ElementWorksetFilter : ElementFilter
     {
         private readonly WorksetId workset;
-        public ElementWorksetFilter(WorksetId worksetId) : this(worksetId, false) { }
-        public ElementWorksetFilter(WorksetId worksetId, bool inverted) { workset = worksetId; Inverted = inverted; }
+        public ElementWorksetFilter(WorksetId worksetId) { workset = worksetId; }
         protected override bool Test(Element e) => e.WorksetId == workset;
     }
 
@@ -119,7 +112,6 @@ namespace Autodesk.Revit.DB
     public class ElementIntersectsSolidFilter : ElementFilter
     {
         public ElementIntersectsSolidFilter(Solid solid) { }
-        public ElementIntersectsSolidFilter(Solid solid, bool inverted) { Inverted = inverted; }
         protected override bool Test(Element e) => false;
     }
 
@@ -134,18 +126,15 @@ namespace Autodesk.Revit.DB
     public class LogicalAndFilter : ElementFilter
     {
         private readonly List<ElementFilter> filters;
-        public LogicalAndFilter(ElementFilter a, ElementFilter b) { filters = new List<ElementFilter> { a, b }; }
         public LogicalAndFilter(IList<ElementFilter> filters) { this.filters = filters.ToList(); }
         protected override bool Test(Element e) => filters.All(f => f.PassesElement(e));
     }
 
     public class ElementParameterFilter : ElementFilter
     {
-        private readonly List<FilterRule> rules;
-        public ElementParameterFilter(FilterRule rule) : this(rule, false) { }
-        public ElementParameterFilter(FilterRule rule, bool inverted) { rules = new List<FilterRule> { rule }; Inverted = inverted; }
-        public ElementParameterFilter(IList<FilterRule> rules) { this.rules = rules.ToList(); }
-        protected override bool Test(Element e) => rules.All(r => r.Matches(e));
+        private readonly FilterRule rule;
+        public ElementParameterFilter(FilterRule rule) { this.rule = rule; }
+        protected override bool Test(Element e) => rule.Matches(e);
     }
 
     public class ParameterValueProvider

@@ -17,10 +17,9 @@ namespace Autodesk.Revit.DB
         internal Transaction OpenTransaction;
         internal readonly List<ElementId> SelectedIds = new List<ElementId>();
         internal readonly List<ElementId> OpenViews = new List<ElementId>();
+        /// <summary>Empty: nothing here makes worksets.</summary>
         internal readonly List<Workset> Worksets = new List<Workset>();
 
-        public Document() : this(null, string.Empty) { }
-        public Document(string pathName) : this(null, pathName) { }
         public Document(Application application, string pathName, bool isFamilyDocument = false)
         {
             Application = application;
@@ -34,7 +33,7 @@ namespace Autodesk.Revit.DB
             ActiveProjectLocation = new ProjectLocation(this) { Name = "Internal" };
             SiteLocation = new SiteLocation(this);
             new GraphicsStyle(this, Settings.Categories.get_Item(BuiltInCategory.OST_Lines));
-            if (isFamilyDocument) FamilyManager = new FamilyManager(this);
+            if (isFamilyDocument) FamilyManager = new FamilyManager();
             application?.documents.Insert(this);
         }
 
@@ -68,8 +67,7 @@ namespace Autodesk.Revit.DB
         public bool IsLinked { get; set; }
         internal bool IsModified { get; set; }
         public Guid WorksharingCentralGUID { get; set; } = Guid.Empty;
-        public ModelPath CentralModelPath { get; set; }
-        public ModelPath GetWorksharingCentralModelPath() => CentralModelPath;
+        public ModelPath GetWorksharingCentralModelPath() => null;
         public Settings Settings { get; }
         public Creation.Document Create { get; }
         public Creation.FamilyItemFactory FamilyCreate { get; }
@@ -173,7 +171,7 @@ namespace Autodesk.Revit.DB
     }
 
 
-    public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed, Pending, Error, Proceed }
+    public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed }
 
     /// <summary>State of a document kept at the start of a transaction, so RollBack can put it back.</summary>
     internal class DocumentSnapshot
@@ -181,9 +179,8 @@ namespace Autodesk.Revit.DB
         private readonly Document doc;
         private readonly Dictionary<int, Element> elements;
         private readonly List<(Element e, string name, bool pinned, ElementId type, ElementId level, WorksetId workset, Location location, object place, List<Parameter> ps)> states = new List<(Element, string, bool, ElementId, ElementId, WorksetId, Location, object, List<Parameter>)>();
-        private readonly List<(Parameter p, (object, bool) v)> values = new List<(Parameter, (object, bool))>();
+        private readonly List<(Parameter p, object v)> values = new List<(Parameter, object)>();
         private readonly List<(Category c, List<Category> subs)> subcategories = new List<(Category, List<Category>)>();
-        private readonly List<Workset> worksets;
 
         public DocumentSnapshot(Document doc)
         {
@@ -196,7 +193,6 @@ namespace Autodesk.Revit.DB
             }
             foreach (Category c in doc.Settings.Categories)
                 subcategories.Add((c, c.SubCategories.Items.ToList()));
-            worksets = doc.Worksets.ToList();
         }
 
         public void Restore()
@@ -211,8 +207,6 @@ namespace Autodesk.Revit.DB
             }
             foreach (var v in values) v.p.RestoreState(v.v);
             foreach (var c in subcategories) { c.c.SubCategories.Items.Clear(); c.c.SubCategories.Items.AddRange(c.subs); }
-            doc.Worksets.Clear();
-            doc.Worksets.AddRange(worksets);
         }
     }
 
@@ -221,16 +215,13 @@ namespace Autodesk.Revit.DB
         private readonly Document doc;
         private DocumentSnapshot snapshot;
         private TransactionStatus status = TransactionStatus.Uninitialized;
-        private string name;
 
-        public Transaction(Document document) : this(document, "Transaction") { }
-        public Transaction(Document document, string name) { doc = document; this.name = name; }
+        public Transaction(Document document) { doc = document; }
+        public Transaction(Document document, string name) : this(document) { }
 
-        public string GetName() => name;
-        public void SetName(string name) => this.name = name;
-        public TransactionStatus GetStatus() => status;
+        public void SetName(string name) { }
         public bool HasStarted() => status != TransactionStatus.Uninitialized;
-        public TransactionStatus Start(string name) { this.name = name; return Start(); }
+        public TransactionStatus Start(string name) => Start();
         public TransactionStatus Start()
         {
             if (doc.OpenTransaction != null)
@@ -267,19 +258,13 @@ namespace Autodesk.Revit.DB
         private readonly Document doc;
         private DocumentSnapshot snapshot;
         private TransactionStatus status = TransactionStatus.Uninitialized;
-        private string name;
-        public TransactionGroup(Document document) : this(document, "Transaction Group") { }
-        public TransactionGroup(Document document, string name) { doc = document; this.name = name; }
-        public string GetName() => name;
-        public TransactionStatus GetStatus() => status;
-        public bool HasStarted() => status != TransactionStatus.Uninitialized;
-        public void SetName(string name) => this.name = name;
-        public TransactionStatus Start(string name) { this.name = name; return Start(); }
+        public TransactionGroup(Document document) { doc = document; }
+        public TransactionGroup(Document document, string name) : this(document) { }
+        public void SetName(string name) { }
+        public TransactionStatus Start(string name) => Start();
         public TransactionStatus Start() { snapshot = new DocumentSnapshot(doc); return status = TransactionStatus.Started; }
-        public TransactionStatus Commit() => status = TransactionStatus.Committed;
         public TransactionStatus Assimilate() => status = TransactionStatus.Committed;
         public TransactionStatus RollBack() { snapshot.Restore(); return status = TransactionStatus.RolledBack; }
         public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }
     }
-
 }

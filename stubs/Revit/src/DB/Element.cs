@@ -69,12 +69,11 @@ namespace Autodesk.Revit.DB
             BuiltIns().FirstOrDefault(p => ((InternalDefinition)p.Definition).BuiltInParameter == parameterId);
         public Parameter get_Parameter(Definition definition) =>
             parameters.FirstOrDefault(p => p.Definition == definition) ?? LookupParameter(definition?.Name);
-        public Parameter LookupParameter(string name) => parameters.FirstOrDefault(p => p.Definition.Name == name);
-        internal BoundingBoxXYZ box;
-        /// <summary>The box given when the element was made, else the box of its location; null when it has neither.</summary>
+        public Parameter LookupParameter(string name) =>
+            parameters.FirstOrDefault(p => p.Definition.Name == name) ?? BuiltIns().FirstOrDefault(p => p.Definition.Name == name);
+        /// <summary>The box of its location; null when it has none.</summary>
         public BoundingBoxXYZ get_BoundingBox(View view)
         {
-            if (box != null) return new BoundingBoxXYZ { Min = box.Min, Max = box.Max };
             switch (Location)
             {
                 case LocationPoint lp: return new BoundingBoxXYZ { Min = lp.Point, Max = lp.Point };
@@ -169,11 +168,10 @@ namespace Autodesk.Revit.DB
         internal object value
         {
             get => getter != null ? getter() : stored;
-            set { if (getter != null) setter?.Invoke(value); else { stored = value; assigned = true; } }
+            set { if (getter != null) setter?.Invoke(value); else stored = value; }
         }
-        private bool assigned;
-        internal (object, bool) SaveState() => (stored, assigned);
-        internal void RestoreState((object, bool) state) { stored = state.Item1; assigned = state.Item2; }
+        internal object SaveState() => stored;
+        internal void RestoreState(object state) => stored = state;
 
         /// <summary>A built-in parameter that shows a property of its element (not kept in the element's list).</summary>
         internal Parameter(Element element, BuiltInParameter builtInParameter, StorageType storageType, Func<object> get, Action<object> set)
@@ -204,7 +202,6 @@ namespace Autodesk.Revit.DB
         public Definition Definition { get; }
         public StorageType StorageType => Definition.StorageType;
         public bool IsReadOnly { get; set; }
-        public bool HasValue => getter != null || (assigned && value != null);
         public bool IsShared => Definition is ExternalDefinition;
         public Guid GUID => (Definition as ExternalDefinition)?.GUID ?? Guid.Empty;
         public ElementId Id => Definition is InternalDefinition d ? d.Id : new ElementId(Math.Abs(GUID.GetHashCode()));
@@ -244,10 +241,8 @@ namespace Autodesk.Revit.DB
     public class ParameterSet : IEnumerable
     {
         private readonly List<Parameter> items;
-        public ParameterSet() { items = new List<Parameter>(); }
         internal ParameterSet(IEnumerable<Parameter> source) { items = source.ToList(); }
         public int Size => items.Count;
-        public void Insert(Parameter p) => items.Add(p);
         public IEnumerator GetEnumerator() => items.GetEnumerator();
     }
 

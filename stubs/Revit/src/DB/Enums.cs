@@ -17,7 +17,7 @@ namespace Autodesk.Revit.DB
 
     public enum BuiltInParameter
     {
-        INVALID = -1,
+        INVALID = -1, ALL_MODEL_MARK = -1001203, ROOM_NUMBER = -1001402,
         BASEPOINT_ANGLETON_PARAM = -1001598, BASEPOINT_EASTWEST_PARAM = -1001597, BASEPOINT_ELEVATION_PARAM = -1001599,
         BASEPOINT_NORTHSOUTH_PARAM = -1001596, DOOR_WIDTH = -1001301, ELEM_PARTITION_PARAM = -1002067,
         INSTANCE_REFERENCE_LEVEL_PARAM = -1001357, INSTANCE_SCHEDULE_ONLY_LEVEL_PARAM = -1001362, KEYNOTE_TEXT = -1002030,
@@ -41,12 +41,9 @@ namespace Autodesk.Revit.DB
         Invalid, Text, Integer, Number, Length, Area, Volume, Angle, URL, Material, YesNo, MultilineText, FamilyType, Image,
     }
 
-    public enum UnitType { UT_Undefined = -2, UT_Custom = -1, UT_Length = 0, UT_Area, UT_Volume, UT_Angle, UT_Number }
+    public enum UnitType { UT_Undefined = -2, UT_Length = 0, UT_Area }
 
-    public enum DisplayUnitType
-    {
-        DUT_UNDEFINED = -2, DUT_METERS = 0, DUT_MILLIMETERS = 2, DUT_DECIMAL_FEET = 3, DUT_SQUARE_METERS = 12,
-    }
+    public enum DisplayUnitType { DUT_UNDEFINED = -2, DUT_MILLIMETERS = 2, DUT_SQUARE_METERS = 12 }
 
     public enum ViewType
     {
@@ -65,20 +62,20 @@ namespace Autodesk.Revit.DB
 
     public enum ViewDuplicateOption { Duplicate, AsDependent, WithDetailing }
     public enum DisplayStyle { Undefined = -1, Wireframe = 1, HLR, Shading, ShadingWithEdges, Rendering, Realistic, FlatColors, RealisticWithEdges, Raytrace }
-    public enum WorksetKind { OtherWorkset, UserWorkset, FamilyWorkset, StandardWorkset, ViewWorkset }
-    public enum ImageFileType { BMP, JPEGLossless, JPEGMedium, JPEGSmallest, PNG, TARGA, TIFF }
-    public enum ImageResolution { DPI_72, DPI_150, DPI_300, DPI_600 }
-    public enum ZoomFitType { FitToPage, Zoom }
-    public enum ExportRange { CurrentView, VisibleRegionOfCurrentView, SetOfViews }
-    public enum FitDirectionType { Horizontal, Vertical }
-    public enum PageOrientationType { Portrait, Landscape }
-    public enum PrintRange { Current, Visible, Select }
-    public enum TextAlignFlags { TEF_ALIGN_LEFT = 64, TEF_ALIGN_RIGHT = 128, TEF_ALIGN_CENTER = 256, TEF_ALIGN_TOP = 512, TEF_ALIGN_MIDDLE = 1024, TEF_ALIGN_BOTTOM = 2048 }
+    public enum WorksetKind { OtherWorkset, UserWorkset }
+    public enum ImageFileType { BMP, PNG }
+    public enum ImageResolution { DPI_72, DPI_600 }
+    public enum ZoomFitType { FitToPage }
+    public enum ExportRange { CurrentView, SetOfViews }
+    public enum FitDirectionType { Horizontal }
+    public enum PageOrientationType { Portrait }
+    public enum PrintRange { Current, Select }
+    public enum TextAlignFlags { TEF_ALIGN_LEFT = 64, TEF_ALIGN_TOP = 512 }
     public enum LeaderEndCondition { Attached, Free }
     public enum ChangePriority { Annotations = 17 }
-    public enum ExternalFileReferenceType { CADLink, DWFMarkup, Decal, RevitLink, KeynoteTable, AssemblyCodeTable }
+    public enum ExternalFileReferenceType { CADLink, RevitLink, KeynoteTable }
     public enum LinePatternSegmentType { Invalid = -1, Dash, Space, Dot }
-    public enum ElementReferenceType { REFERENCE_TYPE_NONE, REFERENCE_TYPE_LINEAR, REFERENCE_TYPE_SURFACE, REFERENCE_TYPE_FOREIGN, REFERENCE_TYPE_INSTANCE, REFERENCE_TYPE_CUT_EDGE, REFERENCE_TYPE_MESH }
-    public enum ImportUnit { Default, Foot, Inch, Meter, Decimeter, Centimeter, Millimeter }
-    public enum ProfilePlaneLocation { Start, End }
+    public enum ElementReferenceType { REFERENCE_TYPE_NONE }
+    public enum ImportUnit { Default, Millimeter }
+    public enum ProfilePlaneLocation { Start }
 }

@@ -45,18 +45,12 @@ namespace Autodesk.Revit.DB
         public double U { get; }
         public double V { get; }
         public static UV Zero => new UV(0, 0);
-        public double DistanceTo(UV o) => Math.Sqrt((U - o.U) * (U - o.U) + (V - o.V) * (V - o.V));
-        public static UV operator +(UV a, UV b) => new UV(a.U + b.U, a.V + b.V);
         public static UV operator -(UV a, UV b) => new UV(a.U - b.U, a.V - b.V);
         public override string ToString() => $"({U:0.000000000}, {V:0.000000000})";
     }
 
     public class Transform
     {
-        public Transform(Transform source)
-        {
-            Origin = source.Origin; BasisX = source.BasisX; BasisY = source.BasisY; BasisZ = source.BasisZ;
-        }
         private Transform() { }
         public XYZ Origin { get; set; } = XYZ.Zero;
         public XYZ BasisX { get; set; } = XYZ.BasisX;
@@ -197,7 +191,7 @@ namespace Autodesk.Revit.DB
         public override Curve CreateTransformed(Transform t) => new Arc(t.OfPoint(start), t.OfPoint(end), t.OfPoint(mid));
     }
 
-    public enum SetComparisonResult { Disjoint, Overlap, Subset, Superset, Equal }
+    public enum SetComparisonResult { Disjoint }
 
     public class IntersectionResult
     {
@@ -218,7 +212,6 @@ namespace Autodesk.Revit.DB
     public class CurveLoop : IEnumerable<Curve>
     {
         private readonly List<Curve> curves = new List<Curve>();
-        public static CurveLoop Create(IList<Curve> curves) { var l = new CurveLoop(); l.curves.AddRange(curves); return l; }
         public void Append(Curve c) => curves.Add(c);
         public IEnumerator<Curve> GetEnumerator() => curves.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => curves.GetEnumerator();
@@ -255,8 +248,6 @@ namespace Autodesk.Revit.DB
 
     public class BoundingBoxUV
     {
-        public BoundingBoxUV() { }
-        public BoundingBoxUV(double minU, double minV, double maxU, double maxV) { Min = new UV(minU, minV); Max = new UV(maxU, maxV); }
         public UV Min { get; set; } = UV.Zero;
         public UV Max { get; set; } = UV.Zero;
     }
@@ -284,13 +275,11 @@ namespace Autodesk.Revit.DB
     /// <summary>No geometry kernel: solids, faces and edges are plain empty objects.</summary>
     public class Solid : GeometryObject
     {
-        public double Volume => 0;
         public EdgeArray Edges { get; } = new EdgeArray();
     }
     public class Edge : GeometryObject { public Curve AsCurve() => null; public Reference Reference => null; public Face GetFace(int index) => new Face(); }
     public class EdgeArray : List<Edge> { public int Size => Count; }
     public class Face : GeometryObject { public double Area => 0; public Reference Reference => null; }
-    public class FaceArray : List<Face> { public int Size => Count; }
 
     public class GeometryElement : GeometryObject, IEnumerable<GeometryObject>
     {

@@ -23,7 +23,7 @@ namespace Autodesk.Revit.DB
         public static ModelPath ConvertUserVisiblePathToModelPath(string path) => new ModelPath(path);
     }
 
-    public enum PathType { Absolute, Relative, Server, Content }
+    public enum PathType { Absolute }
 
     public class ExternalFileReference
     {
@@ -66,14 +66,6 @@ namespace Autodesk.Revit.DB
         public WorksetId Id { get; }
         public string Name { get; set; }
         public WorksetKind Kind { get; }
-        /// <summary>Adds a user workset to the document.</summary>
-        public static Workset Create(Document document, string name)
-        {
-            var list = document.Worksets;
-            var w = new Workset(new WorksetId(list.Count + 1), name, WorksetKind.UserWorkset);
-            list.Add(w);
-            return w;
-        }
     }
 
     public class WorksetKindFilter
@@ -201,8 +193,6 @@ namespace Autodesk.Revit.DB
         internal PrintSetup() { InSession = new InSessionPrintSetting(); CurrentPrintSetting = InSession; }
         public IPrintSetting CurrentPrintSetting { get; set; }
         public InSessionPrintSetting InSession { get; }
-        public bool Save() => true;
-        public bool SaveAs(string name) => true;
     }
 
     public interface IPrintSetting { PrintParameters PrintParameters { get; } }
@@ -212,11 +202,7 @@ namespace Autodesk.Revit.DB
     {
         public PageOrientationType PageOrientation { get; set; }
         public PaperSize PaperSize { get; set; }
-        public ZoomType ZoomType { get; set; }
-        public int Zoom { get; set; } = 100;
     }
-
-    public enum ZoomType { FitToPage, Zoom }
 
     public class PaperSize { internal PaperSize(string name) { Name = name; } public string Name { get; } }
     public class PaperSizeSet : IEnumerable
@@ -238,7 +224,6 @@ namespace Autodesk.Revit.DB
             CurrentViewSheetSet = new ViewSheetSet(doc) { Name = name, Views = CurrentViewSheetSet.Views };
             return true;
         }
-        public bool Save() => true;
         public bool Delete() => doc.Delete(CurrentViewSheetSet.Id).Count > 0;
     }
 
@@ -275,12 +260,9 @@ namespace Autodesk.Revit.DB
         private readonly Document doc;
         public UpdaterData(Document document) { doc = document; }
         public Document GetDocument() => doc;
-        public ICollection<ElementId> GetAddedElementIds() => new List<ElementId>();
-        public ICollection<ElementId> GetDeletedElementIds() => new List<ElementId>();
-        public ICollection<ElementId> GetModifiedElementIds() => new List<ElementId>();
     }
 
-    public enum ExternalDBApplicationResult { Succeeded, Failed, Cancelled }
+    public enum ExternalDBApplicationResult { Succeeded, Failed }
 
     public interface IExternalDBApplication
     {
@@ -288,7 +270,7 @@ namespace Autodesk.Revit.DB
         ExternalDBApplicationResult OnShutdown(ApplicationServices.ControlledApplication application);
     }
 
-    public enum FailureProcessingResult { Continue, ProceedWithCommit, WaitForUserInput, ProceedWithRollBack }
+    public enum FailureProcessingResult { Continue }
 
     /// <summary>The failures of a transaction being committed; a stand-in document raises none.</summary>
     public class FailuresAccessor { }

@@ -32,7 +32,6 @@ namespace Autodesk.Revit.DB
             new Parameter(this, BuiltInParameter.WALL_USER_HEIGHT_PARAM, StorageType.Double);
             new Parameter(this, BuiltInParameter.WALL_BASE_OFFSET, StorageType.Double);
         }
-        public WallType WallType { get => Document.GetElement(typeId) as WallType; set => typeId = value.Id; }
         public static Wall Create(Document document, Curve curve, ElementId levelId, bool structural) => new Wall(document, curve, levelId);
         public CurtainGrid CurtainGrid { get; set; }
         public double Width { get; set; }
@@ -43,8 +42,6 @@ namespace Autodesk.Revit.DB
     public class Floor : HostObject
     {
         public Floor(Document document) : base(document) { Category = document.Settings.Categories.get_Item(BuiltInCategory.OST_Floors); }
-        /// <summary>A floor filling the box given (no sketch geometry is kept).</summary>
-        public Floor(Document document, XYZ min, XYZ max) : this(document) { box = new BoundingBoxXYZ { Min = min, Max = max }; }
     }
 
     public class GroupType : ElementType { public GroupType(Document document) : base(document) { } public GroupSet Groups => new GroupSet(Document.Elements.OfType<Group>().Where(g => g.typeId == Id)); }
@@ -170,7 +167,6 @@ namespace Autodesk.Revit.DB
             Category = document.Settings.Categories.get_Item(BuiltInCategory.OST_Lines);
         }
         public Curve GeometryCurve { get; set; }
-        public SketchPlane SketchPlane { get; set; }
         public Element LineStyle
         {
             get => Document.GetElement(lineStyleId) ?? Category?.GetGraphicsStyle();
@@ -193,18 +189,11 @@ namespace Autodesk.Revit.DB
         private readonly Plane plane;
         public static SketchPlane Create(Document document, Plane plane) => new SketchPlane(document, plane);
         public static SketchPlane Create(Document document, Reference planarFace) => new SketchPlane(document, new Plane(XYZ.BasisZ, planarFace?.GlobalPoint ?? XYZ.Zero));
-        public static SketchPlane Create(Document document, ElementId levelId) => new SketchPlane(document, new Plane(XYZ.BasisZ, new XYZ(0, 0, (document.GetElement(levelId) as Level)?.Elevation ?? 0)));
     }
 
     public class Phase : Element { public Phase(Document document) : base(document) { } }
 
-    public class Revision : Element
-    {
-        public Revision(Document document) : base(document) { }
-        public string Description { get; set; } = string.Empty;
-        public string RevisionDate { get; set; } = string.Empty;
-        public string RevisionNumber { get; set; } = string.Empty;
-    }
+    public class Revision : Element { public Revision(Document document) : base(document) { } }
 
     public class DesignOption : Element
     {
@@ -307,7 +296,6 @@ namespace Autodesk.Revit.DB
     public class Revolution : GenericForm { public Revolution(Document document) : base(document) { } }
 
     public class SweepProfile { }
-    public class FamilySymbolProfile : SweepProfile { public FamilySymbolProfile(FamilySymbol symbol) { Profile = symbol; } public FamilySymbol Profile { get; } }
     public class CurveLoopsProfile : SweepProfile { internal CurveLoopsProfile(CurveArrArray loops) { Profile = loops; } public CurveArrArray Profile { get; } }
 
     public class Reference

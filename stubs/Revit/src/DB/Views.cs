@@ -122,9 +122,7 @@ namespace Autodesk.Revit.DB
             var vft = document.GetElement(viewFamilyTypeId) as ViewFamilyType;
             var level = document.GetElement(levelId) as Level;
             var type = vft?.ViewFamily == ViewFamily.CeilingPlan ? ViewType.CeilingPlan : vft?.ViewFamily == ViewFamily.StructuralPlan ? ViewType.EngineeringPlan : ViewType.FloorPlan;
-            var v = new ViewPlan(document, type, level) { Name = level?.Name ?? "Plan" };
-            v.typeId = viewFamilyTypeId;
-            return v;
+            return new ViewPlan(document, type, level) { Name = level?.Name ?? "Plan", typeId = viewFamilyTypeId };
         }
         public static ViewPlan CreateAreaPlan(Document document, ElementId areaSchemeId, ElementId levelId)
         {
@@ -141,12 +139,7 @@ namespace Autodesk.Revit.DB
     public class View3D : View
     {
         public View3D(Document document) : base(document, ViewType.ThreeD) { }
-        public static View3D CreateIsometric(Document document, ElementId viewFamilyTypeId)
-        {
-            var v = new View3D(document) { Name = "{3D}" };
-            v.typeId = viewFamilyTypeId;
-            return v;
-        }
+        public static View3D CreateIsometric(Document document, ElementId viewFamilyTypeId) => new View3D(document) { Name = "{3D}", typeId = viewFamilyTypeId };
         protected override View Clone() => new View3D(Document) { Scale = Scale };
         public BoundingBoxXYZ GetSectionBox() => sectionBox;
         public void SetSectionBox(BoundingBoxXYZ box) => sectionBox = box;
@@ -156,12 +149,7 @@ namespace Autodesk.Revit.DB
     public class ViewDrafting : View
     {
         public ViewDrafting(Document document) : base(document, ViewType.DraftingView) { }
-        public static ViewDrafting Create(Document document, ElementId viewFamilyTypeId)
-        {
-            var v = new ViewDrafting(document) { Name = "Drafting 1" };
-            v.typeId = viewFamilyTypeId;
-            return v;
-        }
+        public static ViewDrafting Create(Document document, ElementId viewFamilyTypeId) => new ViewDrafting(document) { Name = "Drafting 1", typeId = viewFamilyTypeId };
         protected override View Clone() => new ViewDrafting(Document) { Scale = Scale };
     }
 
@@ -195,20 +183,15 @@ namespace Autodesk.Revit.DB
             set => get_Parameter(BuiltInParameter.SHEET_NUMBER).Set(value ?? string.Empty);
         }
         public bool IsPlaceholder { get; set; }
-        internal override IEnumerable<Parameter> BuiltIns()
+        /// <summary>The current revision's number, description and date: empty, since nothing here issues revisions on sheets.</summary>
+        internal override IEnumerable<Parameter> BuiltIns() => base.BuiltIns().Concat(new[]
         {
-            Revision Current() => Document.GetElement(GetCurrentRevision()) as Revision;
-            return base.BuiltIns().Concat(new[]
-            {
-                new Parameter(this, BuiltInParameter.SHEET_CURRENT_REVISION, StorageType.String, () => Current()?.RevisionNumber ?? string.Empty, null),
-                new Parameter(this, BuiltInParameter.SHEET_CURRENT_REVISION_DESCRIPTION, StorageType.String, () => Current()?.Description ?? string.Empty, null),
-                new Parameter(this, BuiltInParameter.SHEET_CURRENT_REVISION_DATE, StorageType.String, () => Current()?.RevisionDate ?? string.Empty, null),
-            });
-        }
+            new Parameter(this, BuiltInParameter.SHEET_CURRENT_REVISION, StorageType.String, () => string.Empty, null),
+            new Parameter(this, BuiltInParameter.SHEET_CURRENT_REVISION_DESCRIPTION, StorageType.String, () => string.Empty, null),
+            new Parameter(this, BuiltInParameter.SHEET_CURRENT_REVISION_DATE, StorageType.String, () => string.Empty, null),
+        });
         public ICollection<ElementId> GetAllPlacedViews() => GetAllViewports().Select(id => ((Viewport)Document.GetElement(id)).ViewId).ToList();
         public ICollection<ElementId> GetAllViewports() => Document.Elements.OfType<Viewport>().Where(v => v.SheetId == Id).Select(v => v.Id).ToList();
-        internal ElementId GetCurrentRevision() => revisions.LastOrDefault() ?? ElementId.InvalidElementId;
-        internal readonly List<ElementId> revisions = new List<ElementId>();
         protected override View Clone() => new ViewSheet(Document);
     }
 
@@ -255,22 +238,11 @@ namespace Autodesk.Revit.DB
         public ViewFamily ViewFamily { get; }
     }
 
+    /// <summary>A marker with no elevation views: nothing here makes them.</summary>
     public class ElevationMarker : Element
     {
         public ElevationMarker(Document document) : base(document) { }
-        private readonly List<ElementId> views = new List<ElementId>();
-        public bool HasElevations() => views.Any(id => Document.GetElement(id) != null);
-        public ViewSection CreateElevation(Document document, ElementId viewPlanId, int index)
-        {
-            var v = new ViewSection(document, ViewType.Elevation) { Name = "Elevation " + (views.Count + 1) };
-            views.Add(v.Id);
-            return v;
-        }
-    }
-
-    public class ViewSection : View
-    {
-        public ViewSection(Document document, ViewType viewType) : base(document, viewType) { }
+        public bool HasElevations() => false;
     }
 
     public enum PlanViewPlane { TopClipPlane, CutPlane, BottomClipPlane, ViewDepthPlane }

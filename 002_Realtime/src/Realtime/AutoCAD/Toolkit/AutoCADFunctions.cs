@@ -489,7 +489,7 @@ namespace Realtime.AutoCAD.Toolkit
             using (Transaction transaction = MdiActiveDocument.TransactionManager.StartTransaction())
             {
 
-                // Erases every POINT entity. The count returned is not reported to the user.
+                // Erases every POINT entity.
                 Toolkit.SelectionTools.eraseEntitiesByType(Database, transaction, editor, "POINT", "*", true);
 
                 transaction.Commit();

@@ -10,9 +10,8 @@ namespace Realtime.AutoCAD.Toolkit
     partial class BlockTools
     {
         /// <summary>
-        /// Second part of the rotate jig: the state that Sampler and WorldDraw read, taken from the
-        /// reference being rotated. Each attribute keeps its offset from the centre of all the
-        /// attributes' extents.
+        /// Second part of the rotate jig: the state that Sampler and WorldDraw read. Nothing in the
+        /// project creates the jig, so no constructor fills it.
         /// </summary>
         public partial class BRotateJig
         {
@@ -22,34 +21,6 @@ namespace Realtime.AutoCAD.Toolkit
             private Extents3d _attExts;
             private Dictionary<string, Vector3d> _attDisps = new Dictionary<string, Vector3d>();
             private Dictionary<string, Point3d> _attPos = new Dictionary<string, Point3d>();
-
-            /// <summary>
-            /// Needs an open transaction, since the attribute references are read through their ids.
-            /// </summary>
-            public BRotateJig(BlockReference pbrRef)
-            {
-                _insPoint = pbrRef.Position;
-                _btrId = pbrRef.BlockTableRecord;
-                _brefAngle = pbrRef.Rotation;
-
-                List<AttributeReference> lstAtts = new List<AttributeReference>();
-                foreach (ObjectId attId in pbrRef.AttributeCollection)
-                {
-                    AttributeReference ar = attId.GetObject(OpenMode.ForRead) as AttributeReference;
-                    if (ar == null) continue;
-                    lstAtts.Add(ar);
-                    if (lstAtts.Count == 1)
-                        _attExts = new Extents3d(ar.Position, ar.Position);
-                    else
-                        _attExts.AddPoint(ar.Position);
-                }
-
-                Point3d midPt = _attExts.MinPoint + (_attExts.MaxPoint - _attExts.MinPoint) * 0.5;
-                foreach (AttributeReference ar in lstAtts)
-                {
-                    _attDisps[ar.Tag] = ar.Position - midPt;
-                }
-            }
         }
 
         /// <summary>
@@ -176,20 +147,15 @@ namespace Realtime.AutoCAD.Toolkit
             Database acDb = acDoc.Database;
             Editor acEd = acDoc.Editor;
 
-            PromptEntityOptions peo = new PromptEntityOptions("\nSelect a block:");
-            peo.AllowNone = false;
-            peo.SetRejectMessage("\nMust select a block.");
-            peo.AddAllowedClass(typeof(BlockReference), false);
-
-            PromptEntityResult per = acEd.GetEntity(peo);
-            if (per.Status != PromptStatus.OK)
+            ObjectId brefId = SelectionTools.GetObjectId("Select a block:", "\nMust select a block.", typeof(BlockReference));
+            if (brefId.IsNull)
                 return;
 
             using (Transaction acTrans = acDb.TransactionManager.StartTransaction())
             {
                 try
                 {
-                    BlockReference bref = acTrans.GetObject(per.ObjectId, OpenMode.ForRead) as BlockReference;
+                    BlockReference bref = acTrans.GetObject(brefId, OpenMode.ForRead) as BlockReference;
                     List<ObjectId> lstDone = new List<ObjectId>();
                     Stack<ObjectId> stkToDo = new Stack<ObjectId>();
                     stkToDo.Push(bref.BlockTableRecord);

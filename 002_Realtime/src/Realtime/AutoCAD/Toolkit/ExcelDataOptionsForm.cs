@@ -29,7 +29,7 @@ namespace Realtime.AutoCAD.Toolkit
         /// <summary>
         /// Convert the polyline areas from mm² to m² (Krooki export and Saudi export).
         /// </summary>
-        public bool SqMetresConvert => chkSqMetresConvert != null && chkSqMetresConvert.Checked;
+        private bool SqMetresConvert => chkSqMetresConvert != null && chkSqMetresConvert.Checked;
 
         public ExcelDataOptionsForm(string pstrDataType)
         {

@@ -32,16 +32,8 @@ namespace Realtime.AutoCAD.Toolkit
             string lstrFolder = Path.Combine(Path.GetDirectoryName(doc.Name), "Layouts_" + Path.GetFileNameWithoutExtension(doc.Name));
             Directory.CreateDirectory(lstrFolder);
 
-            List<string> lstLayouts = new List<string>();
-            using (Transaction tr = db.TransactionManager.StartTransaction())
-            {
-                DBDictionary layoutDict = tr.GetObject(db.LayoutDictionaryId, OpenMode.ForRead) as DBDictionary;
-                foreach (DBDictionaryEntry entry in layoutDict)
-                {
-                    if (entry.Key.ToUpper() != "MODEL") lstLayouts.Add(entry.Key);
-                }
-                tr.Commit();
-            }
+            int lintFound = 0;
+            List<string> lstLayouts = LayoutTools.GetAllLayoutNames(doc, ref lintFound);
 
             int lintCount = 0;
             foreach (string lstrLayout in lstLayouts)

@@ -37,13 +37,18 @@ namespace Realtime.AutoCAD.Toolkit
         }
 
         /// <summary>
-        /// The area the polyline encloses (shoelace formula over its vertices, taken as closed),
-        /// in drawing units squared; with pblnRound it is rounded to two decimals.
+        /// The area the polyline encloses, in drawing units squared (0 when the id is not a
+        /// polyline); with pblnRound it is rounded to two decimals.
         /// </summary>
         public static double GetPolylineArea(ObjectId poidPolyline, bool pblnRound)
         {
-            Point2dCollection lptsVertices = GetPolylineVertices(poidPolyline);
-            double ldblArea = Math.Abs(GetSignedArea(lptsVertices));
+            double ldblArea = 0.0;
+            using (Transaction tr = poidPolyline.Database.TransactionManager.StartTransaction())
+            {
+                Polyline pl = tr.GetObject(poidPolyline, OpenMode.ForRead) as Polyline;
+                if (pl != null) ldblArea = pl.Area;
+                tr.Commit();
+            }
             return pblnRound ? Math.Round(ldblArea, 2) : ldblArea;
         }
 
