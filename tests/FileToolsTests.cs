@@ -22,6 +22,17 @@ namespace Realtime.Tests
         }
 
         [Fact]
+        public void RenameFilePutsTheRenamedFileBesideTheOriginal()
+        {
+            string file = Path.Combine(TempFolder.Make(), "Plan.dwg");
+            File.WriteAllText(file, "plan");
+
+            Assert.True(FileTools.RenameFile(file, "Old_", "", false, "", "", true));
+
+            Assert.Equal(new[] { "Old_Plan.dwg" }, Directory.GetFiles(Path.GetDirectoryName(file)).Select(Path.GetFileName));
+        }
+
+        [Fact]
         public void MakeBackupKeepsTheNewestCopies()
         {
             string file = Path.Combine(TempFolder.Make(), "Config.ini");

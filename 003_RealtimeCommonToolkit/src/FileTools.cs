@@ -1249,13 +1249,11 @@ namespace Realtime.Common.Toolkit
 
             try
             {
-                lstrCopyName = GetFileRename(pstrFileNameFull, pstrPrefix, pstrSuffix, pblnAppendDate, pstrDateSeparator, pstrExtension);
+                // The new name is placed beside the original, in the original file's folder.
+                lstrCopyName = Path.Combine(Path.GetDirectoryName(pstrFileNameFull), GetFileRename(pstrFileNameFull, pstrPrefix, pstrSuffix, pblnAppendDate, pstrDateSeparator, pstrExtension));
 
                 if (System.IO.File.Exists(pstrFileNameFull))
                 {
-                    // The new name has no folder part, so existence, delete and move are resolved
-                    // against the current working directory rather than the original file's
-                    // folder.
                     if (System.IO.File.Exists(lstrCopyName))
                     {
                         if (pblnOverwrite)

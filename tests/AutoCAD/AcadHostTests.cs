@@ -29,7 +29,7 @@ namespace Realtime.Tests
             Assert.Equal(0, exit);
             var db = AcApp.DocumentManager.MdiActiveDocument.Database;
             Assert.Contains("Sheet A", Acad.Layouts(db));
-            var viewport = Acad.Entities(db, "*Paper_Space0").OfType<Viewport>().Single(v => v.Number > 1);
+            var viewport = Acad.Entities(db, BlockTableRecord.PaperSpace).OfType<Viewport>().Single(v => v.Number > 1);
             Assert.Equal(420, viewport.Width);
         }
     }

@@ -73,6 +73,31 @@ namespace Realtime.Tests
         }
 
         [Fact]
+        public void RTAPS_OnEnterAddsTheDefaultPrefixAndSuffixToThePickedTexts()
+        {
+            var db = Acad.NewDrawing("", "");
+            var text = new DBText { TextString = "101" };
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue(Acad.Add(db, text)[0]);
+
+            Acad.Run(new AutoCADCommands().TestAPS);
+
+            Assert.Equal("A-101-B", text.TextString);
+        }
+
+        [Fact]
+        public void MYOVERKILL_SendsOverkillOnEverythingToTheCommandLine()
+        {
+            Acad.NewDrawing();
+            var output = new StringWriter();
+            var console = System.Console.Out;
+            System.Console.SetOut(output);
+            try { Acad.Run(Acad.Command("MYOVERKILL")); }
+            finally { System.Console.SetOut(console); }
+
+            Assert.Contains("Command: ._-OVERKILL _ALL", output.ToString());
+        }
+
+        [Fact]
         public void RT3D2_PutsLinesCirclesAndArcsOnZeroWithNoThickness()
         {
             var db = Acad.NewDrawing();
@@ -137,7 +162,8 @@ namespace Realtime.Tests
             var zero = new Line(new Point3d(5, 5, 0), new Point3d(5, 5, 0));
             var skew = new Line(new Point3d(0, 10, 0), new Point3d(100, 10.0873, 0));
             var good = new Line(new Point3d(0, 20, 0), new Point3d(100, 20, 0));
-            var ids = Acad.Add(db, small, zero, skew, good);
+            var note = new MText { Contents = "Note", Location = new Point3d(0, 40, 0), TextHeight = 0.5 };
+            var ids = Acad.Add(db, small, zero, skew, good, note);
 
             Acad.Run(new AutoCADCommands().TestRTGSS);
 
@@ -146,6 +172,7 @@ namespace Realtime.Tests
             Assert.Equal(new Point3d(50, 10.04365, 0).X, markers.Single(c => c.Layer == "000_RTI_Error_SmallAngle").Center.X, 3);
             Assert.True(ids[1].IsErased);
             Assert.False(ids[0].IsErased);
+            Assert.False(ids[4].IsErased);
             Assert.Equal(10, skew.EndPoint.Y);
             Assert.Equal(new Point3d(100, 20, 0), good.EndPoint);
             Assert.NotNull(Acad.Layer(db, "000_RTI_Error_SmallLine"));
@@ -219,19 +246,21 @@ namespace Realtime.Tests
         public void RTV2M_DrawsEachViewportsFrameAndScaleInModelSpace()
         {
             var db = Acad.NewDrawing();
-            Acad.AddTo(db, BlockTableRecord.PaperSpace, new Viewport { CenterPoint = new Point3d(100, 100, 0), Width = 100, Height = 80, ViewHeight = 8000, CustomScale = 0.01 });
+            Acad.AddTo(db, BlockTableRecord.PaperSpace,
+                new Viewport { CenterPoint = new Point3d(100, 100, 0), Width = 100, Height = 80, ViewCenter = new Point2d(5000, 4000), ViewHeight = 8000, CustomScale = 0.01 },
+                new Viewport { CenterPoint = new Point3d(300, 200, 0), Width = 60, Height = 40, ViewCenter = new Point2d(20000, 1000), CustomScale = 0.02 });
 
             Acad.Run(new AutoCADCommands().TestRTV2M);
 
-            var frame = Acad.Entities(db).OfType<Polyline>().Single();
-            var size = frame.GeometricExtents.MaxPoint - frame.GeometricExtents.MinPoint;
-            Assert.Equal(10000, size.X, 3);
-            Assert.Equal(8000, size.Y, 3);
-            Assert.Equal("1:100", Acad.Entities(db).OfType<DBText>().Single().TextString);
+            // Each frame's width, height and centre, and each scale label at its viewport's view centre.
+            var frames = Acad.Entities(db).OfType<Polyline>().Select(p => p.GeometricExtents);
+            Assert.Equal(new[] { 10000.0, 8000, 5000, 4000, 3000, 2000, 20000, 1000 }, frames.SelectMany(x => new[] {
+                x.MaxPoint.X - x.MinPoint.X, x.MaxPoint.Y - x.MinPoint.Y, (x.MinPoint.X + x.MaxPoint.X) / 2, (x.MinPoint.Y + x.MaxPoint.Y) / 2 }).Select(d => System.Math.Round(d, 3)));
+            Assert.Equal(new[] { "1:100 at (5000,4000,0)", "1:50 at (20000,1000,0)" }, Acad.Entities(db).OfType<DBText>().Select(t => t.TextString + " at " + t.AlignmentPoint));
         }
 
         [Fact]
-        public void RTBLN_RTBXA_RTBCD_PutNestedBlockContentsOnLayerZeroExplodeNestedBlocksAndColourThem()
+        public void RTBLN_RTBXA_RTBCD_RTBCA251_PutNestedBlockContentsOnLayerZeroExplodeNestedBlocksAndColourThem()
         {
             var db = Acad.NewDrawing();
             Acad.AddLayer(db, "Walls", l => { });
@@ -247,11 +276,13 @@ namespace Realtime.Tests
 
             Acad.Run(AutoCADCommands.TestRTBXA);
             Acad.Run(AutoCADCommands.TestRTBCD);
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue(insert);
+            Acad.Run(AutoCADCommands.TestRTBCA251);
 
             var contents = Acad.Entities(db, "Outer");
             Assert.DoesNotContain(contents, e => e is BlockReference);
             Assert.Equal(new Point3d(11, 1, 0), contents.OfType<Circle>().Single().Center);
-            Assert.All(contents.Concat(new[] { innerCircle }), e => Assert.Equal(251, e.ColorIndex));
+            Assert.All(contents.Concat(new[] { innerCircle, (Entity)insert.GetObject(OpenMode.ForRead) }), e => Assert.Equal(251, e.ColorIndex));
         }
 
         [Fact]

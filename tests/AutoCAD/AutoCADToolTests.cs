@@ -112,6 +112,7 @@ namespace Realtime.Tests
             Assert.Equal(new Point3d(5, 5, 0), text.Location);
             var fields = (DBDictionary)text.ExtensionDictionary.GetObject(OpenMode.ForRead);
             Assert.Contains(").Area", ((Field)fields.GetAt("ACAD_FIELD").GetObject(OpenMode.ForRead)).FieldCode);
+            Assert.Equal("200.00", text.Contents);
         }
 
         [Fact]

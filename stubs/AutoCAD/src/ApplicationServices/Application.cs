@@ -102,7 +102,7 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
       { "OSMODE", (short)4133 }, { "FILEDIA", (short)1 }, { "CMDACTIVE", (short)0 }, { "CMDECHO", (short)1 },
       { "SELECTIONCYCLING", (short)0 }, { "PICKFIRST", (short)1 }, { "EXPERT", (short)0 }, { "ATTREQ", (short)1 },
       { "ATTDIA", (short)0 }, { "MIRRTEXT", (short)0 }, { "PDMODE", (short)0 }, { "ORTHOMODE", (short)0 },
-      { "VIEWCTR", new Point3d(210, 148.5, 0) }, { "VIEWSIZE", 297.0 }, { "CECOLOR", "BYLAYER" }, { "CELTYPE", "BYLAYER" },
+      { "VIEWSIZE", 297.0 }, { "CECOLOR", "BYLAYER" }, { "CELTYPE", "BYLAYER" },
       { "CELTSCALE", 1.0 }, { "CELWEIGHT", -1 }, { "TEXTSIZE", 2.5 }, { "DIMSCALE", 1.0 }, { "INSUNITS", (short)4 },
       { "MEASUREMENT", (short)1 }, { "ACADVER", "24.3s (LMS Tech)" }, { "PRODUCT", "AutoCAD" }, { "CTAB", "Model" },
       { "LUPREC", (short)4 }, { "AUNITS", (short)0 }, { "PSLTSCALE", (short)1 }, { "REGENMODE", (short)1 },
@@ -127,6 +127,12 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
           if (db.TileMode) return (short)2;
           var vpId = documents.MdiActiveDocument?.Editor.CurrentViewportObjectId ?? ObjectId.Null;
           return (short)(!vpId.IsNull && vpId.GetObject(OpenMode.ForRead) is Viewport vp ? Math.Max(1, vp.Number) : 1);
+        case "VIEWCTR":
+          // The current viewport's view centre: a floating viewport's own (a plan view), else the editor's view.
+          var ed = documents.MdiActiveDocument?.Editor;
+          if (!db.TileMode && ed?.CurrentViewportObjectId.Target is Viewport cv && cv.Number > 1) return cv.ViewTarget + new Vector3d(cv.ViewCenter.X, cv.ViewCenter.Y, 0);
+          var centre = ed?.GetCurrentView().CenterPoint ?? new Point2d(210, 148.5);
+          return new Point3d(centre.X, centre.Y, 0);
         case "LUNITS": return (short)db.Lunits;
         case "LUPREC": return (short)db.Luprec;
         case "LIMMIN": return db.Limmin;

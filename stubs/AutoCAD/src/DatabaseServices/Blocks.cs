@@ -131,7 +131,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     internal override void Appended()
     {
       base.Appended();
-      if (Number <= 0 && OwnerId.Target is BlockTableRecord btr) Number = Math.Max(2, btr.Count(id => id.Target is Viewport));
+      if (Number <= 0 && OwnerId.Target is BlockTableRecord btr) Number = 1 + btr.Select(id => id.Target).OfType<Viewport>().Where(v => v != this).Select(v => v.Number).Concat(new[] { 1 }).Max();
     }
     public void SetUcs(Point3d origin, Vector3d xAxis, Vector3d yAxis) { }
     public void SetUcsToWorld() { }
@@ -141,6 +141,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public ObjectIdCollection GetFrozenLayers() => new ObjectIdCollection(frozen.ToArray());
     internal override IEnumerable<Point3d> ExtentPoints() =>
       new[] { CenterPoint - new Vector3d(Width / 2, Height / 2, 0), CenterPoint + new Vector3d(Width / 2, Height / 2, 0) };
+    /// <summary>The four corners.</summary>
+    internal override IEnumerable<Point3d> GripPoints() =>
+      new[] { -1, 1 }.SelectMany(y => new[] { -1, 1 }.Select(x => CenterPoint + new Vector3d(x * Width / 2, y * Height / 2, 0)));
     internal override void Transform(Matrix3d m)
     {
       var c = CenterPoint.TransformBy(m);

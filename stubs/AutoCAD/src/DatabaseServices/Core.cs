@@ -32,7 +32,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public bool IsErased => Target != null && Target.IsErased;
     public Database Database => Target?.Database;
     public Handle Handle => Target?.Handle ?? default(Handle);
-    public IntPtr OldIdPtr => IntPtr.Zero;
+    /// <summary>The object's own pointer, unique in the session (what field codes name an object by).</summary>
+    public IntPtr OldIdPtr => Target == null ? IntPtr.Zero : new IntPtr(Target.IdPtr);
     public RXClass ObjectClass => Target == null ? null : RXClass.GetClass(Target.GetType());
     public DBObject GetObject(OpenMode mode) => GetObject(mode, false, false);
     public DBObject GetObject(OpenMode mode, bool openErased) => GetObject(mode, openErased, false);
@@ -117,6 +118,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public ObjectId OwnerId { get; internal set; }
     public Database Database { get; internal set; }
     public Handle Handle { get; internal set; }
+    internal long IdPtr;
     public override ObjectId Id => ObjectId;
     public bool IsErased { get; private set; }
     public bool IsNewObject { get; internal set; } = true;

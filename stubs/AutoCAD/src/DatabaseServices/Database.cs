@@ -20,6 +20,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
   {
     private readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
     private long nextHandle = 0x20;
+    private static long lastIdPtr = 0x10000;
     private ObjectId clayer, celtype, textstyle, dimstyle;
 
     public Database() : this(true, true) { }
@@ -75,8 +76,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public Point3d Insbase { get; set; }
     public Point3d Extmin { get; private set; } = new Point3d(1e20, 1e20, 1e20);
     public Point3d Extmax { get; private set; } = new Point3d(-1e20, -1e20, -1e20);
-    public Point3d Pextmin { get; private set; } = new Point3d(1e20, 1e20, 1e20);
-    public Point3d Pextmax { get; private set; } = new Point3d(-1e20, -1e20, -1e20);
+    public Point3d Pextmin => SpaceExtents(BlockTableRecord.PaperSpace)?.MinPoint ?? new Point3d(1e20, 1e20, 1e20);
+    public Point3d Pextmax => SpaceExtents(BlockTableRecord.PaperSpace)?.MaxPoint ?? new Point3d(-1e20, -1e20, -1e20);
     public Point2d Limmin { get; set; } = new Point2d(0, 0);
     public Point2d Limmax { get; set; } = new Point2d(420, 297);
     public Point3d Ucsorg { get; set; }
@@ -91,6 +92,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
       if (obj.Database == this && !obj.ObjectId.IsNull) return obj.ObjectId;
       obj.Database = this;
       obj.Handle = new Handle(nextHandle++);
+      obj.IdPtr = ++lastIdPtr;
       obj.ObjectId = new ObjectId(obj);
       obj.OwnerId = ownerId;
       objects[obj.Handle.Value] = obj;
@@ -363,14 +365,16 @@ namespace Autodesk.AutoCAD.DatabaseServices
       objects.TryGetValue(handle.Value, out var o) ? o.ObjectId : ObjectId.Null;
     public void UpdateExt(bool bestFit)
     {
-      var ext = new Extents3d();
-      bool any = false;
-      foreach (ObjectId id in ModelSpace)
-      {
-        var e = (Entity)id.Target;
-        if (e.TryGetExtents(out var x)) { if (any) ext.AddExtents(x); else ext = x; any = true; }
-      }
-      if (any) { Extmin = ext.MinPoint; Extmax = ext.MaxPoint; }
+      var ext = SpaceExtents(BlockTableRecord.ModelSpace);
+      if (ext != null) { Extmin = ext.Value.MinPoint; Extmax = ext.Value.MaxPoint; }
+    }
+    /// <summary>Extents of the entities of a space block (a layout's own paper-space viewport left out); null when there are none.</summary>
+    private Extents3d? SpaceExtents(string space)
+    {
+      Extents3d? ext = null;
+      foreach (ObjectId id in (BlockTableRecord)Table<BlockTable>(BlockTableId)[space].Target)
+        if (!(id.Target is Viewport vp && vp.Number == 1) && ((Entity)id.Target).TryGetExtents(out var x)) { var e = ext ?? x; e.AddExtents(x); ext = e; }
+      return ext;
     }
     public void Purge(ObjectIdCollection ids)
     {
@@ -385,10 +389,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
       }
       foreach (var l in objects.Values.OfType<LayerTableRecord>().Where(x => !x.IsErased))
         if (l.LinetypeObjectId.Target is SymbolTableRecord lt) used.Add(lt.Name);
+      // Any other object is in use when a live object (it and its owners not erased) refers to it:
+      // by an id in an xrecord's data or by an id property other than its owner.
+      var referred = new HashSet<ObjectId>();
+      foreach (var o in objects.Values.Where(o => { for (var x = o; x != null; x = x.OwnerId.Target) if (x.IsErased) return false; return true; }))
+      {
+        if (o is Xrecord xr && xr.Data != null) foreach (TypedValue tv in xr.Data) if (tv.Value is ObjectId r) referred.Add(r);
+        foreach (var p in o.GetType().GetProperties())
+          if (p.PropertyType == typeof(ObjectId) && p.DeclaringType != typeof(DBObject) && p.Name != nameof(Entity.BlockId) && p.GetIndexParameters().Length == 0)
+            referred.Add((ObjectId)p.GetValue(o));
+      }
       foreach (var id in ids.ToList())
       {
         var r = id.Target as SymbolTableRecord;
-        if (r == null || used.Contains(r.Name) || r.ObjectId == LayerZero || r.ObjectId == clayer || r.Name.StartsWith("*") ||
+        if (r == null ? referred.Contains(id) : used.Contains(r.Name) || r.ObjectId == LayerZero || r.ObjectId == clayer || r.Name.StartsWith("*") ||
             r.ObjectId == ContinuousLinetype || r.ObjectId == ByLayerLinetype || r.ObjectId == ByBlockLinetype || r.ObjectId == textstyle || r.ObjectId == dimstyle)
           ids.Remove(id);
       }

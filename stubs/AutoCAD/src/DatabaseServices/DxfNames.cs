@@ -13,6 +13,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
       { typeof(DBText), "TEXT" }, { typeof(MText), "MTEXT" }, { typeof(BlockReference), "INSERT" },
       { typeof(AttributeDefinition), "ATTDEF" }, { typeof(AttributeReference), "ATTRIB" }, { typeof(Viewport), "VIEWPORT" },
       { typeof(DBPoint), "POINT" }, { typeof(Solid3d), "3DSOLID" }, { typeof(Region), "REGION" }, { typeof(Dimension), "DIMENSION" },
+      { typeof(Leader), "LEADER" }, { typeof(MLeader), "MULTILEADER" },
       { typeof(Ellipse), "ELLIPSE" }, { typeof(Spline), "SPLINE" }, { typeof(RasterImage), "IMAGE" }, { typeof(Face), "3DFACE" },
       { typeof(Mline), "MLINE" }, { typeof(Hatch), "HATCH" }, { typeof(Vertex2d), "VERTEX" }, { typeof(PolylineVertex3d), "VERTEX" },
       { typeof(Group), "GROUP" }, { typeof(Layout), "LAYOUT" }, { typeof(DBDictionary), "DICTIONARY" }, { typeof(Xrecord), "XRECORD" },

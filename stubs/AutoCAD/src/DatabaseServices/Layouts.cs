@@ -93,7 +93,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
       {
         var l = Get(value);
         Db.CurrentLayoutId = l.ObjectId;
-        if (!l.ModelType) l.Initialize();
+        if (l.ModelType) return;
+        // The current paper layout's block is the one named *Paper_Space; the block that had that
+        // name takes the other's.
+        var btr = (BlockTableRecord)l.BlockTableRecordId.Target;
+        var ps = (BlockTableRecord)((BlockTable)Db.BlockTableId.Target)[BlockTableRecord.PaperSpace].Target;
+        if (btr != ps) { ps.Name = btr.Name; btr.Name = BlockTableRecord.PaperSpace; }
+        l.Initialize();
       }
     }
     public int LayoutCount => Dict.Count;

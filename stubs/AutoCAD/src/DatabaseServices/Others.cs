@@ -1,4 +1,4 @@
-// Plain stand-in for the AutoCAD .NET API: solids, regions, meshes, images, draw order, associative objects and overrules.
+// Plain stand-in for the AutoCAD .NET API: solids, regions, meshes, dimensions and leaders, images, draw order, associative objects and overrules.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -127,11 +127,67 @@ namespace Autodesk.AutoCAD.DatabaseServices
   }
 
 
-  /// <summary>The plug-in only names this type (a constraint's dependent entity); it holds no geometry.</summary>
-  public class Dimension : Entity
+  /// <summary>A dimension: its text shows the measurement (four decimals, as the Standard style) in place of "" or "&lt;&gt;".</summary>
+  public abstract class Dimension : Entity
   {
-    internal override IEnumerable<Point3d> ExtentPoints() => Enumerable.Empty<Point3d>();
-    internal override void Transform(Matrix3d m) { }
+    public string DimensionText { get; set; } = "";
+    internal abstract double Measurement { get; }
+    internal string ShownText
+    {
+      get { var m = Measurement.ToString("0.0000", System.Globalization.CultureInfo.InvariantCulture); return string.IsNullOrEmpty(DimensionText) ? m : DimensionText.Replace("<>", m); }
+    }
+  }
+
+  /// <summary>A dimension measuring between two points along the line through them; it explodes into its lines and its text.</summary>
+  public class AlignedDimension : Dimension
+  {
+    public AlignedDimension(Point3d xLine1Point, Point3d xLine2Point, Point3d dimLinePoint, string dimText, ObjectId dimStyle)
+    { XLine1Point = xLine1Point; XLine2Point = xLine2Point; DimLinePoint = dimLinePoint; DimensionText = dimText ?? ""; }
+    public Point3d XLine1Point { get; set; }
+    public Point3d XLine2Point { get; set; }
+    public Point3d DimLinePoint { get; set; }
+    internal override double Measurement => XLine1Point.DistanceTo(XLine2Point);
+    /// <summary>The ends of the dimension line: the measured points moved across to the line through DimLinePoint.</summary>
+    private Point3d[] DimLine()
+    {
+      var along = (XLine2Point - XLine1Point).GetNormal();
+      var across = (DimLinePoint - XLine1Point) - along * (DimLinePoint - XLine1Point).DotProduct(along);
+      return new[] { XLine1Point + across, XLine2Point + across };
+    }
+    internal override IEnumerable<Point3d> ExtentPoints() => new[] { XLine1Point, XLine2Point }.Concat(DimLine());
+    internal override void Transform(Matrix3d m) { XLine1Point = XLine1Point.TransformBy(m); XLine2Point = XLine2Point.TransformBy(m); DimLinePoint = DimLinePoint.TransformBy(m); }
+    /// <summary>The two extension lines, the dimension line and the text at its middle.</summary>
+    internal override IEnumerable<Entity> ExplodePieces()
+    {
+      var d = DimLine();
+      return new Entity[] { new Line(XLine1Point, d[0]), new Line(XLine2Point, d[1]), new Line(d[0], d[1]),
+        new MText { Contents = ShownText, Location = d[0] + (d[1] - d[0]) * 0.5, Direction = d[1] - d[0] } };
+    }
+  }
+
+  /// <summary>A leader through its vertices; it explodes into one line a segment.</summary>
+  public class Leader : Curve
+  {
+    private List<Point3d> vertices = new List<Point3d>();
+    protected override void CopyLists() { vertices = new List<Point3d>(vertices); }
+    public bool AppendVertex(Point3d pt) { vertices.Add(pt); return true; }
+    internal override List<Point3d> Samples() => vertices.Count == 0 ? new List<Point3d> { Point3d.Origin } : new List<Point3d>(vertices);
+    internal override void Transform(Matrix3d m) { vertices = vertices.Select(p => p.TransformBy(m)).ToList(); }
+    internal override IEnumerable<Entity> ExplodePieces() => Enumerable.Range(0, Math.Max(0, vertices.Count - 1)).Select(i => (Entity)new Line(vertices[i], vertices[i + 1])).ToList();
+  }
+
+  /// <summary>A multileader: leader lines from their arrow points to its text; it explodes into the lines and the text.</summary>
+  public class MLeader : Entity
+  {
+    private List<Point3d> arrows = new List<Point3d>();
+    protected override void CopyLists() { arrows = new List<Point3d>(arrows); MText = (MText)MText?.Clone(); }
+    public MText MText { get; set; }
+    public int AddLeaderLine(Point3d point) { arrows.Add(point); return arrows.Count - 1; }
+    private Point3d Landing => MText?.Location ?? Point3d.Origin;
+    internal override IEnumerable<Point3d> ExtentPoints() => arrows.Concat(MText?.ExtentPoints() ?? new[] { Landing });
+    internal override void Transform(Matrix3d m) { arrows = arrows.Select(p => p.TransformBy(m)).ToList(); MText?.Transform(m); }
+    internal override IEnumerable<Entity> ExplodePieces() =>
+      arrows.Select(a => (Entity)new Line(a, Landing)).Concat(MText == null ? new Entity[0] : new Entity[] { (MText)MText.Clone() }).ToList();
   }
 
   public enum FrameSetting { ImageFrameOff = 0, ImageFrameAbove = 1, ImageFrameBelow = 2, ImageFrameOnNoPlot = 3 }

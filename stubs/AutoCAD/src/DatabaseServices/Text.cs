@@ -214,9 +214,24 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public Field(string code) { FieldCode = code; }
     public string FieldCode { get; set; } = "";
     public string Format { get; set; } = "";
-    /// <summary>The field code with its %&lt;...&gt;% brackets removed.</summary>
-    public string GetStringValue() => System.Text.RegularExpressions.Regex.Replace(FieldCode ?? "", @"%<\\?[A-Za-z]*\s*|>%", "");
-    public void Evaluate() { }
+    private string value;
+    /// <summary>The evaluated value; before evaluation the field code with its %&lt;...&gt;% brackets removed.</summary>
+    public string GetStringValue() => value ?? Regex.Replace(FieldCode ?? "", @"%<\\?[A-Za-z]*\s*|>%", "");
+    /// <summary>
+    /// Evaluates an object property field, \AcObjProp Object(%&lt;\_ObjId n&gt;%).Property \f "%prN": that
+    /// property of the object whose id pointer is n, with N decimals; "####" when there is no such object.
+    /// </summary>
+    public void Evaluate()
+    {
+      var m = Regex.Match(FieldCode ?? "", @"\\AcObjProp Object\(%<\\_ObjId (\d+)>%\)\.(\w+)(?: \\f ""([^""]*)"")?");
+      if (!m.Success) return;
+      var db = Database ?? HostApplicationServices.WorkingDatabase;
+      var obj = db.AllObjects.FirstOrDefault(o => !o.IsErased && o.IdPtr.ToString() == m.Groups[1].Value);
+      var v = obj?.GetType().GetProperty(m.Groups[2].Value)?.GetValue(obj);
+      var pr = Regex.Match(m.Groups[3].Value, @"%pr(\d+)");
+      value = v == null ? "####" : v is double d ? d.ToString("F" + (pr.Success ? pr.Groups[1].Value : db.Luprec.ToString()), System.Globalization.CultureInfo.InvariantCulture)
+        : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
+    }
     public override string ToString() => FieldCode;
   }
 }

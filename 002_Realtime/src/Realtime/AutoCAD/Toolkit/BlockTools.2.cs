@@ -753,14 +753,14 @@ namespace Realtime.AutoCAD.Toolkit
                         bref.UpgradeOpen();
                         // The reference and every entity in its definition get the same colour
                         // built from pshtColourIndex.
-                        bref.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByLayer, pshtColourIndex);
+                        bref.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, pshtColourIndex);
                         BlockTableRecord btr = acTrans.GetObject(bref.BlockTableRecord, OpenMode.ForRead) as BlockTableRecord;
                         foreach (ObjectId objID in btr)
                         {
                             Entity ent = acTrans.GetObject(objID, OpenMode.ForWrite) as Entity;
                             // The change is made to the shared definition, so all references to
                             // that block show it.
-                            ent.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByLayer, pshtColourIndex);
+                            ent.Color = Autodesk.AutoCAD.Colors.Color.FromColorIndex(ColorMethod.ByAci, pshtColourIndex);
                         }//for
 
                     }//if bref.. 

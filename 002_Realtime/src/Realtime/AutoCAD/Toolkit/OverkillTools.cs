@@ -9,9 +9,9 @@ namespace Realtime.AutoCAD.Toolkit
     public static class OverkillTools
     {
         [CommandMethod("MYOVERKILL")]
-        public static void MyOverkill(Autodesk.AutoCAD.ApplicationServices.Document doc)
+        public static void MyOverkill()
         {
-            Autodesk.AutoCAD.EditorInput.Editor ed = doc.Editor;
+            Autodesk.AutoCAD.EditorInput.Editor ed = AcAp.DocumentManager.MdiActiveDocument.Editor;
 
             // The leading "._" runs the built-in command under its English name, and "-" selects
             // the command-line form. "_ALL" selects everything, the first "" ends selection, and

@@ -381,13 +381,13 @@ namespace Realtime.AutoCAD.Toolkit
                             else if (ObjType == Enums.ObjectToCheck.MText)
                             {
                                 MText MultiText = tr.GetObject(ent.ObjectId, OpenMode.ForRead) as MText;
-                                // TextHeight decides whether the MText is small, but Height
-                                // decides whether it counts as zero-size.
+                                // TextHeight decides whether the MText is small and whether it
+                                // counts as zero-size.
                                 double dblSmallThingSize = MultiText.TextHeight;
                                 blnSmallDimFound = SmallDimFound(pdblMinSize, dblSmallThingSize);
                                 if (blnSmallDimFound)
                                 {
-                                    if (MultiText.Height == 0)
+                                    if (MultiText.TextHeight == 0)
                                     {
                                         blnZeroObjectFound = true;
                                         longTotalZeroFound += 1;

@@ -600,8 +600,10 @@ namespace Realtime.AutoCAD.Toolkit
        var pso = new PromptStringOptions("\n" + msg);
        // An empty default leaves DefaultValue unset, so pressing Enter returns an empty string
        // instead of a default.
-       if (dflt != String.Empty)
+       if (dflt != String.Empty) {
           pso.DefaultValue = dflt;
+          pso.UseDefaultValue = true;
+       }
        pso.AllowSpaces = true;
        var pr = ed.GetString(pso);
        if (pr.Status == PromptStatus.OK) {
