@@ -155,6 +155,63 @@ namespace Realtime.Tests
         }
 
         [Fact]
+        public void RTXPD_ExplodesDimensionsAndRTXPL_LeadersAndMultileadersToLinesAndText()
+        {
+            var db = Acad.NewDrawing();
+            var leader = new Leader();
+            leader.AppendVertex(new Point3d(0, 0, 0)); leader.AppendVertex(new Point3d(10, 10, 0)); leader.AppendVertex(new Point3d(20, 10, 0));
+            var note = new MLeader { MText = new MText { Contents = "Door D1", Location = new Point3d(60, 30, 0) } };
+            note.AddLeaderLine(new Point3d(40, 0, 0));
+            var ids = Acad.Add(db, new AlignedDimension(Point3d.Origin, new Point3d(40, 0, 0), new Point3d(20, 10, 0), "Wall <>", db.Dimstyle), leader, note);
+
+            Acad.Run(new AutoCADCommands().TestRTXPD);
+            Assert.True(ids[0].IsErased);
+            Assert.Equal(3, Acad.Entities(db).OfType<Line>().Count());
+            Acad.Run(new AutoCADCommands().TestRTXPL);
+
+            Assert.True(ids.All(id => id.IsErased));
+            Assert.Equal(6, Acad.Entities(db).OfType<Line>().Count());
+            Assert.Equal(new[] { "Wall 40.0000", "Door D1" }, Acad.Entities(db).OfType<MText>().Select(t => t.Contents));
+        }
+
+        [Fact]
+        public void RTZEA_ZoomsEachLayoutToItsPaperSpaceExtents()
+        {
+            var db = Acad.NewDrawing();
+            LayoutManager.Current.CreateLayout("Sheet 2");
+            Acad.AddTo(db, BlockTableRecord.PaperSpace, new Line(new Point3d(10, 20, 0), new Point3d(410, 220, 0)));
+            LayoutManager.Current.CurrentLayout = "Sheet 2";
+            Acad.AddTo(db, BlockTableRecord.PaperSpace, new Circle(new Point3d(100, 100, 0), Vector3d.ZAxis, 50));
+            LayoutManager.Current.CurrentLayout = "Model";
+
+            Acad.Run(new AutoCADCommands().TestRTZEA);
+
+            // The last layout visited stays current, zoomed to its own circle.
+            Assert.Equal("Sheet 2", LayoutManager.Current.CurrentLayout);
+            Assert.Equal(new Point2d(100, 100), AcApp.DocumentManager.MdiActiveDocument.Editor.GetCurrentView().CenterPoint);
+        }
+
+        [Fact]
+        public void RTKMC_MarksThePickedPointsAndTablesThemOnTheCurrentLayout()
+        {
+            var db = Acad.NewDrawing();
+            Acad.AddBlock(db, "RTI_SiteCoordMarker", new[] { "COORD_NUM", "COORD_NORTHING", "COORD_EASTING" }
+                .Select(tag => (Entity)new AttributeDefinition(Point3d.Origin, "", tag, tag, db.Textstyle)).ToArray());
+            LayoutManager.Current.CreateLayout("Sheet 2");
+            LayoutManager.Current.CurrentLayout = "Sheet 2";
+            var vp = Acad.AddTo(db, BlockTableRecord.PaperSpace, new Viewport { CenterPoint = new Point3d(100, 100, 0), Width = 100, Height = 80, ViewCenter = new Point2d(5000, 4000), ViewHeight = 8000 })[0];
+            foreach (var a in new object[] { 7, vp, new Point3d(110, 105, 0), "", new Point3d(300, 250, 0) }) Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue(a);
+
+            Acad.Run(new AutoCADCommands().TestRTKMC);
+
+            var sheet = Acad.Entities(db, BlockTableRecord.PaperSpace);
+            var marker = sheet.OfType<BlockReference>().Single();
+            Assert.Equal(new Point3d(110, 105, 0), marker.Position);
+            Assert.Equal(new[] { "Point", "Northing", "Easting", "7" }, sheet.OfType<DBText>().Where(t => t.Layer == "RTI-NorthingEasting").Select(t => t.TextString).Take(4));
+            Assert.DoesNotContain(Acad.Entities(db, "*Paper_Space0"), e => e is BlockReference || e is DBText);
+        }
+
+        [Fact]
         public void RTGSS_MarksSmallLinesErasesZeroOnesAndStraightensNearOrthogonalOnes()
         {
             var db = Acad.NewDrawing();
