@@ -118,7 +118,7 @@ namespace Realtime.Revit.Toolkit
                                                      new FilteredElementCollector(doc).OfClass(typeof(SpatialElement))
                                                      where e is Area
                                                      select e)
-                                                where pdblAreaMinimum > r.Area
+                                                where 0 == r.Area || pdblAreaMinimum > r.Area
                                                 select r
                                                                     select e.Id));
 

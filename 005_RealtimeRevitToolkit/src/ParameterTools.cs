@@ -1345,7 +1345,7 @@ namespace Realtime.Revit.Toolkit
         {
             string lstrResult = string.Empty;
 
-            Element lobjElement_Wall = new FilteredElementCollector(pDoc).OfCategory(BuiltInCategory.OST_Walls).FirstElement();
+            Element lobjElement_Wall = new FilteredElementCollector(pDoc).OfCategory(BuiltInCategory.OST_Walls).WhereElementIsNotElementType().FirstElement();
             Element lobjElement_WallType = new FilteredElementCollector(pDoc).OfCategory(BuiltInCategory.OST_Walls).WhereElementIsElementType().FirstElement();
 
             CategorySet lobjCategorySet;
@@ -2451,15 +2451,9 @@ namespace Realtime.Revit.Toolkit
                                     }
                                 }
                                 catch { }
-
-                                // Values are collected without duplicates, so a value already met
-                                // for this element is not added again. Later values then sit one
-                                // column further left than their header name.
-                                if (!listValues.Contains(lstrValue))
-                                {
-                                    listValues.Add(lstrValue);
-                                }
                             }
+                            // One value per header, "*NA*" where the element lacks the parameter.
+                            listValues.Add(lstrValue);
                         }
 
                         ExcelTools.SetCellValueByRow(lstrFileName, lstrSheetName, lintRow, listValues, lele.Id.IntegerValue.ToString(), lintIsType.ToString(), true);

@@ -11,8 +11,9 @@ using SimpleLogger;
 namespace Realtime.Revit.Toolkit
 {
     /// <summary>
-    /// Deletes whole categories of model clutter (links, imports, images, rooms, areas, reference
-    /// planes, scope boxes, unused text types) or one element by its id.
+    /// Deletes whole categories of model clutter (links, imports, images, unplaced or redundant
+    /// rooms and areas, reference planes, unreferenced scope boxes, unused text types) or one
+    /// element by its id.
     /// </summary>
     public static class PurgeTools
     {
@@ -96,14 +97,18 @@ namespace Realtime.Revit.Toolkit
                     return new FilteredElementCollector(doc).OfClass(typeof(RevitLinkType)).ToElementIds().ToList();
                 case ElementCategory.Image:
                     return col.OfCategory(BuiltInCategory.OST_RasterImages).ToElementIds().ToList();
+                // Rooms and areas: only the unplaced (no location) and redundant (area 0) ones.
                 case ElementCategory.Room:
-                    return col.OfCategory(BuiltInCategory.OST_Rooms).ToElementIds().ToList();
+                    return col.OfCategory(BuiltInCategory.OST_Rooms).OfType<SpatialElement>().Where(r => r.Location == null || r.Area == 0).Select(r => r.Id).ToList();
                 case ElementCategory.Area:
-                    return col.OfCategory(BuiltInCategory.OST_Areas).ToElementIds().ToList();
+                    return col.OfCategory(BuiltInCategory.OST_Areas).OfType<SpatialElement>().Where(a => a.Location == null || a.Area == 0).Select(a => a.Id).ToList();
                 case ElementCategory.ReferencePlane:
                     return GetUnusedRefPlaneIds(doc);
                 case ElementCategory.ScopeBox:
-                    return col.OfCategory(BuiltInCategory.OST_VolumeOfInterest).ToElementIds().ToList();
+                    // Only the scope boxes that no view, reference plane, grid or level refers to.
+                    List<ElementId> lidsInUse = new FilteredElementCollector(doc).Where(e => e is View || e is ReferencePlane || e is Grid || e is Level)
+                        .Select(e => (e.get_Parameter(BuiltInParameter.VIEWER_VOLUME_OF_INTEREST_CROP) ?? e.get_Parameter(BuiltInParameter.DATUM_VOLUME_OF_INTEREST))?.AsElementId()).ToList();
+                    return col.OfCategory(BuiltInCategory.OST_VolumeOfInterest).WhereElementIsNotElementType().Where(e => !lidsInUse.Contains(e.Id)).Select(e => e.Id).ToList();
                 case ElementCategory.TextNoteType:
                     return TextTools.GetUnusedTextNoteTypes(doc).ToList();
                 case ElementCategory.ElementID:

@@ -129,6 +129,57 @@ namespace Realtime.Tests
             Assert.NotNull(doc.GetElement(wall.Id));
         }
 
+        /// <summary>cmdDeleteAreas: the unplaced and the redundant areas (both of area 0) are deleted; a placed area stays.</summary>
+        [Fact]
+        public void DeleteAreasRemovesTheAreasOfNoArea()
+        {
+            var doc = Rvt.NewDocument();
+            var unplaced = new Area(doc);
+            var redundant = new Area(doc) { Location = new LocationPoint(XYZ.Zero) };
+            var placed = new Area(doc) { Location = new LocationPoint(XYZ.Zero), Area = 20 };
+
+            Result result;
+            using (new DialogCloser())
+                result = Rvt.Run(new CommandExecute.cmdDeleteAreas(), doc);
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Null(doc.GetElement(unplaced.Id));
+            Assert.Null(doc.GetElement(redundant.Id));
+            Assert.NotNull(doc.GetElement(placed.Id));
+        }
+
+        /// <summary>
+        /// ListLinksProcessExport: the Revit links of the saved model go, one path a line, to the .path file
+        /// beside it. USERPROFILE and TEMP, which Mono leaves unset, are set as Windows sets them.
+        /// </summary>
+        [Fact]
+        public void ListLinksExportWritesTheSavedModelsLinksBesideIt()
+        {
+            var doc = Rvt.NewDocument();
+            string folder = TempFolder.Make();
+            var links = new[] { "Arch", "Structure", "Services" }.Select(n => System.IO.Path.Combine(folder, n + ".rvt")).ToList();
+            foreach (var link in links) new RevitLinkType(doc, link);
+            doc.Save();
+
+            Result result;
+            string profile = System.Environment.GetEnvironmentVariable("USERPROFILE"), temp = System.Environment.GetEnvironmentVariable("TEMP");
+            try
+            {
+                System.Environment.SetEnvironmentVariable("USERPROFILE", System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile));
+                System.Environment.SetEnvironmentVariable("TEMP", System.IO.Path.GetTempPath());
+                using (new DialogCloser(DialogResult.Yes))
+                    result = Rvt.Run(new CommandExecute.ListLinksProcessExport(), doc);
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("USERPROFILE", profile);
+                System.Environment.SetEnvironmentVariable("TEMP", temp);
+            }
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal(links, System.IO.File.ReadAllLines(System.IO.Path.ChangeExtension(doc.PathName, ".path")));
+        }
+
         /// <summary>
         /// Warnings isolate (the step ShowWarningElementsProcess runs once its dialog names the file): the
         /// element ids of each warning row of Revit's exported HTML are isolated in the 3D view rt_FoundElements_Isolate.

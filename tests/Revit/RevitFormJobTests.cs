@@ -12,7 +12,7 @@ namespace Realtime.Tests
     /// <summary>Jobs whose checked button (refused by the licence check) guards a public method of the form.</summary>
     public class RevitFormJobTests
     {
-        /// <summary>Family library: import loads each .rfa of the list as a family; export writes one row a family into its category folder.</summary>
+        /// <summary>Family library: import loads each .rfa of the list as a family; export saves each family as an .rfa in its category folder, one row a family.</summary>
         [Fact]
         public void FamilyLibraryImportsFilesAndExportsFamiliesByCategory()
         {
@@ -38,7 +38,7 @@ namespace Realtime.Tests
                 count = 0;
                 Assert.Equal(Result.Succeeded, form.FamilyLibraryProcess(doc, CommandAction.FamilyLibrary_Export, true, new List<string>(), export, ref log, ref count));
                 Assert.Equal(3, count);
-                Assert.True(Directory.Exists(Path.Combine(export, "Doors")) && Directory.Exists(Path.Combine(export, "Windows")));
+                Assert.All(new[] { "Doors/Door-Single", "Windows/Chair", "Windows/Desk" }, n => Assert.True(File.Exists(Path.Combine(export, n + ".rfa")), n));
                 Assert.Contains("Door-Single,.rfa,Export: New File,", log);
             }
         }
@@ -77,14 +77,18 @@ namespace Realtime.Tests
             Assert.Contains("RT_Code", log);
         }
 
-        /// <summary>Parameter export (what the form's Process runs): a workbook beside the model with one sheet a category holding its elements' parameter values.</summary>
+        /// <summary>
+        /// Parameter export (what the form's Process runs): a workbook beside the model with one sheet a category
+        /// holding its elements' parameter values, one a header, *NA* where an element lacks the parameter.
+        /// </summary>
         [Fact]
         public void ParameterExportWritesOneSheetPerCategoryWithValues()
         {
             var doc = Rvt.NewDocument();
             var level = Rvt.Level(doc, "L1");
-            var wall = new Wall(doc, Rvt.Line(0, 0, 10, 0), level.Id);
-            new Parameter(wall, "Comments", StorageType.String).Set("Fire wall 2h");
+            var walls = Enumerable.Range(0, 3).Select(i => new Wall(doc, Rvt.Line(0, i, 10, i), level.Id)).ToList();
+            new Parameter(walls[0], "Comments", StorageType.String).Set("Fire wall 2h");
+            new Parameter(walls[2], "Comments", StorageType.String).Set("Party wall");
             var args = new object[] { doc, true, null, null };
 
             object result;
@@ -104,6 +108,12 @@ namespace Realtime.Tests
                     Assert.Contains("Levels", names);
                     string text = string.Concat(book.WorkbookPart.WorksheetParts.Select(w => w.Worksheet.InnerText)) + book.WorkbookPart.SharedStringTablePart?.SharedStringTable.InnerText;
                     Assert.Contains("Fire wall 2h", text);
+
+                    var sheet = (DocumentFormat.OpenXml.Packaging.WorksheetPart)book.WorkbookPart.GetPartById(book.WorkbookPart.Workbook.Descendants<DocumentFormat.OpenXml.Spreadsheet.Sheet>().Single(x => x.Name == "Walls").Id);
+                    var rows = sheet.Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>().Select(r => r.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.InnerText).ToList()).ToList();
+                    var wallRows = walls.Select(w => rows.Single(r => r[0] == w.Id.ToString())).ToList();
+                    Assert.All(wallRows, r => Assert.Equal(rows[0].Count, r.Count));
+                    Assert.Equal(new[] { "Fire wall 2h", "*NA*", "Party wall" }, wallRows.Select(r => r[rows[0].IndexOf("Comments")]));
                 }
             }
             finally { File.Delete(file); }

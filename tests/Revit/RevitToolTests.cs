@@ -12,27 +12,34 @@ namespace Realtime.Tests
     /// <summary>The form jobs behind the licence check, through the method the checked button runs.</summary>
     public class RevitToolTests
     {
-        /// <summary>Purge deletes the elements of the ticked categories only, and logs each one as Purged.</summary>
+        /// <summary>
+        /// Purge deletes the elements of the ticked categories only (of rooms, the unplaced and the redundant
+        /// ones, of area 0; a placed room stays), and logs each one as Purged.
+        /// </summary>
         [Fact]
         public void PurgeDeletesTheTickedCategoriesOnly()
         {
             var doc = Rvt.NewDocument();
             var import = new ImportInstance(doc);
             var link = new ImportInstance(doc) { IsLinked = true };
-            var room = new Room(doc);
+            var unplaced = new Room(doc);
+            var redundant = new Room(doc) { Location = new LocationPoint(XYZ.Zero) };
+            var placed = new Room(doc) { Location = new LocationPoint(XYZ.Zero), Area = 12 };
             var area = new Area(doc);
 
             var result = PurgeTools.PurgeElementsProcess(Rvt.UiApp(doc), ProcessScope.ProjectWide,
                 new List<ElementCategory> { ElementCategory.ImportCAD, ElementCategory.Room }, "", false, out string log, out int processed, out int purged);
 
             Assert.Equal(Result.Succeeded, result);
-            Assert.Equal(2, processed);
-            Assert.Equal(2, purged);
+            Assert.Equal(3, processed);
+            Assert.Equal(3, purged);
             Assert.Null(doc.GetElement(import.Id));
-            Assert.Null(doc.GetElement(room.Id));
+            Assert.Null(doc.GetElement(unplaced.Id));
+            Assert.Null(doc.GetElement(redundant.Id));
+            Assert.NotNull(doc.GetElement(placed.Id));
             Assert.NotNull(doc.GetElement(link.Id));
             Assert.NotNull(doc.GetElement(area.Id));
-            Assert.Equal(2, log.Split('\n').Count(l => l.TrimEnd().EndsWith(",Purged")));
+            Assert.Equal(3, log.Split('\n').Count(l => l.TrimEnd().EndsWith(",Purged")));
         }
 
         /// <summary>Lock pins the ticked categories, Pin selects the pinned elements, UnPin unpins; others are left alone.</summary>

@@ -76,6 +76,8 @@ namespace RevitHost
                 PrintRibbon(uiControlled);
 
                 var docPath = Path.Combine(Path.GetTempPath(), "RevitHost", "Project1.rvt");
+                Directory.CreateDirectory(Path.GetDirectoryName(docPath));
+                if (!File.Exists(docPath)) File.WriteAllText(docPath, string.Empty);
                 controlled.RaiseDocumentOpening();
                 var doc = app.OpenDocumentFile(docPath);
                 controlled.RaiseDocumentOpened(doc);

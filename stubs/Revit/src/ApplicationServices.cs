@@ -12,6 +12,8 @@ namespace Autodesk.Revit.ApplicationServices
     public class Application
     {
         internal readonly DocumentSet documents = new DocumentSet();
+        /// <summary>The session's active document, whichever UIApplication shows it.</summary>
+        internal UI.UIDocument active;
 
         public Application() { Create = new Creation.Application(this); }
 

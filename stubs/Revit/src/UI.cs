@@ -25,25 +25,24 @@ namespace Autodesk.Revit.UI
         public UIApplication Application { get; set; }
     }
 
-    /// <summary>The session seen by a command: the application and the document made active on it.</summary>
+    /// <summary>The session seen by a command: the application and the document made active in the session.</summary>
     public class UIApplication
     {
-        private UIDocument active;
         public UIApplication(ApplicationServices.Application application) { Application = application; }
         public UIApplication(ApplicationServices.Application application, Document activeDocument) : this(application)
         {
             if (activeDocument == null) return;
             if (activeDocument.Application == null) activeDocument.Application = application;
             application.documents.Insert(activeDocument);
-            active = new UIDocument(activeDocument);
+            application.active = new UIDocument(activeDocument);
         }
         public ApplicationServices.Application Application { get; }
-        public UIDocument ActiveUIDocument => active != null && Application.Documents.Contains(active.Document) ? active : null;
+        public UIDocument ActiveUIDocument => Application.active != null && Application.Documents.Contains(Application.active.Document) ? Application.active : null;
         public UIDocument OpenAndActivateDocument(string fileName)
         {
             var doc = Application.Documents.Cast<Document>().FirstOrDefault(d => string.Equals(d.PathName, fileName, StringComparison.OrdinalIgnoreCase))
                 ?? Application.OpenDocumentFile(fileName);
-            return active = new UIDocument(doc);
+            return Application.active = new UIDocument(doc);
         }
     }
 

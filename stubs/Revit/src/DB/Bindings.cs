@@ -33,7 +33,7 @@ namespace Autodesk.Revit.DB
         public bool Insert(Definition key, Binding item, BuiltInParameterGroup group)
         {
             if (Contains(key)) return false;
-            var def = key is InternalDefinition ? key : new InternalDefinition(key.Name, key.ParameterType) { ParameterGroup = group };
+            var def = key is InternalDefinition ? key : new InternalDefinition(key.Name, key.ParameterType) { ParameterGroup = group, SharedGuid = (key as ExternalDefinition)?.GUID ?? Guid.Empty };
             items.Add(new KeyValuePair<Definition, Binding>(def, item));
             Apply(key, item);
             return true;
@@ -65,6 +65,24 @@ namespace Autodesk.Revit.DB
                 if ((item is TypeBinding) != (e is ElementType)) continue;
                 if (e.LookupParameter(key.Name) == null) new Parameter(e, key);
             }
+        }
+
+        /// <summary>The bindings and their categories as they stand now; the returned action puts them back (a transaction's RollBack).</summary>
+        internal Action Keep()
+        {
+            var kept = items.Select(kv => (kv, cats: (kv.Value as ElementBinding)?.Categories.Cast<Category>().ToList())).ToList();
+            return () =>
+            {
+                items.Clear();
+                foreach (var (kv, cats) in kept)
+                {
+                    items.Add(kv);
+                    if (cats == null) continue;
+                    var set = new CategorySet();
+                    cats.ForEach(c => set.Insert(c));
+                    ((ElementBinding)kv.Value).Categories = set;
+                }
+            };
         }
 
         public IEnumerator GetEnumerator() => items.Select(kv => kv.Value).ToList().GetEnumerator();

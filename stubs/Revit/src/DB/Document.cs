@@ -8,7 +8,7 @@ using Autodesk.Revit.ApplicationServices;
 namespace Autodesk.Revit.DB
 {
     /// <summary>
-    /// A model held in memory: elements by id, categories, bindings. No file is read or written.
+    /// A model held in memory: elements by id, categories, bindings. No file is read; saving writes a one-line placeholder.
     /// </summary>
     public class Document : IDisposable
     {
@@ -118,7 +118,16 @@ namespace Autodesk.Revit.DB
         }
 
         public void Regenerate() { }
-        public bool Save() { IsModified = false; return true; }
+        /// <summary>Writes a one-line placeholder file at the path, and records the model's Revit links as its transmission data.</summary>
+        public bool Save()
+        {
+            System.IO.File.WriteAllText(PathName, "Stand-in " + (IsFamilyDocument ? "family" : "model") + ", " + elements.Count + " elements\n");
+            var links = new TransmissionData();
+            foreach (var t in elements.Values.OfType<RevitLinkType>()) links.SetDesiredReferenceData(t.Id, t.GetExternalFileReference().GetAbsolutePath(), PathType.Absolute, true);
+            TransmissionData.WriteTransmissionData(new ModelPath(PathName), links);
+            IsModified = false;
+            return true;
+        }
         public void SaveAs(string filepath) { PathName = filepath; Save(); }
         public bool Close() => Close(false);
         public bool Close(bool saveModified)
@@ -181,11 +190,13 @@ namespace Autodesk.Revit.DB
         private readonly List<(Element e, string name, bool pinned, ElementId type, ElementId level, WorksetId workset, Location location, object place, List<Parameter> ps)> states = new List<(Element, string, bool, ElementId, ElementId, WorksetId, Location, object, List<Parameter>)>();
         private readonly List<(Parameter p, object v)> values = new List<(Parameter, object)>();
         private readonly List<(Category c, List<Category> subs)> subcategories = new List<(Category, List<Category>)>();
+        private readonly Action bindings;
 
         public DocumentSnapshot(Document doc)
         {
             this.doc = doc;
             elements = doc.CopyElements();
+            bindings = doc.ParameterBindings.Keep();
             foreach (var e in elements.Values)
             {
                 states.Add((e, e.name, e.pinned, e.typeId, e.LevelId, e.WorksetId, e.Location, (object)(e.Location as LocationPoint)?.Point ?? (e.Location as LocationCurve)?.Curve, e.parameters.ToList()));
@@ -207,6 +218,7 @@ namespace Autodesk.Revit.DB
             }
             foreach (var v in values) v.p.RestoreState(v.v);
             foreach (var c in subcategories) { c.c.SubCategories.Items.Clear(); c.c.SubCategories.Items.AddRange(c.subs); }
+            bindings();
         }
     }
 

@@ -85,8 +85,8 @@ namespace Autodesk.Revit.DB
                         Max = new XYZ(Math.Max(a.X, b.X), Math.Max(a.Y, b.Y), Math.Max(a.Z, b.Z)),
                     };
                 default:
-                    // Sheet elements are boxed at their placement point.
-                    XYZ at = (this as Viewport)?.center ?? (this as ScheduleSheetInstance)?.Point;
+                    // Sheet elements are boxed at their placement point; an import (its content is not read) at the origin it is placed at.
+                    XYZ at = (this as Viewport)?.center ?? (this as ScheduleSheetInstance)?.Point ?? (this is ImportInstance ? XYZ.Zero : null);
                     return at == null ? null : new BoundingBoxXYZ { Min = at, Max = at };
             }
         }
@@ -202,8 +202,8 @@ namespace Autodesk.Revit.DB
         public Definition Definition { get; }
         public StorageType StorageType => Definition.StorageType;
         public bool IsReadOnly { get; set; }
-        public bool IsShared => Definition is ExternalDefinition;
-        public Guid GUID => (Definition as ExternalDefinition)?.GUID ?? Guid.Empty;
+        public bool IsShared => GUID != Guid.Empty;
+        public Guid GUID => (Definition as ExternalDefinition)?.GUID ?? (Definition as InternalDefinition)?.SharedGuid ?? Guid.Empty;
         public ElementId Id => Definition is InternalDefinition d ? d.Id : new ElementId(Math.Abs(GUID.GetHashCode()));
         /// <summary>The display unit of the document for the parameter's unit type; parameters without units throw.</summary>
         public DisplayUnitType DisplayUnitType => Definition.DisplayUnitTypeIn(Element?.Document);
@@ -308,6 +308,8 @@ namespace Autodesk.Revit.DB
         }
         public BuiltInParameter BuiltInParameter { get; }
         public ElementId Id { get; }
+        /// <summary>For a shared parameter bound in the document, the GUID of its shared definition; empty otherwise.</summary>
+        internal Guid SharedGuid { get; set; }
     }
 
     public class ExternalDefinition : Definition

@@ -34,7 +34,7 @@ namespace Autodesk.Revit.DB
         public ModelPath GetAbsolutePath() => path;
     }
 
-    /// <summary>No RVT format is read: transmission data is kept in memory by file path, for what a run wrote.</summary>
+    /// <summary>No RVT format is read: transmission data is kept in memory by file path, for what a run saved or wrote.</summary>
     public class TransmissionData
     {
         private static readonly Dictionary<string, TransmissionData> written = new Dictionary<string, TransmissionData>(StringComparer.OrdinalIgnoreCase);

@@ -157,6 +157,17 @@ namespace Autodesk.Revit.DB
     {
         public ImportInstance(Document document) : base(document) { Category = document.Settings.Categories.get_Item(BuiltInCategory.OST_ImportObjectStyles); }
         public bool IsLinked { get; set; }
+        /// <summary>Named after its file, an import's category is its own subcategory of Import Object Styles of that name.</summary>
+        public override string Name
+        {
+            get => base.Name;
+            set
+            {
+                base.Name = value;
+                var parent = Document.Settings.Categories.get_Item(BuiltInCategory.OST_ImportObjectStyles);
+                Category = Name.Length == 0 ? parent : parent.SubCategories.get_Item(Name) ?? Document.Settings.Categories.NewSubcategory(parent, Name);
+            }
+        }
     }
 
     public class CurveElement : Element
