@@ -149,26 +149,36 @@ namespace Realtime.Tests
         }
 
         /// <summary>
-        /// ListLinksProcessExport: the Revit links of the saved model go, one path a line, to the .path file
-        /// beside it. USERPROFILE and TEMP, which Mono leaves unset, are set as Windows sets them.
+        /// Link lists of the saved model's Revit links: ListLinksProcessExport writes them, one path a line, to the
+        /// .path file beside it; ListLinksProcess puts their file names in the list of the RTI_LinkedFiles
+        /// annotation family, ListLinksQRCProcess in the project information's QRC_LinkedFileList.
+        /// USERPROFILE and TEMP, which Mono leaves unset, are set as Windows sets them.
         /// </summary>
         [Fact]
-        public void ListLinksExportWritesTheSavedModelsLinksBesideIt()
+        public void ListLinksCommandsListTheSavedModelsLinks()
         {
             var doc = Rvt.NewDocument();
             string folder = TempFolder.Make();
             var links = new[] { "Arch", "Structure", "Services" }.Select(n => System.IO.Path.Combine(folder, n + ".rvt")).ToList();
             foreach (var link in links) new RevitLinkType(doc, link);
+            var linkList = Rvt.Symbol(doc, BuiltInCategory.OST_GenericAnnotation, "RTI_LinkedFiles", "A3");
+            new Parameter(linkList, "RTI_LinkedFileList", StorageType.String);
+            new FamilyInstance(doc, linkList, XYZ.Zero);
+            new Parameter(doc.ProjectInformation, "QRC_LinkedFileList", StorageType.String);
             doc.Save();
 
-            Result result;
+            Result export, family, qrc;
             string profile = System.Environment.GetEnvironmentVariable("USERPROFILE"), temp = System.Environment.GetEnvironmentVariable("TEMP");
             try
             {
                 System.Environment.SetEnvironmentVariable("USERPROFILE", System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile));
                 System.Environment.SetEnvironmentVariable("TEMP", System.IO.Path.GetTempPath());
                 using (new DialogCloser(DialogResult.Yes))
-                    result = Rvt.Run(new CommandExecute.ListLinksProcessExport(), doc);
+                {
+                    export = Rvt.Run(new CommandExecute.ListLinksProcessExport(), doc);
+                    family = Rvt.Run(new CommandExecute.ListLinksProcess(), doc);
+                    qrc = Rvt.Run(new CommandExecute.ListLinksQRCProcess(), doc);
+                }
             }
             finally
             {
@@ -176,8 +186,12 @@ namespace Realtime.Tests
                 System.Environment.SetEnvironmentVariable("TEMP", temp);
             }
 
-            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal(Result.Succeeded, export);
             Assert.Equal(links, System.IO.File.ReadAllLines(System.IO.Path.ChangeExtension(doc.PathName, ".path")));
+            Assert.Equal(Result.Succeeded, family);
+            Assert.Equal("  \r\nArch.rvt  \r\nStructure.rvt  \r\nServices.rvt", linkList.LookupParameter("RTI_LinkedFileList").AsString());
+            Assert.Equal(Result.Succeeded, qrc);
+            Assert.Equal("Arch.rvt  \r\nStructure.rvt  \r\nServices.rvt", doc.ProjectInformation.LookupParameter("QRC_LinkedFileList").AsString());
         }
 
         /// <summary>
@@ -232,6 +246,137 @@ namespace Realtime.Tests
 
             Assert.Equal(new[] { "A\tGeneral", "E\tSTRUCTURAL", "E10\tIN SITU CONCRETE\tE", "E10/110\t CONCRETE MIX\tE10", "E10/120\t FORMWORK\tE10" },
                 System.IO.File.ReadAllLines(keynotes).Where(l => l.Length > 0));
+        }
+
+        /// <summary>cmd3DModelSweep: in the session's active document, four model lines make the path (0,0,0) to (0,0,40) and a solid sweep of the 1 x 2 profile is made.</summary>
+        [Fact]
+        public void ModelSweepDrawsItsPathAndSweepInTheActiveDocument()
+        {
+            var doc = Rvt.NewDocument();
+
+            Result result;
+            using (new DialogCloser())
+                result = Rvt.Run(new CommandExecute.cmd3DModelSweep(), doc);
+
+            Assert.Equal(Result.Succeeded, result);
+            var path = new[] { XYZ.Zero, new XYZ(10, 0, 10), new XYZ(10, 10, 20), new XYZ(0, 10, 30), new XYZ(0, 0, 40) };
+            var lines = Rvt.All<ModelCurve>(doc).Select(c => c.GeometryCurve).ToList();
+            Assert.Equal(4, lines.Count);
+            Assert.All(Enumerable.Range(0, 4), i => Assert.True(lines[i].GetEndPoint(0).IsAlmostEqualTo(path[i]) && lines[i].GetEndPoint(1).IsAlmostEqualTo(path[i + 1])));
+            var sweep = Rvt.All<Sweep>(doc).Single();
+            Assert.True(sweep.IsSolid);
+            Assert.Equal(4, sweep.ProfileSketch.Profile.get_Item(0).Size);
+        }
+
+        /// <summary>
+        /// Tunnel builder (TunnelBuilderExecute, past its Yes box): the survey file named in the open dialog places a
+        /// ring at each record but the first and last two, with the curve's angle a1, the rise vos and the chainage.
+        /// </summary>
+        [Fact]
+        public void TunnelBuilderPlacesRingsWithTheSurveyValues()
+        {
+            var doc = Rvt.NewDocument();
+            var fields = ("chainage trackAxisE trackAxisN trackAxisZ trackAxisWcb trackAxisRadius trackAxisGradient leftRailCant rightRailCant " +
+                "totalCant walkwaySide tunnelHOs tunnelVOs tunnelVCorrectForBtoB bearingOfHOffset tunnelAxisE tunnelAxisN tunnelAxisZ segmentName").Split(' ');
+            var names = new[] { "a1", "r1", "vos", "segmentLength" }.Concat(fields).Concat(fields.Select(f => f + "_next"));
+            foreach (var family in new[] { "FamilyStraightElement05a", "FamilyLeftCurveElement05a", "FamilyRightCurveElement03a" })
+            {
+                var symbol = Rvt.Symbol(doc, BuiltInCategory.OST_StructuralFraming, family, "Ring");
+                foreach (var n in names)
+                    new Parameter(symbol.Family, n, n == "chainage" || n.StartsWith("walkwaySide") || n.StartsWith("segmentName") ? StorageType.String : StorageType.Double);
+            }
+            // Five records on a circle of 100 m about the origin, 0.01 rad and 0.05 m of rise apart.
+            string survey = System.IO.Path.Combine(TempFolder.Make(), "Survey.txt");
+            System.IO.File.WriteAllLines(survey, new[] { "# Left track" }.Concat(Enumerable.Range(0, 5).Select(i =>
+            {
+                double e = 100 * System.Math.Cos(0.01 * i), n = 100 * System.Math.Sin(0.01 * i), z = 0.05 * i;
+                return string.Join("\t", new object[] { "M020", "L", 1000 + i, e, n, z, 0, 100, 0, 0, 0, 0, "L", 0, 0, 0, 0, e, n, z });
+            })));
+
+            // The open dialog (Mono's): the survey file's path is typed as the file name and Open clicked.
+            using (new DialogCloser(look: form =>
+            {
+                var open = form.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text == "Open");
+                if (open == null) return;
+                form.Controls.OfType<System.Windows.Forms.ComboBox>().First(c => c.DropDownStyle == System.Windows.Forms.ComboBoxStyle.DropDown).Text = survey;
+                open.PerformClick();
+            }))
+                CommandExecute.TunnelBuilderExecute(Rvt.UiApp(doc), false);
+
+            var rings = Rvt.All<FamilyInstance>(doc);
+            Assert.Equal(new[] { "1001test", "1002test" }, rings.Select(r => r.LookupParameter("chainage").AsString()));
+            Assert.All(rings, r => Assert.Equal(0.01, r.LookupParameter("a1").AsDouble(), 4));
+            Assert.All(rings, r => Assert.Equal(0.05 * 3.280839895, r.LookupParameter("vos").AsDouble(), 6));
+        }
+
+        /// <summary>
+        /// cmdParameterGetInfoLANVIDOR: a shared parameter bound (to doors) through the binding map is reported shared,
+        /// with its GUID, read from the first wall instance (the wall type comes first); its temporary Walls binding is gone after.
+        /// </summary>
+        [Fact]
+        public void ParameterInfoReportsABoundSharedParameterAsShared()
+        {
+            var doc = Rvt.NewDocument();
+            var walls = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Walls);
+            new WallType(doc) { Name = "Generic 200", Category = walls };
+            var wall = new Wall(doc, Rvt.Line(0, 0, 10, 0), Rvt.Level(doc, "L1").Id);
+            var guid = System.Guid.NewGuid();
+            string file = System.IO.Path.Combine(TempFolder.Make(), "Shared.txt");
+            System.IO.File.WriteAllLines(file, new[]
+            {
+                "*META\tVERSION\tMINVERSION", "META\t2\t1", "*GROUP\tID\tNAME", "GROUP\t1\tIdentity",
+                "*PARAM\tGUID\tNAME\tDATATYPE\tDATACATEGORY\tGROUP\tVISIBLE\tDESCRIPTION", "PARAM\t" + guid + "\tRT_Code\tTEXT\t\t1\t1\t",
+            });
+            doc.Application.SharedParametersFilename = file;
+            var def = doc.Application.OpenSharedParameterFile().Groups["Identity"].Definitions.Cast<Definition>().Single();
+            var doors = new CategorySet();
+            doors.Insert(doc.Settings.Categories.get_Item(BuiltInCategory.OST_Doors));
+            doc.ParameterBindings.Insert(def, new InstanceBinding(doors), BuiltInParameterGroup.PG_IDENTITY_DATA);
+
+            var boxes = new System.Collections.Generic.List<string>();
+            Result result;
+            using (new DialogCloser(DialogResult.Yes, form => boxes.Add(Rvt.BoxText(form))))
+                result = Rvt.Run(new CommandExecute.cmdParameterGetInfoLANVIDOR(), doc);
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal("Name: RT_Code" + System.Environment.NewLine + "GUID: " + guid + System.Environment.NewLine + "IsShared: True", boxes.Last());
+            Assert.False(((ElementBinding)doc.ParameterBindings.get_Item(def)).Categories.Contains(walls));
+            Assert.Null(wall.LookupParameter("RT_Code"));
+        }
+
+        /// <summary>ImportsList: after Yes, each import (not a link) is listed under its own file name.</summary>
+        [Fact]
+        public void ImportsListNamesEachImportByItsFile()
+        {
+            var doc = Rvt.NewDocument();
+            var ids = new[] { "Site.dwg", "Survey.dgn" }.Select(f =>
+            {
+                doc.Import(System.IO.Path.Combine(TempFolder.Make(), f), new DWGImportOptions(), null, out ElementId id);
+                return id;
+            }).ToList();
+            new ImportInstance(doc) { IsLinked = true };
+
+            var boxes = new System.Collections.Generic.List<string>();
+            Result result;
+            using (new DialogCloser(DialogResult.Yes, form => boxes.Add(Rvt.BoxText(form))))
+                result = Rvt.Run(new CommandExecute.ImportsList(), doc);
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal("[2] total Imports found:" + System.Environment.NewLine + "Site.dwg (id=" + ids[0] + ")" + System.Environment.NewLine + "Survey.dgn (id=" + ids[1] + ")", boxes.Last());
+        }
+
+        /// <summary>Family rename (what FamilyRenamer's Rename and Import buttons run): a name another family has is refused, the names stay; a free name is taken.</summary>
+        [Fact]
+        public void FamilyRenameRefusesANameInUse()
+        {
+            var doc = Rvt.NewDocument();
+            var single = Rvt.Symbol(doc, BuiltInCategory.OST_Doors, "Single", "900").Family;
+            var pair = Rvt.Symbol(doc, BuiltInCategory.OST_Doors, "Double", "1800").Family;
+
+            Assert.False(FamilyTools.RenameFamily(doc, "Single", "Double"));
+            Assert.Equal(new[] { "Single", "Double" }, new[] { single.Name, pair.Name });
+            Assert.True(FamilyTools.RenameFamily(doc, "Single", "Single Flush"));
+            Assert.Equal("Single Flush", single.Name);
         }
     }
 }

@@ -43,6 +43,10 @@ namespace Realtime.Tests
             catch (System.Reflection.TargetInvocationException ex) { throw ex.InnerException; }
         }
 
+        /// <summary>The message of a box that DialogCloser hands to look (Mono's MessageBox form paints it; no control holds it); null for other forms.</summary>
+        public static string BoxText(System.Windows.Forms.Form form) =>
+            form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(form) as string;
+
         public static List<T> All<T>(Document doc) where T : Element =>
             new FilteredElementCollector(doc).OfClass(typeof(T)).Cast<T>().ToList();
 
