@@ -293,7 +293,10 @@ namespace Realtime.Tests
                 return string.Join("\t", new object[] { "M020", "L", 1000 + i, e, n, z, 0, 100, 0, 0, 0, 0, "L", 0, 0, 0, 0, e, n, z });
             })));
 
-            // The open dialog (Mono's): the survey file's path is typed as the file name and Open clicked.
+            // The open dialog (Mono's): the survey file's path is typed as the file name and Open clicked. The
+            // code's C:\ does not exist here, so Mono opens its last folder, which must exist or the dialog spins.
+            typeof(System.Windows.Forms.Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue")
+                .Invoke(null, new object[] { "FileDialog", "LastFolder", System.IO.Path.GetDirectoryName(survey) });
             using (new DialogCloser(look: form =>
             {
                 var open = form.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text == "Open");

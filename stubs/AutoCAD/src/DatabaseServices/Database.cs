@@ -389,16 +389,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
       }
       foreach (var l in objects.Values.OfType<LayerTableRecord>().Where(x => !x.IsErased))
         if (l.LinetypeObjectId.Target is SymbolTableRecord lt) used.Add(lt.Name);
-      // Any other object is in use when a live object (it and its owners not erased) refers to it:
-      // by an id in an xrecord's data or by an id property other than its owner.
+      // Any other object (a dictionary entry) is in use when the data of a live xrecord (it and its
+      // owners not erased) holds its id.
       var referred = new HashSet<ObjectId>();
-      foreach (var o in objects.Values.Where(o => { for (var x = o; x != null; x = x.OwnerId.Target) if (x.IsErased) return false; return true; }))
-      {
-        if (o is Xrecord xr && xr.Data != null) foreach (TypedValue tv in xr.Data) if (tv.Value is ObjectId r) referred.Add(r);
-        foreach (var p in o.GetType().GetProperties())
-          if (p.PropertyType == typeof(ObjectId) && p.DeclaringType != typeof(DBObject) && p.Name != nameof(Entity.BlockId) && p.GetIndexParameters().Length == 0)
-            referred.Add((ObjectId)p.GetValue(o));
-      }
+      foreach (var xr in objects.Values.OfType<Xrecord>().Where(o => { for (DBObject x = o; x != null; x = x.OwnerId.Target) if (x.IsErased) return false; return true; }))
+        if (xr.Data != null) foreach (TypedValue tv in xr.Data) if (tv.Value is ObjectId r) referred.Add(r);
       foreach (var id in ids.ToList())
       {
         var r = id.Target as SymbolTableRecord;
