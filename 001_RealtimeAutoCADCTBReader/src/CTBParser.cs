@@ -146,7 +146,7 @@ namespace Realtime.AutoCAD.CTBReader
                     double weightnbr = 0.0;
                     double tmpw = 0.0;
                     string tmp = getNumericFromString( System.Convert.ToString( o ) , 0 , true );
-                    if ( double.TryParse( tmp , out tmpw ) )
+                    if ( double.TryParse( tmp , NumberStyles.Float , CultureInfo.InvariantCulture , out tmpw ) )
                     {
                         weightnbr = tmpw;
                     }
@@ -503,14 +503,15 @@ namespace Realtime.AutoCAD.CTBReader
                             using ( MemoryStream stream3 = new MemoryStream())
                             {
                                 int count = -1;
+                                byte[] buffer = new byte[data.Length];
                                 // Reads until the stream returns 0 bytes. An empty result is
                                 // reported as a format error instead of giving empty text.
                                 while ( count != 0 )
                                 {
-                                    count = stream2.Read( data , 0 , data.Length );
+                                    count = stream2.Read( buffer , 0 , buffer.Length );
                                     if ( count > 0 )
                                     {
-                                        stream3.Write( data , 0 , count );
+                                        stream3.Write( buffer , 0 , count );
                                     }
                                 }
                                 if ( stream3.Length > 0 )
