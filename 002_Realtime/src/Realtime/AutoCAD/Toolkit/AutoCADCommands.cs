@@ -986,7 +986,6 @@ namespace Realtime.AutoCAD.Toolkit
             PromptEntityResult prRes = myEditor.GetEntity(poEntity);
             if (prRes.Status != PromptStatus.OK) return;
 
-            using (myWorkingDatabase)
             {
                 using (Transaction myTrans = myWorkingDatabase.TransactionManager.StartTransaction())
                 {
