@@ -142,8 +142,14 @@ namespace Realtime.AutoCAD.Toolkit
                 // Made the working database for the save, then restored afterwards.
                 HostApplicationServices.WorkingDatabase = db;
 
-                db.SaveAs(DwgToProcess, DwgVersion.Current);
-                HostApplicationServices.WorkingDatabase = WorkingDB;
+                try
+                {
+                    db.SaveAs(DwgToProcess, DwgVersion.Current);
+                }
+                finally
+                {
+                    HostApplicationServices.WorkingDatabase = WorkingDB;
+                }
             }
         }
         /// <summary>
@@ -154,7 +160,8 @@ namespace Realtime.AutoCAD.Toolkit
             // The second false ties this database to the current document.
             using (Database db = new Database(false, false))
             {
-                db.ReadDwgFile(DwgToProcess, FileOpenMode.OpenForReadAndWriteNoShare, true, "");
+                db.ReadDwgFile(DwgToProcess, FileOpenMode.OpenForReadAndReadShare, true, "");
+                db.CloseInput(true);
                 db.SaveAs(DwgToProcess, DwgVersion.Current);
             }
         }
