@@ -49,7 +49,7 @@ namespace Realtime.AutoCAD.Toolkit
 									if (!br.IsErased)
 									{
 										//'upgrade the block reference to "ForWrite"
-										br.UpgradeOpen();
+										if (!br.IsWriteEnabled) br.UpgradeOpen();
 
 										//'Get anyreferences held within the AttributeCollection object of the BlockReference
 										foreach (ObjectId attribId in br.AttributeCollection)
@@ -182,8 +182,7 @@ namespace Realtime.AutoCAD.Toolkit
 			Database acCurDb = acDoc.Database;
 			Editor acEd = acDoc.Editor;
 
-			// This disposes the active document's database at the end of the command.
-			using (acCurDb)
+			// The active document's database is owned by the document and is not disposed here.
 			{
 				using (Transaction tr = acCurDb.TransactionManager.StartTransaction())
 				{
