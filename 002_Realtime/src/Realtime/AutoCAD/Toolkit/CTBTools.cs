@@ -6,6 +6,7 @@ using Autodesk.AutoCAD.Interop;
 using Realtime.Common.Toolkit;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -116,7 +117,7 @@ namespace Realtime.AutoCAD.Toolkit
                         lwText = "0.25";
                     }
 
-                    if (double.TryParse(lwText, out double pw))
+                    if (double.TryParse(lwText, NumberStyles.Float, CultureInfo.InvariantCulture, out double pw))
                     {
                         penWeight = pw;
                     }
