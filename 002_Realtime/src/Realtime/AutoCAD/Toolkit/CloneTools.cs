@@ -35,7 +35,7 @@ namespace Realtime.AutoCAD.Toolkit
                     ObjectIdCollection IdCollection = new ObjectIdCollection();
                     // All model-space entities are collected, so the whole space is copied in one
                     // clone.
-                    using (BlockTableRecord btr = cb.GetObject(OpenMode.ForRead) as BlockTableRecord)
+                    using (BlockTableRecord btr = cb.Open(OpenMode.ForRead) as BlockTableRecord)
                     {
                         foreach (ObjectId id in btr)
                         {
@@ -71,7 +71,7 @@ namespace Realtime.AutoCAD.Toolkit
             IdMapping iMap = new IdMapping();
             // Replace lets styles of the same name in the current drawing take the source
             // definitions.
-            targetdb.WblockCloneObjects(dimIds, to, iMap, DuplicateRecordCloning.Replace, false);
+            sourcedb.WblockCloneObjects(dimIds, to, iMap, DuplicateRecordCloning.Replace, false);
 
         }
 
