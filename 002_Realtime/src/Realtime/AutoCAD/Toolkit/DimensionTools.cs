@@ -47,7 +47,8 @@ namespace Realtime.AutoCAD.Toolkit
         {
             // file must be dwg even if it is the equivalent of a dwt
 
-            var tempDb = new Database(false, false);
+            using (var tempDb = new Database(false, false))
+            {
             tempDb.ReadDwgFile(@"C:\Styles.dwg", FileShare.Read, true, "");
 
             // Only the styles in the source drawing's recent dimension style list are copied, not
@@ -60,6 +61,7 @@ namespace Realtime.AutoCAD.Toolkit
             var mapping = new IdMapping();
             // Styles with the same name in the open drawing are overwritten.
             currentDb.WblockCloneObjects(tempObjectIds, targetDimStyleId, mapping, DuplicateRecordCloning.Replace, false);
+            }
         }
     }
 }
