@@ -138,10 +138,13 @@ namespace Realtime.AutoCAD.Toolkit
 
         private void frmErrorLogger_Load(object sender, System.EventArgs e)
         {
-            var fs = new System.IO.FileStream(ErrorImageFileName, System.IO.FileMode.Open);
-            var image = new System.Drawing.Bitmap(fs);
-            picErrorImage.Image = image;
-            fs.Close();
+            if (!string.IsNullOrEmpty(ErrorImageFileName))
+            {
+                var fs = new System.IO.FileStream(ErrorImageFileName, System.IO.FileMode.Open);
+                var image = new System.Drawing.Bitmap(fs);
+                picErrorImage.Image = image;
+                fs.Close();
+            }
 
             txtTextToPrint.Text = ErrorText;
         }
@@ -466,6 +469,7 @@ namespace Realtime.AutoCAD.Toolkit
             this.Name = "ErrorLogger";
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Load += this.frmErrorLogger_Load;
             this.Text = "Error Report";
             this.GraphicPrintBox.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)this.picErrorImage).EndInit();
