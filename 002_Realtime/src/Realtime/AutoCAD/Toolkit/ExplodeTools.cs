@@ -51,6 +51,7 @@ namespace Realtime.AutoCAD.Toolkit
         /// </summary>
         static int deepExplode(Database db, Transaction tr, BlockTableRecord cspace, BlockReference block)
         {
+            List<DBText> texts = new List<DBText>();
             foreach (ObjectId subid in block.AttributeCollection)
             {
                 AttributeReference aref = tr.GetObject(subid, OpenMode.ForRead) as AttributeReference;
@@ -66,14 +67,15 @@ namespace Realtime.AutoCAD.Toolkit
                 else if (cindex > 0 && cindex < 256) copyProps(t, aref, new string[] { "ColorIndex", "Layer" });
                 cspace.AppendEntity(t);
                 tr.AddNewlyCreatedDBObject(t, true);
+                texts.Add(t);
             }
 
             int exploded = 1;
             using (DBObjectCollection objs = new DBObjectCollection())
             {
-                // On a failed explode nothing is appended for the geometry. The attribute text is
-                // already added and the block is still erased below.
-                try { block.Explode(objs); } catch { exploded = 0; objs.Clear(); }
+                // On a failed explode nothing is appended for the geometry. The attribute text
+                // already added is erased again and the block is kept.
+                try { block.Explode(objs); } catch { foreach (DBText txt in texts) txt.Erase(); return 0; }
                 foreach (DBObject obj in objs)
                 {
                     // Attribute definitions are dropped because the attributes were already
