@@ -113,9 +113,11 @@ namespace Realtime.AutoCAD.Toolkit
             /// </summary>
             public override void GetGripPoints(Entity entity, GripDataCollection grips, double curViewUnitSize, int gripSize, Vector3d curViewDir, GetGripPointsFlags bitFlags)
             {
-                // Starts empty; each AddExtents widens it, so boxes from (0,0)-(10,5) and
+                base.GetGripPoints(entity, grips, curViewUnitSize, gripSize, curViewDir, bitFlags);
+                // Taken from the first member's box; each AddExtents then widens it, so boxes from (0,0)-(10,5) and
                 // (20,-3)-(30,2) give a minimum point of (0,-3).
                 Extents3d extents = new Extents3d();
+                bool hasExtents = false;
                 using (Transaction trans = entity.Database.TransactionManager.StartTransaction())
                 {
                     // Get group 
@@ -137,7 +139,15 @@ namespace Realtime.AutoCAD.Toolkit
                                         // grip sits at the corner of the whole group and not only
                                         // this entity.
                                         Extents3d extnCurr = ent.GeometricExtents;
-                                        extents.AddExtents(extnCurr);
+                                        if (hasExtents)
+                                        {
+                                            extents.AddExtents(extnCurr);
+                                        }
+                                        else
+                                        {
+                                            extents = extnCurr;
+                                            hasExtents = true;
+                                        }
                                     }
                                 }
                             }
