@@ -59,7 +59,7 @@ namespace Realtime.AutoCAD.Toolkit
                     AceImageDict_id.UpgradeOpen();
 
                     // erase imagedef objects from the dictionary and database 
-                    foreach (DBDictionaryEntry entry in AceImageDict_id)
+                    foreach (DBDictionaryEntry entry in AceImageDict_id.Cast<DBDictionaryEntry>().ToList())
                     {
                         //jump into the imagedefs dictionary 
                         ObjectId enteryId = entry.Value;
@@ -214,8 +214,9 @@ namespace Realtime.AutoCAD.Toolkit
                     image.AssociateRasterDef(imageDef);
                     trans.Commit();
                 }
-                catch
+                catch (System.Exception ex)
                 {
+                    ed.WriteMessage(System.Environment.NewLine + "Unable to insert image: " + ex.Message + System.Environment.NewLine);
                 }
             }
         }
