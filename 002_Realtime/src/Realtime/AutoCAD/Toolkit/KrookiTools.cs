@@ -917,6 +917,12 @@ namespace Realtime.AutoCAD.Toolkit
 
             // Get XData for all entities
             var psr = SelectionTools.SelectEntitiesWithXdata( "LWPOLYLINE", "RTI_KrookiId");
+            if (psr.Value == null)
+            {
+                ed.WriteMessage("\nNo entities with RTI_KrookiId found.");
+                Cursor.Current = Cursors.Default;
+                return;
+            }
             ObjectId[] obj = psr.Value.GetObjectIds();
             if (blnDebug)
             {
@@ -1472,6 +1478,11 @@ namespace Realtime.AutoCAD.Toolkit
                         }
                     }
 
+                    if (id3 == ObjectId.Null)
+                    {
+                        ed.WriteMessage("\nObject non valide.");
+                        return null;
+                    }
                     var vp = tr.GetObject(id3, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.Viewport;
 
                     while (true)
