@@ -454,7 +454,7 @@ namespace Realtime.AutoCAD.Toolkit
 
                     short scale = Convert.ToInt16(1);
                     // A scale of 1 means new objects use the global linetype scale unchanged.
-                    AcAp.SetSystemVariable("CELTSCALE", scale);
+                    AcAp.SetSystemVariable("CELTSCALE", (double)scale);
 
                     short width = Convert.ToInt16(-1);
                     // -1 is the ByLayer lineweight, so new objects take their lineweight from
@@ -1244,9 +1244,7 @@ namespace Realtime.AutoCAD.Toolkit
                         ed.WriteMessage("\nColor Index value of the layer is:" + color.ColorIndex.ToString() + "\n");
 
                     }
-                    // After this commit, the commit in finally is reached again on the same
-                    // transaction.
-                    tr.Commit();
+                    // The transaction is committed once, in finally.
                 }
                 catch (Exception ex)
                 {
@@ -1541,6 +1539,8 @@ namespace Realtime.AutoCAD.Toolkit
                 pio.UpperLimit = lfc.Count;
 
                 PromptIntegerResult pir = ed.GetInteger(pio);
+                if (pir.Status != PromptStatus.OK)
+                    return;
 
                 // Let's get the corresponding filter (-1 for our 0-based array)
                 LayerFilter lf = lfc[pir.Value - 1];
