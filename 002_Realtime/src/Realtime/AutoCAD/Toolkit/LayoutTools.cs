@@ -270,8 +270,10 @@ namespace Realtime.AutoCAD.Toolkit
         public static void EraseAllLayouts(Database pDb, Transaction pTr, string pstrLayoutToKeep)
         {
             MessageBox.Show("pDb.Filename: " + pDb.Filename);
+            Database prevDb = HostApplicationServices.WorkingDatabase;
             try
             {
+                HostApplicationServices.WorkingDatabase = pDb;
                 DBDictionary layoutDict = pTr.GetObject(pDb.LayoutDictionaryId, OpenMode.ForRead) as DBDictionary;
                 foreach (DBDictionaryEntry entry in layoutDict)
                 {
@@ -285,6 +287,10 @@ namespace Realtime.AutoCAD.Toolkit
             catch (Exception exp)
             {
                 SimpleLogger.SimpleLog.Log(exp);
+            }
+            finally
+            {
+                HostApplicationServices.WorkingDatabase = prevDb;
             }
         }
 
@@ -376,6 +382,7 @@ namespace Realtime.AutoCAD.Toolkit
             Core.Application.DocumentManager.MdiActiveDocument.Database;
             Database NewDb = new Database(true, false);
 
+            using (NewDb)
             using (Transaction tran = NewDb.TransactionManager.StartTransaction())
             {
                 // LayoutManager works on the working database. Pointing it at NewDb makes
@@ -421,7 +428,7 @@ namespace Realtime.AutoCAD.Toolkit
                     IdMapping IdMap = new IdMapping();
                     // Entities are cloned across databases into the new layout's block. MangleName
                     // renames clashing symbol records instead of overwriting them.
-                    NewDb.WblockCloneObjects(objIdCollection, newLay.BlockTableRecordId,
+                    CurrentDb.WblockCloneObjects(objIdCollection, newLay.BlockTableRecordId,
                             IdMap, DuplicateRecordCloning.MangleName, false);
                     tran2.Commit();
                 }
@@ -462,6 +469,7 @@ namespace Realtime.AutoCAD.Toolkit
             if (AutoCADUtilities.ValidName(strNewLayoutName) != true)
             {
                 pstrErrorMessage = "Invalid filename specified for new Layout";
+                docLock.Dispose();
                 return ObjectId.Null;
             }
 
@@ -823,6 +831,7 @@ namespace Realtime.AutoCAD.Toolkit
         {
             List<Autodesk.AutoCAD.DatabaseServices.Layout> layoutCollection = new List<Autodesk.AutoCAD.DatabaseServices.Layout>();
             Database CurrentDb = Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.WorkingDatabase;
+            string[] names;
 
             using (Transaction tran = CurrentDb.TransactionManager.StartTransaction())
             {
@@ -835,15 +844,16 @@ namespace Realtime.AutoCAD.Toolkit
 
                     layoutCollection.Add(tran.GetObject(layoutObjId, OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.Layout);
                 }
+                // Model is always left out, so callers only ever see paper-space layout names. The
+                // order follows the layout dictionary.
+                names = layoutCollection.Where(l => l.LayoutName.ToUpper() != "MODEL")
+                                        .Select(l => l.LayoutName).ToArray();
                 tran.Commit();
             }
 
             int cnt = layoutCollection.Count;
 
-            // Model is always left out, so callers only ever see paper-space layout names. The
-            // order follows the layout dictionary.
-            return layoutCollection.Where(l => l.LayoutName.ToUpper() != "MODEL")
-                                   .Select(l => l.LayoutName).ToArray();
+            return names;
         }
 
         public static List<string> GetAllLayoutNames(Autodesk.AutoCAD.ApplicationServices.Document pDoc, ref int pintTotalFound)
@@ -865,19 +875,19 @@ namespace Realtime.AutoCAD.Toolkit
 
                     layoutCollection.Add(tran.GetObject(layoutObjId, OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.Layout);
                 }
+                foreach (Autodesk.AutoCAD.DatabaseServices.Layout l in layoutCollection)
+                {
+                    if (l.LayoutName.ToUpper() != "MODEL")
+                    {
+                        // Only paper-space names are returned. Model is left out regardless of case.
+                        alllayoutCollection.Add(l.LayoutName);
+                    }
+                }
                 tran.Commit();
             }
 
             int totalFound = layoutCollection.Count;
 
-            foreach (Autodesk.AutoCAD.DatabaseServices.Layout l in layoutCollection)
-            {
-                if (l.LayoutName.ToUpper() != "MODEL")
-                {
-                    // Only paper-space names are returned. Model is left out regardless of case.
-                    alllayoutCollection.Add(l.LayoutName);
-                }
-            }
             return alllayoutCollection;
         }
 
@@ -940,6 +950,7 @@ namespace Realtime.AutoCAD.Toolkit
                             LayoutManager.Current.DeleteLayout(strLayoutName);
                         }
                     }
+                    acTrans.Commit();
                 }
                 catch (Exception exp)
                 {
@@ -1015,6 +1026,8 @@ namespace Realtime.AutoCAD.Toolkit
                                 LayoutManager.Current.DeleteLayout(strLayoutName);
                             }
                         }
+
+                        pTr.Commit();
                     }
                 }
             }
