@@ -343,7 +343,7 @@ namespace Realtime.AutoCAD.Toolkit
         {
           foreach( ObjectId objEnt in objEntList )
           {
-            Entity ent = ptr.GetObject(objEnt, OpenMode.ForWrite) as Entity;
+            Entity ent = ptr.GetObject(objEnt, OpenMode.ForRead) as Entity;
             if( pblnErase )
             {
               ent.UpgradeOpen();
