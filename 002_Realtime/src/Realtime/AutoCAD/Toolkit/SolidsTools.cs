@@ -425,15 +425,24 @@ namespace Realtime.AutoCAD.Toolkit
 
                 // The axis direction is EndPoint minus StartPoint of the axis curve, so only its
                 // two end points count. The sweep is 2π radians starting at angle 0.
-                sol3d.CreateRevolvedSolid(
-                ent,
-                crvAxis.StartPoint,
-                crvAxis.EndPoint.GetAsVector() -
-                crvAxis.StartPoint.GetAsVector(),
-                2 * Math.PI,
-                0.0,
-                revOpts.ToRevolveOptions()
-                );
+                try
+                {
+                    sol3d.CreateRevolvedSolid(
+                    ent,
+                    crvAxis.StartPoint,
+                    crvAxis.EndPoint.GetAsVector() -
+                    crvAxis.StartPoint.GetAsVector(),
+                    2 * Math.PI,
+                    0.0,
+                    revOpts.ToRevolveOptions()
+                    );
+                }
+                catch (Autodesk.AutoCAD.Runtime.Exception ex)
+                {
+                    ed.WriteMessage("\n" + ex.Message);
+                    sol3d.Dispose();
+                    return;
+                }
 
                 BlockTable bt = acTrans.GetObject(acCurDb.BlockTableId, OpenMode.ForRead) as BlockTable;
                 BlockTableRecord btr =
@@ -544,6 +553,12 @@ namespace Realtime.AutoCAD.Toolkit
                                     {
                                         if (!dictPoint3dIndex.ContainsKey(n.Point))
                                         {
+                                            if (vertexCount == short.MaxValue)
+                                            {
+                                                ed.WriteMessage("\nToo many vertices for a polyface mesh\n");
+                                                acTrans.Abort();
+                                                return;
+                                            }
                                             //initialse PolyFaceMeshVertex with current Point3d
                                             PolyFaceMeshVertex meshVertex = new PolyFaceMeshVertex(n.Point);
                                             // add vertex to mesh
