@@ -238,6 +238,7 @@ namespace Realtime.AutoCAD.Toolkit
           BlockTableRecord btr = tr.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForWrite, false) as BlockTableRecord;
 
           dbText.TextString = pstrTextString;
+          dbText.Position = ppntInsertPoint;
           dbText.Justify = pjusJustification;
           // With a non-default Justify the alignment point, not Position, places the text, so the
           // insert point is given as AlignmentPoint.
@@ -341,9 +342,9 @@ namespace Realtime.AutoCAD.Toolkit
 
       using (Transaction tr = doc.TransactionManager.StartTransaction())
       {
-        // Opened for read although the editor changes it; Commit is skipped on each early return,
+        // Opened for write as the editor changes it; Commit is skipped on each early return,
         // so the transaction is disposed without committing.
-        MText mt = tr.GetObject(per.ObjectId, OpenMode.ForRead, false) as MText;
+        MText mt = tr.GetObject(per.ObjectId, OpenMode.ForWrite, false) as MText;
 
         if (mt == null)
           return;
@@ -448,7 +449,7 @@ namespace Realtime.AutoCAD.Toolkit
               // failure is swallowed so one entity that cannot explode does not stop the rest.
               ent.Explode(oc);
             }
-            catch { }
+            catch { continue; }
 
             if (isEraseCheckedOK)
             {
@@ -495,7 +496,7 @@ namespace Realtime.AutoCAD.Toolkit
 
       using (Transaction tr = doc.TransactionManager.StartTransaction())
       {
-        MText mt = tr.GetObject(per.ObjectId, OpenMode.ForRead, false) as MText;
+        MText mt = tr.GetObject(per.ObjectId, OpenMode.ForWrite, false) as MText;
 
         if (mt == null)
           return;
