@@ -26,7 +26,7 @@ namespace Realtime.AutoCAD.Toolkit
         /// Bound by its exported symbol name, so the entry point text must match the host's export
         /// exactly or the call fails at run time with an entry-point error.
         /// </summary>
-        [DllImport("acad.exe", EntryPoint = "?acedSetCurrentVPort@@YA?AW4ErrorStatus@Acad@@PBV\u200BAcDbViewport@@@Z", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("acad.exe", EntryPoint = "?acedSetCurrentVPort@@YA?AW4ErrorStatus@Acad@@PBVAcDbViewport@@@Z", CallingConvention = CallingConvention.Cdecl)]
         private static extern int acedSetCurrentVPort(IntPtr AcDbVport);
 
         /// <summary>
@@ -986,6 +986,7 @@ namespace Realtime.AutoCAD.Toolkit
                     PromptSelectionResult ss = ed.SelectCrossingPolygon(pColVPPnts);
 
                     ed.SwitchToPaperSpace();
+                    if (ss.Status != PromptStatus.OK) return;
 
                     var db = Application.DocumentManager.MdiActiveDocument.Database;
                     using (Autodesk.AutoCAD.DatabaseServices.Transaction tr = db.TransactionManager.StartTransaction())
@@ -1091,7 +1092,7 @@ namespace Realtime.AutoCAD.Toolkit
                 // coordinates to world coordinates.
                 ResultBuffer rbTouset = new ResultBuffer(new TypedValue((int)LispDataType.Int16, 0));
 
-                double[] result = new double[] { 0, 0, 0 };
+                double[] result = new double[] { res.Value.X, res.Value.Y, res.Value.Z };
                 acedTrans(result, rbFromWcs.UnmanagedObject, rbFromUcs.UnmanagedObject, 0, result);
                 acedTrans(result, rbFromUcs.UnmanagedObject, rbTouset.UnmanagedObject, 0, result);
 
