@@ -131,7 +131,7 @@ namespace Realtime.AutoCAD.Toolkit
 
             using (Transaction tr = doc.TransactionManager.StartTransaction())
             {
-                ResultBuffer xRb = tr.GetObject(poidObj, OpenMode.ForRead).XData;
+                ResultBuffer xRb = tr.GetObject(poidObj, OpenMode.ForRead).GetXDataForApplication(pstrXDataAppName);
                 if (xRb == null)
                 {
                     ed.WriteMessage("\nEntity does not have XData attached.");
@@ -308,7 +308,7 @@ namespace Realtime.AutoCAD.Toolkit
         {
             //get the current document
             //
-            using (Database db = ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database)
+            Database db = ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database;
             // Start a transaction
             {
                 using (Transaction tr = ApplicationServices.Application.DocumentManager.MdiActiveDocument.TransactionManager.StartTransaction())
@@ -323,6 +323,8 @@ namespace Realtime.AutoCAD.Toolkit
                     //get entity
                     PromptEntityOptions peo = new PromptEntityOptions(Environment.NewLine + "Select Entity to Write Xdata: ");
                     PromptEntityResult per = ed.GetEntity(peo);
+                    if (per.Status != PromptStatus.OK)
+                        return;
                     Entity ent =
                         (Entity)tr.GetObject(per.ObjectId, OpenMode.ForWrite, false, false);
                     //Prompt for what to record in OD
@@ -368,7 +370,7 @@ namespace Realtime.AutoCAD.Toolkit
         {
             //get the current document
             //
-            using (Database db = ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database)
+            Database db = ApplicationServices.Application.DocumentManager.MdiActiveDocument.Database;
             // Start a transaction
             {
                 using (Transaction tr = ApplicationServices.Application.DocumentManager.MdiActiveDocument.TransactionManager.StartTransaction())
@@ -378,6 +380,8 @@ namespace Realtime.AutoCAD.Toolkit
                     //get entity
                     PromptEntityOptions peo = new PromptEntityOptions(Environment.NewLine + "Select Entity to Read Xdata: ");
                     PromptEntityResult per = ed.GetEntity(peo);
+                    if (per.Status != PromptStatus.OK)
+                        return;
                     Entity ent =
                         (Entity)tr.GetObject(per.ObjectId, OpenMode.ForRead, false, false);
                     //
