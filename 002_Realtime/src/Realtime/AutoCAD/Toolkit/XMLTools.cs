@@ -254,13 +254,9 @@ namespace Realtime.AutoCAD.Toolkit
 
                 while (iterator.MoveNext())
                 {
-                    string selectElementFilter = string.Empty;
-
-                    // Looks up the sheet by its DrawingNumber value, so SelectSingleNode always
-                    // returns the first match. If two sheets share a number, the first is imported
-                    // twice and the second is dropped, while the count stays the same.
-                    selectElementFilter = "//DrawingSheet[DrawingNumber=" + XPathLiteral(iterator.Current.Value) + "]";
-                    XmlNode newXMLNode = xmlDoc.SelectSingleNode(selectElementFilter);
+                    // Takes the sheet that owns the current DrawingNumber node, so sheets that
+                    // share a number are each imported once.
+                    XmlNode newXMLNode = ((IHasXmlNode)iterator.Current).GetNode().ParentNode;
                     XmlNode importNode = xmlDocNew.ImportNode(newXMLNode, true);
 
                     XmlNode rootNode = xmlDocNew.SelectSingleNode("//DrawingSheets");
