@@ -286,7 +286,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (old is BlockTableRecord oldBtr && rec is BlockTableRecord srcBtr)
             {
               foreach (var e in oldBtr.Entities.ToList()) e.Target.Erase();
-              foreach (ObjectId e in srcBtr) AppendCopy(oldBtr, (Entity)e.Target, mapping);
+              foreach (ObjectId e in srcBtr) mapping.Add(new IdPair(e, AppendCopy(oldBtr, (Entity)e.Target, null), false));
             }
             mapping.Add(new IdPair(id, old.ObjectId));
           }
@@ -433,7 +433,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
   public class IdPair
   {
-    internal IdPair(ObjectId key, ObjectId value) { Key = key; Value = value; }
+    internal IdPair(ObjectId key, ObjectId value, bool isPrimary = true) { Key = key; Value = value; IsPrimary = isPrimary; }
+    /// <summary>True for an object the caller asked to clone, false for one cloned along with it.</summary>
+    public bool IsPrimary { get; }
     public ObjectId Key { get; }
     public ObjectId Value { get; }
   }

@@ -173,6 +173,8 @@ namespace Realtime.AutoCAD.Toolkit
                 // Walk through the pairs of source and cloned objects
                 foreach (IdPair pair in mapping)
                 {
+                    if (!pair.IsPrimary || !idsOfRetEnts.Contains(pair.Key))
+                        continue;
                     // Get the XRecord.
                     // pair.Value is ID of cloned XRecord
                     tr.GetObject(pair.Value, OpenMode.ForRead);
