@@ -22,15 +22,24 @@ namespace Realtime.AutoCAD.Toolkit
             {
                 try
                 {
-                    // The box starts as the unit square at the origin rather than empty, so the
-                    // zoom area always takes in that square as well as the objects.
-                    Extents3d ext = new Extents3d(new Point3d(0.0, 0.0, 0.0), new Point3d(1.0, 1.0, 0.0));
+                    // The box is taken from the first object and grown by the rest, so the
+                    // zoom area takes in only the objects.
+                    Extents3d ext = new Extents3d();
+                    bool blnFirst = true;
 
                     foreach (ObjectId oid in poidColl)
                     {
                         Entity ent = tr.GetObject(oid, OpenMode.ForRead) as Entity;
 
-                        ext.AddExtents(ent.GeometricExtents);
+                        if (blnFirst)
+                        {
+                            ext = ent.GeometricExtents;
+                            blnFirst = false;
+                        }
+                        else
+                        {
+                            ext.AddExtents(ent.GeometricExtents);
+                        }
                     }
 
                     double dblXMin = ext.MinPoint.X;
