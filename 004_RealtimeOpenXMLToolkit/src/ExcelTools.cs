@@ -33,7 +33,7 @@ namespace Realtime.OpenXML.Toolkit
             // Custom formats are keyed by numFmtId so cellXfs entries can look them up. Only codes
             // accepted by dateTimeFormatRegex are kept, so a style pointing at any other custom
             // format is left out.
-            var dateTimeNumberingFormats = numberingFormats.Descendants<NumberingFormat>()
+            var dateTimeNumberingFormats = (numberingFormats == null ? Enumerable.Empty<NumberingFormat>() : numberingFormats.Descendants<NumberingFormat>())
                 .Where(nf => dateTimeFormatRegex.Match(nf.FormatCode.Value).Success)
                 .ToDictionary(nf => (UInt32)nf.NumberFormatId.Value);
             var cellFormats = stylesheet.CellFormats.Descendants<CellFormat>();
@@ -315,7 +315,8 @@ namespace Realtime.OpenXML.Toolkit
                     }
                     sd.AppendChild(dataRow);
                 }
-                worksheetPart.Worksheet.ReplaceChild<SheetData>(sd, worksheetPart.Worksheet.Elements<SheetData>().FirstOrDefault());
+                if (!pblnAppend)
+                    worksheetPart.Worksheet.ReplaceChild<SheetData>(sd, worksheetPart.Worksheet.Elements<SheetData>().FirstOrDefault());
             }
         }
 
@@ -332,7 +333,7 @@ namespace Realtime.OpenXML.Toolkit
             }
             else
             {
-                sheetData.InsertAt(new Row() { RowIndex = 0 }, 0);
+                sheetData.InsertAt(new Row() { RowIndex = 1 }, 0);
             }
 
         }
@@ -668,13 +669,15 @@ namespace Realtime.OpenXML.Toolkit
         {
             bool blnReturnValue = false;
             // FileShare.ReadWrite lets a workbook that is open in another program still be read.
-            FileStream fs = new FileStream(pstrFileName, FileMode.Open,
+            using (FileStream fs = new FileStream(pstrFileName, FileMode.Open,
                                             FileAccess.Read,
-                                            FileShare.ReadWrite);
-            XLWorkbook wb = new XLWorkbook(fs);
-            if (wb.Worksheet(pstrSheetName).Cell(pstrCellAddress).Style.Font.Strikethrough==true)
+                                            FileShare.ReadWrite))
             {
-                blnReturnValue = true;
+                XLWorkbook wb = new XLWorkbook(fs);
+                if (wb.Worksheet(pstrSheetName).Cell(pstrCellAddress).Style.Font.Strikethrough==true)
+                {
+                    blnReturnValue = true;
+                }
             }
             return blnReturnValue;
         }
@@ -740,6 +743,8 @@ namespace Realtime.OpenXML.Toolkit
                     // These flags ask the spreadsheet program to recalculate every formula when
                     // the file is next opened, so formulas that depend on the written cell show
                     // current results.
+                    if (xldoc.WorkbookPart.Workbook.CalculationProperties == null)
+                        xldoc.WorkbookPart.Workbook.CalculationProperties = new CalculationProperties();
                     xldoc.WorkbookPart.Workbook.CalculationProperties.ForceFullCalculation = true;
                     xldoc.WorkbookPart.Workbook.CalculationProperties.FullCalculationOnLoad = true;
 
@@ -866,9 +871,11 @@ namespace Realtime.OpenXML.Toolkit
 
             try
             {
-                // Opening for editing needs write access to the file. Any failure is shown in a
-                // message box and an empty list is returned.
-                using (SpreadsheetDocument spreadsheetDocument = SpreadsheetDocument.Open(pstrFileName, true))
+                // The file is opened read-only and shared, so a workbook held open by another
+                // program can still be read. Any failure is shown in a message box and an empty
+                // list is returned.
+                using (FileStream fs = new FileStream(pstrFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (SpreadsheetDocument spreadsheetDocument = SpreadsheetDocument.Open(fs, false))
                 {
                     IEnumerable<Sheet> lelsSheets = spreadsheetDocument.WorkbookPart.Workbook.Descendants<Sheet>();
                     if (lelsSheets.Count() > 0)
@@ -1017,7 +1024,7 @@ namespace Realtime.OpenXML.Toolkit
                 columnGruop = worksheet.Elements<Columns>().FirstOrDefault();
                 if (columnGruop == null)
                 {
-                    columnGruop = worksheet.InsertAt(new Columns(), 0);
+                    columnGruop = worksheet.InsertBefore(new Columns(), sheetData);
                 }
                 if (columnGruop.Elements<Column>().Where(item => item.Min == pintColumnIndex).Count() == 0)
                 {
@@ -1222,11 +1229,11 @@ namespace Realtime.OpenXML.Toolkit
                 row.InsertAfter(cell, preCell);
             }
 
-            // A Columns element is created at the start of the worksheet when there is none.
+            // A Columns element is created just before SheetData when there is none.
             columnGruop = worksheet.Elements<Columns>().FirstOrDefault();
             if (columnGruop == null)
             {
-                columnGruop = worksheet.InsertAt(new Columns(), 0);
+                columnGruop = worksheet.InsertBefore(new Columns(), sheetData);
             }
             // A width-9 column entry is added only when none starts at this column; existing
             // widths are left alone.
@@ -1392,12 +1399,12 @@ namespace Realtime.OpenXML.Toolkit
             worksheetPart.Worksheet = new Worksheet(new SheetData());
             worksheetPart.Worksheet.Save();
 
-            // SheetId is the current sheet count plus one. Example: with two sheets the new one
-            // gets 3.
+            // SheetId is one above the highest existing id. Example: with ids 1 and 4 the new one
+            // gets 5.
             Sheet sheet = new Sheet()
             {
                 Id = spreadsheet.WorkbookPart.GetIdOfPart(worksheetPart),
-                SheetId = (uint)spreadsheet.WorkbookPart.Workbook.Sheets.Count() + 1,
+                SheetId = sheets.Elements<Sheet>().Select(s => s.SheetId.Value).DefaultIfEmpty(0u).Max() + 1,
                 Name = lstrWorksheetName
             };
             sheets.Append(sheet);
