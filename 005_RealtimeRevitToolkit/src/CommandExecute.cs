@@ -211,7 +211,7 @@ namespace Realtime.Revit.Toolkit
 
             // A cancelled import returns before elem is used. elem is read only after this point,
             // where the call has not reported Cancelled.
-            if (DwgTools.importDwgToView(uiapp, pstrDWGFileName, ImportUnit.Millimeter, out elem) == Result.Cancelled)
+            if (DwgTools.importDwgToView(uiapp, pstrDWGFileName, pblnMetricUnits ? ImportUnit.Millimeter : ImportUnit.Inch, out elem) == Result.Cancelled)
             {
                 return;
             }
@@ -421,7 +421,7 @@ namespace Realtime.Revit.Toolkit
             }
             else
             {
-                Application.Exit();
+                return Result.Cancelled;
             }
             return Result.Succeeded;
         }
@@ -565,7 +565,7 @@ namespace Realtime.Revit.Toolkit
         {
             if (!ShootRaySelection.ShootRaySelectionShowDialog(uiapp))
             {
-                Application.Exit();
+                return Result.Cancelled;
             }
             return Result.Succeeded;
         }

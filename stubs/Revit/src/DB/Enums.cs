@@ -77,6 +77,6 @@ namespace Autodesk.Revit.DB
     public enum ExternalFileReferenceType { CADLink, RevitLink, KeynoteTable }
     public enum LinePatternSegmentType { Invalid = -1, Dash, Space, Dot }
     public enum ElementReferenceType { REFERENCE_TYPE_NONE }
-    public enum ImportUnit { Default, Millimeter }
+    public enum ImportUnit { Default, Inch, Millimeter }
     public enum ProfilePlaneLocation { Start }
 }
