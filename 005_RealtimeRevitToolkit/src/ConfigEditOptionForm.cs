@@ -874,7 +874,7 @@ namespace Realtime.Revit.Toolkit
 
         /// <summary>
         /// Runs on every keystroke as well as on programmatic changes. A partly typed path that
-        /// does not exist turns the box red and shows the error box each time.
+        /// does not exist turns the box red; the error box only appears when the box lacks focus.
         /// </summary>
         private void txtConfigFileName_TextChanged(object sender, EventArgs e)
         {
@@ -921,7 +921,7 @@ namespace Realtime.Revit.Toolkit
             // The tooltip shows the full path, which may be wider than the box.
             this.toolTip1.SetToolTip(this.txtConfigFileName, this.txtConfigFileName.Text);
 
-            if (strMsg != string.Empty)
+            if (strMsg != string.Empty && !this.txtConfigFileName.Focused)
             {
                 strMsg = strMsg + Environment.NewLine + Environment.NewLine + "Restore default files from the /Config/Backup folder";
                 MessageBox.Show(strMsg, "Error", System.Windows.Forms.MessageBoxButtons.OK);
