@@ -38,7 +38,7 @@ namespace Realtime.Revit.Toolkit
 
             //Check to see if there are any updated settings from the registry...
             SettingsTools.SettingsGet(ref strLastUsedCTBFilename, ref intLastUsedViewScale, ref strLastUsedViewNamePrefix, ref blnLastUsedMetricUnits);
-            var blnMetricUnits = this.optMetricUnits.Checked;
+            var blnMetricUnits = blnLastUsedMetricUnits;
             //Write the settings back to the registry...
             SettingsTools.SettingsSave(strLastUsedCTBFilename, intLastUsedViewScale, strLastUsedViewNamePrefix, blnLastUsedMetricUnits);
 
