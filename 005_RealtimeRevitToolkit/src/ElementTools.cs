@@ -37,7 +37,7 @@ namespace Realtime.Revit.Toolkit
                 FamilyInstance familyInstance = e as FamilyInstance;
                 str1 = e.Category == null ? string.Empty : e.Category.Name;
                 // Walls with a curtain grid are reported under their own category label.
-                if (str1 == "Walls" && (object)(e as Wall).CurtainGrid != null)
+                if (str1 == "Walls" && e is Wall && (object)(e as Wall).CurtainGrid != null)
                     str1 = "Curtain Walls";
                 // Non-family elements get an empty family name.
                 str2 = familyInstance == null ? string.Empty : ((Element)familyInstance.Symbol.Family).Name;
