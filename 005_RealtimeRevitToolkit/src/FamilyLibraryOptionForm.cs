@@ -318,7 +318,8 @@ namespace Realtime.Revit.Toolkit
             string lstrFolderNameAlt = txtFolderNameMain.Text;
             string lstrFolderNameBrowse = m_strFolderNameBrowse;
             // Folder of the open project file; an unsaved project has an empty PathName.
-            string lstrFolderNameCurrent = Path.GetDirectoryName(m_doc.PathName);
+            string lstrFolderNameCurrent = string.IsNullOrEmpty(m_doc.PathName)
+                ? string.Empty : Path.GetDirectoryName(m_doc.PathName);
 
             if (chkSameAsCurrent.Checked == true)
             {
@@ -558,22 +559,33 @@ namespace Realtime.Revit.Toolkit
                             if (lResult == Result.Cancelled) break;
 
                             //---- Open and process Revit project data file
-                            Document ldocFamilies =
-                                m_uiApp.Application.OpenDocumentFile(lstrProjPathLocal);
+                            Document ldocFamilies = null;
+                            try
+                            {
+                                ldocFamilies =
+                                    m_uiApp.Application.OpenDocumentFile(lstrProjPathLocal);
 
-                            //---- Export output
-                            lstrFolderNameProcess = Path.Combine(
-                                Path.GetDirectoryName(lstrProjPathLocal), 
-                                lstrFolderNameSub);
+                                //---- Export output
+                                lstrFolderNameProcess = Path.Combine(
+                                    Path.GetDirectoryName(lstrProjPathLocal), 
+                                    lstrFolderNameSub);
 
-                            //---- Create transaction and process
-                            lResult = FamilyLibraryProcess(ldocFamilies, pcomAction,
-                                lblnOverwriteExisting,
-                                larrFamiliesLoadList, lstrFolderNameProcess,
-                                ref lstrLogFileText, ref lintProgressCount);
-
-                            //---- Leave the examination as unchanged
-                            ldocFamilies.Close(false);
+                                //---- Create transaction and process
+                                lResult = FamilyLibraryProcess(ldocFamilies, pcomAction,
+                                    lblnOverwriteExisting,
+                                    larrFamiliesLoadList, lstrFolderNameProcess,
+                                    ref lstrLogFileText, ref lintProgressCount);
+                            }
+                            catch (Exception ex)
+                            {
+                                //---- Trap any error
+                                SimpleLogger.SimpleLog.Log(ex, true);
+                            }
+                            finally
+                            {
+                                //---- Leave the examination as unchanged
+                                if (ldocFamilies != null) ldocFamilies.Close(false);
+                            }
                         }
                         //---- Callout the series
                         lstrMessage = "[" + lstrArrFiles.Count().ToString() + "]" +
