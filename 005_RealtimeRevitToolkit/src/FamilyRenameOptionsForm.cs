@@ -143,9 +143,9 @@ namespace Realtime.Revit.Toolkit
             pintTotalFamiliesProcessed = 0;
             bool blnRes = false;
 
+            StreamReader SR = null;
             try
             {
-                StreamReader SR = null;
                 SR = new StreamReader(pstrLogFileName);
 
                 while ((strInput = SR.ReadLine()) != null)
@@ -177,7 +177,17 @@ namespace Realtime.Revit.Toolkit
                     
                 }
             }
-            catch{}
+            catch
+            {
+                blnRes = true;
+            }
+            finally
+            {
+                if (SR != null)
+                {
+                    SR.Dispose();
+                }
+            }
             return blnRes;
         }
 
@@ -212,8 +222,8 @@ namespace Realtime.Revit.Toolkit
                 if (System.IO.File.Exists(pstrFileName))
                 {
                     // The per-family renames are wrapped in one transaction group, so when it is
-                    // assimilated the whole import shows as a single undo step. The message text
-                    // is built before the group's outcome is decided.
+                    // assimilated the whole import shows as a single undo step. When the import
+                    // fails, the group is rolled back and the message says so.
                     using (TransactionGroup transGroup = new TransactionGroup(m_Doc, "Import Family Rename File (RFN)"))
                     {
                         if (transGroup.Start() == TransactionStatus.Started)
@@ -227,6 +237,7 @@ namespace Realtime.Revit.Toolkit
                             else
                             {
                                 transGroup.RollBack();
+                                strMsg = "Import failed: [" + pstrFileName + "]" + System.Environment.NewLine + "No families were renamed";
                             }
                         }
                     }
@@ -751,7 +762,10 @@ namespace Realtime.Revit.Toolkit
             {
                 intCboNextIndex = intCboCurrentIndex + 1;
             }
-            cboFamilyName.SelectedIndex = intCboNextIndex;
+            if (intCboCount > 0)
+            {
+                cboFamilyName.SelectedIndex = intCboNextIndex;
+            }
         }
 
         private void txtFolderName_TextChanged(object sender, EventArgs e)
