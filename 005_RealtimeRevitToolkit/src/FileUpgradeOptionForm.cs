@@ -721,8 +721,9 @@ namespace Realtime.Revit.Toolkit
                 m_FilesList.Clear();
 
                 // The year subfolder is created and written back to the text box. Saved settings
-                // therefore keep the longer path, and a second run appends the year again.
-                if (UtilityLibrary.CheckStateToBoolean(chkAppendYear.CheckState))
+                // therefore keep the longer path, so the year is not appended again when the
+                // destination already ends with the year folder.
+                if (UtilityLibrary.CheckStateToBoolean(chkAppendYear.CheckState) && !string.Equals(ldirDestination.Name, ApplicationInfo.GetVersionYear(), StringComparison.OrdinalIgnoreCase))
                 {
                     string LstrFolderVersion = System.IO.Path.Combine(lstrFolderNameDestination, ApplicationInfo.GetVersionYear());
                     FileTools.CreateFolderFull(LstrFolderVersion);
@@ -794,7 +795,8 @@ namespace Realtime.Revit.Toolkit
 
         /// <summary>
         /// Checks in order: at least one type chosen, source exists, destination exists,
-        /// destination not inside the source. Only the first failure's message is returned.
+        /// destination not the source when overwriting, destination not inside the source. Only
+        /// the first failure's message is returned.
         /// </summary>
         bool IsInputValid(Autodesk.Revit.DB.Document pDoc, DirectoryInfo pDirSrc, DirectoryInfo pDirDest, ref string pstrMsg)
         {
@@ -822,11 +824,19 @@ namespace Realtime.Revit.Toolkit
                     }
                     else
                     {
+                        // The same folder is refused only when its files would be overwritten in
+                        // place, that is with overwrite on and no year folder appended.
+                        if (UtilityLibrary.CheckStateToBoolean(chkOverwriteExisting.CheckState) && !(UtilityLibrary.CheckStateToBoolean(chkAppendYear.CheckState) && !string.Equals(pDirDest.Name, ApplicationInfo.GetVersionYear(), StringComparison.OrdinalIgnoreCase))
+                            && string.Equals(pDirSrc.FullName.TrimEnd('\\', '/'), pDirDest.FullName.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase))
+                        {
+                            lstrMsg = "Selected Destination folder:" + Environment.NewLine + pDirDest.Name + Environment.NewLine + "is the same as the Source folder." + Environment.NewLine + "Please select a Destination folder outside the Source folder";
+                            lblnRetVal = false;
+                        }
                         // This is a plain substring test on full paths. For example, source C:\A
                         // with subfolder C:\A\B rejects destination C:\A\B\Out, because it
-                        // contains "C:\A\B". A destination equal to the source itself is not
-                        // caught by this test.
-                        if (pDirSrc.EnumerateDirectories("*").Where(nestedDirs => pDirDest.FullName.Contains(nestedDirs.FullName)).Count() > 0)
+                        // contains "C:\A\B". A destination equal to the source itself is
+                        // caught by the test above instead.
+                        else if (pDirSrc.EnumerateDirectories("*").Where(nestedDirs => pDirDest.FullName.Contains(nestedDirs.FullName)).Count() > 0)
                         {
                             lstrMsg = "Selected Destination folder:" + Environment.NewLine + pDirDest.Name + Environment.NewLine + "is contained in the Source folder." + Environment.NewLine + "Please select a Destination folder outside the Source folder";
                             lblnRetVal = false;
