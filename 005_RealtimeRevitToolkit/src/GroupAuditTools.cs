@@ -83,7 +83,7 @@ namespace Realtime.Revit.Toolkit
 
 		public void getDetailGroupInfo(Document doc)
 		{
-			groupDataImplementation(doc, Autodesk.Revit.DB.BuiltInCategory.OST_DetailComponents);
+			groupDataImplementation(doc, Autodesk.Revit.DB.BuiltInCategory.OST_IOSDetailGroups);
 		}
 
 		public void getModelGroupInfo(Document doc)

@@ -6,7 +6,7 @@ namespace Autodesk.Revit.DB
         INVALID = -1,
         OST_Areas = -2003200, OST_CLines = -2000530, OST_DetailComponents = -2002000, OST_Doors = -2000023,
         OST_Floors = -2000032, OST_GenericAnnotation = -2000150, OST_GridChains = -2000221, OST_Grids = -2000220,
-        OST_IOSModelGroups = -2000095, OST_KeynoteTags = -2000378, OST_Levels = -2000240, OST_Lines = -2000051,
+        OST_IOSModelGroups = -2000095, OST_IOSDetailGroups = -2000096, OST_KeynoteTags = -2000378, OST_Levels = -2000240, OST_Lines = -2000051,
         OST_ProjectBasePoint = -2001271, OST_Ramps = -2000180, OST_Rooms = -2000160, OST_RvtLinks = -2001352,
         OST_SharedBasePoint = -2001272, OST_StructuralColumns = -2001330, OST_StructuralFoundation = -2001300,
         OST_StructuralFraming = -2001320, OST_TextNotes = -2000300, OST_TitleBlocks = -2000280, OST_Viewers = -2000279,
