@@ -102,6 +102,10 @@ namespace Realtime.Revit.Toolkit
 					}
 				}
 			}
+			if (sb.Length > 0)
+			{
+				TaskDialog.Show("Error", "Some views could not be exported:\n" + sb.ToString());
+			}
 		}
 	}
 }
