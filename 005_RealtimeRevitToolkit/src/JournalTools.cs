@@ -9,6 +9,7 @@ namespace Realtime.Revit.Toolkit
 
         public void JournalCommentTimer(UIApplication uiapp)
         {
+            m_app = uiapp.Application;
             // Interval is in milliseconds, so 10 * 1000 = 10000 ms gives one tick every ten
             // seconds.
             var aTimer = new System.Timers.Timer(10 * 1000);
