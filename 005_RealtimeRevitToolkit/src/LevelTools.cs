@@ -204,10 +204,10 @@ namespace Realtime.Revit.Toolkit
 			UIDocument uiDoc = new UIDocument(doc);
 			Level lowLevel = (doc.GetElement(uiDoc.Selection.PickObject(ObjectType.Element, "Select level")) as Level);
 
-			// Ascending order with FirstOrDefault picks the lowest of all levels below the picked
-			// one, not the next one down.
+			// Descending order with FirstOrDefault picks the highest of all levels below the picked
+			// one, the next one down.
 			Level newLevel = new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>()
-										    .OrderBy(q=>q.Elevation)
+										    .OrderByDescending(q=>q.Elevation)
 										    .Where(q=>q.Elevation < lowLevel.Elevation)
 											.FirstOrDefault();
 			if (newLevel == null)
@@ -246,11 +246,14 @@ namespace Realtime.Revit.Toolkit
                             double dif = lowLevel.Elevation - newLevel.Elevation;
 
                             param.Set(newLevel.Id);
+                            bool isTop = param.Definition.Name.StartsWith("Top");
 
                             // The named parameter is skipped when it is missing or read-only, so
                             // elements without it keep their value.
                             foreach (String offset in offsets)
                             {
+                                if ((offset == "Top Offset") != isTop)
+                                    continue;
                                 Parameter oP = elem.LookupParameter(offset);
                                 if (oP != null && !oP.IsReadOnly)
                                 {
