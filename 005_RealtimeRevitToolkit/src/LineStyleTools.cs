@@ -99,6 +99,10 @@ namespace Realtime.Revit.Toolkit
             // PickObject waits until the user picks an element.
             Reference q = uiDoc.Selection.PickObject(ObjectType.Element, "Select detail line");
             var pickedLine = pDoc.GetElement(q) as DetailLine;
+            if (pickedLine == null)
+            {
+                return;
+            }
 
             // Only detail lines are gathered. Model lines drawn in the same style are not
             // selected.
