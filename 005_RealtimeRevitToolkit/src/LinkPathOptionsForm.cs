@@ -267,7 +267,7 @@ namespace Realtime.Revit.Toolkit
         }
 
         /// <summary>
-        /// Checks run in order: empty name, missing file, optional in-use test, then full control
+        /// Checks run in order: empty name, missing file, optional in-use test, then modify rights
         /// on the containing folder. The first failure sets pstrMsg and returns false; on success
         /// pstrMsg is left unchanged.
         /// </summary>
@@ -302,7 +302,7 @@ namespace Realtime.Revit.Toolkit
             // Rights are checked on the folder, not the file, because the message covers both and
             // saving needs write access there.
             if (!FileTools.UserHasDirectoryAccessRights(System.IO.Path.GetDirectoryName(pstrRVTFileName),
-                FileSystemRights.FullControl))
+                FileSystemRights.Modify))
             {
                 pstrMsg = "You do not have Read-Write access to this file/folder: " + System.Environment.NewLine + pstrRVTFileName;
                 return false;
