@@ -516,8 +516,7 @@ namespace Realtime.Revit.Toolkit
                     string lstrComputerName = Environment.UserName.ToLower();
                     string lstrDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
 
-                    if (!pblnLogResults) { m_strLogFileNameFull = "No log file created"; }
-                    string lstrFile = "Refer Log File: " + m_strLogFileNameFull;
+                    string lstrFile = "Refer Log File: " + (pblnLogResults ? m_strLogFileNameFull : "No log file created");
                     string lstrMsg1 = lstrHeader + Environment.NewLine + Environment.NewLine + lstrFile + Environment.NewLine + Environment.NewLine + lstrTime;
 
                     // The log file holds the summary, the Revit path and the elapsed time,
