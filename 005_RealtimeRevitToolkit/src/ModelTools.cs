@@ -241,11 +241,15 @@ bool pblnNotUsed
       Line line = Line.CreateBound(pStartPt, pEndPt);
       // There is no plane along which the Revit line can be drawn
       // we have to provide one - build it from the two points,
-      // falling back to the Z-axis
+      // falling back to a normal perpendicular to the line
       XYZ perpendicularVectorToLine = pStartPt.CrossProduct(pEndPt);
       if (perpendicularVectorToLine.GetLength() == 0)
       {
-        perpendicularVectorToLine = XYZ.BasisZ;
+        perpendicularVectorToLine = (pEndPt - pStartPt).CrossProduct(XYZ.BasisZ);
+        if (perpendicularVectorToLine.IsZeroLength())
+        {
+          perpendicularVectorToLine = XYZ.BasisX;
+        }
       }
       Plane lpl = pUiapp.Application.Create.NewPlane(
         perpendicularVectorToLine, pEndPt);
@@ -285,7 +289,7 @@ string pLineStyle
           // Build a line
           Line line = Line.CreateBound(pStartPt, pEndPt);
           // Build a plane
-          Plane lpl = m_app.Create.NewPlane(pDirection, pEndPt, pStartPt);
+          Plane lpl = m_app.Create.NewPlane(pDirection, pEndPt - pStartPt, pStartPt);
           // Build a sketchplane
           SketchPlane sp = SketchPlane.Create(doc, lpl);
           System.Windows.Forms.MessageBox.Show("About to create plane");
@@ -426,7 +430,7 @@ string pLineStyle
       Arc arc = Arc.Create(plane, radius, 0, Math.PI);
       curveArray.Append(arc);
 
-      Line axis = Line.CreateUnbound(new XYZ(center.X - radius, center.Y, center.Z),
+      Line axis = Line.CreateBound(new XYZ(center.X - radius, center.Y, center.Z),
         new XYZ(center.X + radius, center.Y, center.Z));
       curveArray.Append(axis);
 
@@ -458,7 +462,7 @@ string pLineStyle
       Arc arc = Arc.Create(plane, radius, 0, Math.PI);
       curveArray.Append(arc);
 
-      Line axis = Line.CreateUnbound(new XYZ(center.X - radius, center.Y, center.Z),
+      Line axis = Line.CreateBound(new XYZ(center.X - radius, center.Y, center.Z),
         new XYZ(center.X + radius, center.Y, center.Z));
       curveArray.Append(axis);
 

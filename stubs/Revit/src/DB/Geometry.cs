@@ -25,6 +25,7 @@ namespace Autodesk.Revit.DB
         public double DotProduct(XYZ o) => X * o.X + Y * o.Y + Z * o.Z;
         public XYZ CrossProduct(XYZ o) => new XYZ(Y * o.Z - Z * o.Y, Z * o.X - X * o.Z, X * o.Y - Y * o.X);
         public double GetLength() => Math.Sqrt(X * X + Y * Y + Z * Z);
+        public bool IsZeroLength() => GetLength() < 1e-9;
         public XYZ Normalize() { var l = GetLength(); return l == 0 ? new XYZ() : Divide(l); }
         public double DistanceTo(XYZ o) => Subtract(o).GetLength();
         public bool IsAlmostEqualTo(XYZ o) => DistanceTo(o) < 1e-9;
