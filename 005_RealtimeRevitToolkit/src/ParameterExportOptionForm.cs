@@ -310,7 +310,7 @@ namespace Realtime.Revit.Toolkit
         {
             string lstrFolderNameCurrent = this.txtFolderNameMain.Text;
             string lstrFolderNameBrowse = this.m_strFolderNameBrowse;
-            string lstrModelFolderName = Path.GetDirectoryName(this.m_doc.PathName);
+            string lstrModelFolderName = string.IsNullOrEmpty(this.m_doc.PathName) ? string.Empty : Path.GetDirectoryName(this.m_doc.PathName);
 
             if ((this.chkSameAsCurrent.Checked))
             {
@@ -925,16 +925,20 @@ namespace Realtime.Revit.Toolkit
                                     {
                                         if (pblnOverwriteExisting)
                                         {
-                                            // Delete existing file
-                                            System.IO.File.Delete(lstrFileNameFull);
-
-                                            // Export current Family to destination folder
+                                            // Export current Family to a temporary file first
                                             Document lfamDoc = pDoc.EditFamily(lfamCurrent);
-                                            lfamDoc.SaveAs(lstrFileNameFull);
+                                            string lstrFileNameTemp = Path.Combine(Path.GetTempPath(), lstrFileName);
+                                            SaveAsOptions lsaoOptions = new SaveAsOptions();
+                                            lsaoOptions.OverwriteExistingFile = true;
+                                            lfamDoc.SaveAs(lstrFileNameTemp, lsaoOptions);
                                             // Closing with false discards the in-memory family
                                             // document. The copy on disk is the one just written
                                             // by SaveAs.
                                             lfamDoc.Close(false);
+
+                                            // Delete existing file
+                                            System.IO.File.Delete(lstrFileNameFull);
+                                            System.IO.File.Move(lstrFileNameTemp, lstrFileNameFull);
 
                                             lstrDestinationDetails = "Export: Exists-Overwrite";
                                         }

@@ -129,6 +129,7 @@ namespace Autodesk.Revit.DB
             return true;
         }
         public void SaveAs(string filepath) { PathName = filepath; Save(); }
+        public void SaveAs(string filepath, SaveAsOptions options) => SaveAs(filepath);
         public bool Close() => Close(false);
         public bool Close(bool saveModified)
         {

@@ -92,6 +92,8 @@ namespace Autodesk.Revit.DB
 
     public class CopyPasteOptions { }
 
+    public class SaveAsOptions { public bool OverwriteExistingFile { get; set; } }
+
     public class DWGImportOptions
     {
         public ImportUnit Unit { get; set; }
