@@ -38,9 +38,13 @@ namespace Realtime.Revit.Toolkit
       }
       foreach (Element e in roomsergo)
       {
-        // Assumes every room has a LocationPoint; an unplaced room with no location would throw
-        // here.
-        XYZ exact = ((LocationPoint)e.Location).Point;
+        // Rooms without a LocationPoint, such as unplaced ones with no location, are skipped.
+        LocationPoint lp = e.Location as LocationPoint;
+        if (lp == null)
+        {
+          continue;
+        }
+        XYZ exact = lp.Point;
         Parameter ph = e.LookupParameter("Phase");
         if (doc.GetElement(ph.AsElementId()).Name == sourcePhaseName)
         {
