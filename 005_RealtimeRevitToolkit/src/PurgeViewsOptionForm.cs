@@ -222,6 +222,7 @@ namespace Realtime.Revit.Toolkit
 
             // The browser organization is read once and reused for every view in the loop.
             BrowserOrganization current = BrowserOrganization.GetCurrentBrowserOrganizationForViews(m_doc);
+            tvSheets.Nodes.Clear();
 
             // Every element of the Views category is added to tvSheets, keyed by its element id as
             // text. The parameter tree is then rebuilt from the stored definitions.
