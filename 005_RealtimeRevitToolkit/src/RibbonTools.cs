@@ -137,22 +137,18 @@ namespace Realtime.Revit.Toolkit
                     }
                     else
                     {
-                        // This panel holds two stacked groups separated by a separator: the wall
-                        // base checker, then the warning isolate and remove pair.
+                        // This panel holds the wall base checker button, then a separator and the
+                        // stacked warning isolate and remove pair.
                         ribbon.Tab(tabString).
                         Panel("Layout").
-                        CreateStackedItems((si) =>
-                        {
-                            si.CreateButton("WallBasePush", "Wall Base", typeof(WallBaseOffsetChecker),
-                                (btn) =>
-                                {
-                                    btn.SetSmallImage(Common.Resources.Properties.Resources.ROnly3D_16px)
-                                    .SetLargeImage(Common.Resources.Properties.Resources.ROnly3D_32px)
-                                    .SetToolTipImage(Common.Resources.Properties.Resources.ROnly3D_256px)
-                                    .SetToolTip("Find walls with large base offset - note add result where effectively top is blow bottom with reversed offsets");
-                                });
-
-                        }).
+                        CreateButton("WallBasePush", "Wall Base", typeof(WallBaseOffsetChecker),
+                            (btn) =>
+                            {
+                                btn.SetSmallImage(Common.Resources.Properties.Resources.ROnly3D_16px)
+                                .SetLargeImage(Common.Resources.Properties.Resources.ROnly3D_32px)
+                                .SetToolTipImage(Common.Resources.Properties.Resources.ROnly3D_256px)
+                                .SetToolTip("Find walls with large base offset - note add result where effectively top is blow bottom with reversed offsets");
+                            }).
                         CreateSeparator().
                         CreateStackedItems((si) =>
                         {
@@ -437,21 +433,17 @@ namespace Realtime.Revit.Toolkit
 
                     ribbon.Tab(tabString).
                     Panel("Model QA Tools").
-                    CreateStackedItems((si) =>
-                    {
-                        // The Model QA panel repeats the Layout panel's wall base and warning
-                        // commands on this tab, with a different image set and a different Isolate
-                        // tooltip.
-                        si.CreateButton("WallBasePush", "Wall Base", typeof(WallBaseOffsetChecker),
-                            (btn) =>
-                            {
-                                btn.SetSmallImage(Common.Resources.Properties.Resources.ROnly3D_16px)
-                                .SetLargeImage(Common.Resources.Properties.Resources.ROnly3D_32px)
-                                .SetToolTipImage(Common.Resources.Properties.Resources.ROnly3D_256px)
-                                .SetToolTip("Find walls with large base offset - note add result where effectively top is blow bottom with reversed offsets");
-                            });
-
-                    }).
+                    // The Model QA panel repeats the Layout panel's wall base and warning
+                    // commands on this tab, with a different image set and a different Isolate
+                    // tooltip.
+                    CreateButton("WallBasePush", "Wall Base", typeof(WallBaseOffsetChecker),
+                        (btn) =>
+                        {
+                            btn.SetSmallImage(Common.Resources.Properties.Resources.ROnly3D_16px)
+                            .SetLargeImage(Common.Resources.Properties.Resources.ROnly3D_32px)
+                            .SetToolTipImage(Common.Resources.Properties.Resources.ROnly3D_256px)
+                            .SetToolTip("Find walls with large base offset - note add result where effectively top is blow bottom with reversed offsets");
+                        }).
                     CreateSeparator().
                     CreateStackedItems((si) =>
                     {
