@@ -79,7 +79,8 @@ namespace Realtime.Revit.Toolkit
         #region Test Methods
         private void cmdTest_Click(object sender, EventArgs e)
         {
-            getRayDataToGrid(m_Doc);
+            double TotalFound = getRayDataToGrid(m_Doc);
+            setFrameTitle("Elements: Total Found [" + TotalFound.ToString() + "]");
         }
         /// <summary>
         /// finds the references hit by a ray from the origin along the vector in the given 3D view
@@ -165,7 +166,14 @@ namespace Realtime.Revit.Toolkit
             XYZ xyzVector = new XYZ(p3dVector.X, p3dVector.Y, p3dVector.Z);
 
             // 2. make the ReferenceIntersector collection
-            IList<ReferenceWithContext> referenceWithContexts = ShootRay(doc, xyzOrigin, xyzVector, Get3DView(doc, txt3DView.Text));
+            View3D v3D = Get3DView(doc, txt3DView.Text);
+            if (v3D == null)
+            {
+                MessageBox.Show("3D view not found: " + txt3DView.Text);
+                return 0;
+            }
+            this.dataGridView1.Rows.Clear();
+            IList<ReferenceWithContext> referenceWithContexts = ShootRay(doc, xyzOrigin, xyzVector, v3D);
             // The count is taken from the raw intersector result, so repeated hits on the same
             // element count separately, e.g. entering and leaving a wall gives 2.
             double TotalFound = referenceWithContexts.Count;
@@ -201,8 +209,7 @@ namespace Realtime.Revit.Toolkit
                 // The array order must match the designer column order: Element, ID, ElemRefType,
                 // GeomObject, GlobalPoint, Proximity, UVPoint.
                 var args = new object[] { strElement.ToString(), strID.ToString(), strRefTypeName, strGeometricObject, strRefPoint.ToString(), strRefProx.ToString(), strRefUVPoint.ToString() };
-                // Rows are appended and never cleared, so each Test click adds a second copy of
-                // the results under the existing ones.
+                // Rows are appended to the grid, which is cleared before each fill.
                 this.dataGridView1.Rows.Add(args);
             }
 
