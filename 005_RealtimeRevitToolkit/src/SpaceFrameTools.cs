@@ -24,6 +24,12 @@ namespace Realtime.Revit.Toolkit
             collector1.OfClass(typeof(Autodesk.Revit.DB.Level));
             Autodesk.Revit.DB.Level level = collector1.FirstElement() as Autodesk.Revit.DB.Level;
 
+            if (conduitType == null)
+            {
+                messages = "The document contains no conduit type.";
+                return Result.Failed;
+            }
+
             // The Revit API only allows a document to be changed inside a started transaction.
             // Creating the conduit happens between Start and Commit for that reason.
             Autodesk.Revit.DB.Transaction tx = new Autodesk.Revit.DB.Transaction(pDoc);
