@@ -78,11 +78,22 @@ namespace Realtime.Revit.Toolkit
  
             try
             {
+                // A failed or cancelled open still raises this event; its placeholder row is
+                // the most recent one and is removed so it is not taken by a later open.
+                if (e.Status != RevitAPIEventStatus.Succeeded)
+                {
+                    DataRow objFailedRow = m_dt.AsEnumerable().LastOrDefault(r => r["PriKey_DocNameFull"].ToString() == m_strPriKeyTemp);
+                    if (objFailedRow != null)
+                    {
+                        objFailedRow.Delete();
+                    }
+                    return;
+                }
                 string strDocNameFull = DocumentInfoTools.GetRevitModelName(objDoc, DocumentInfoOptions.FullNameLocalPriKey, out strCentralFile, out strCentralServer);
-                foreach (DataRow objRow in m_dt.AsEnumerable())
+                foreach (DataRow objRow in m_dt.AsEnumerable().Reverse())
                 {
                     // Only a row still holding the placeholder key is one whose opening has not
-                    // finished, so the first such row is taken to belong to this document.
+                    // finished; openings nest, so the last such row belongs to this document.
                     if (objRow["PriKey_DocNameFull"].ToString() == m_strPriKeyTemp)
                     {
                         // The placeholder is swapped for the real key here, and from now on

@@ -13,10 +13,13 @@ namespace Autodesk.Revit.DB.Events
         protected RevitAPIPreDocEventArgs(Document document) { Document = document; }
         public Document Document { get; }
     }
+    public enum RevitAPIEventStatus { Failed = -1, Succeeded = 0, Cancelled = 1 }
     public abstract class RevitAPIPostDocEventArgs : RevitAPIEventArgs
     {
         protected RevitAPIPostDocEventArgs(Document document) { Document = document; }
         public Document Document { get; }
+        /// <summary>The stand-in raises a post event only for an operation that succeeded.</summary>
+        public RevitAPIEventStatus Status => RevitAPIEventStatus.Succeeded;
     }
 
     public class DocumentOpeningEventArgs : RevitAPIPreDocEventArgs { public DocumentOpeningEventArgs() : base(null) { } }
