@@ -490,14 +490,16 @@ namespace Realtime.Revit.Toolkit
                     foreach (Element ele in lstEleWithMarks)
                     {
                         Parameter mark_ = ele.LookupParameter("Mark");
-                        if (AssignedMarks.Contains(mark_.AsString()))
+                        string newMark = mark_.AsString();
+                        if (AssignedMarks.Contains(newMark))
                         {
-                            mark_.Set(mark_.AsString() + "*");
+                            while (AssignedMarks.Contains(newMark))
+                            {
+                                newMark = newMark + "*";
+                            }
+                            mark_.Set(newMark);
                         }
-                        else
-                        {
-                            AssignedMarks.Add(mark_.AsString());
-                        }
+                        AssignedMarks.Add(newMark);
                     }
                     trans.Commit();
                 }
