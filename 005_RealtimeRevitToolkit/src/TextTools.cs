@@ -428,7 +428,8 @@ namespace Realtime.Revit.Toolkit
 
 
         /// <summary>
-        /// Duplicate the type of each TextNote under the given name and set the given font on the copy
+        /// Duplicate the type of the first TextNote under the given name and set the given font on the copy;
+        /// nothing is done once a type of that name exists
         /// </summary>
         public Result CreateTextNoteType(Document pDoc, string pstrTextNoteTypeName, string pstrFontName)
         {
@@ -437,6 +438,8 @@ namespace Realtime.Revit.Toolkit
             foreach (var e in s)
             {
                 var ele = pDoc.GetElement(e) as TextNote;
+                if (new FilteredElementCollector(pDoc).OfClass(typeof(TextNoteType)).Any(x => x.Name == pstrTextNoteTypeName))
+                    break;
                 using var t = new Transaction(pDoc);
                 t.Start("ChangeParam");
 
