@@ -224,7 +224,9 @@ namespace Realtime.Revit.Toolkit
                                 // the right.
                                 double j2 = Math.Atan2(vBC.X, vBC.Y);
                                 double k2 = Math.Atan2(direction.X, direction.Y);
-                                if ((j2 - k2) < 0)
+                                double d2 = j2 - k2;
+                                if (d2 > Math.PI) d2 -= 2 * Math.PI; else if (d2 < -Math.PI) d2 += 2 * Math.PI;
+                                if (d2 < 0)
                                 {
                                     curveTemplateLocal = rightCurveTemplate;
                                 }
@@ -275,7 +277,7 @@ namespace Realtime.Revit.Toolkit
                         newItem.ParametersMap["segmentLength"].Set(ds);
                         //chainage;trackAxisE;trackAxisN;trackAxisZ;trackAxisWcb;trackAxisRadius;trackAxisGradient;leftRailCant;rightRailCant;totalCant;walkwaySide;tunnelHOs;tunnelVOs;tunnelVCorrectForBtoB;bearingOfHOffset;tunnelAxisE;tunnelAxisN;tunnelAxisZ
                         checkLocation = "102";
-                        newItem.ParametersMap["chainage"].Set(cdsB.chainage.ToString() + "test");
+                        newItem.ParametersMap["chainage"].Set(cdsB.chainage.ToString());
                         checkLocation = "102.2";
                         checkLocation = "102.3";
 
@@ -414,7 +416,7 @@ namespace Realtime.Revit.Toolkit
                 }
                 double t1 = (a2 * bDir.X - a1 * bDir.Y) / det;
                 double t2 = (a2 * aDir.X - a1 * aDir.Y) / det;
-                intersection = new XYZ(aOrg.X + aDir.X * t1, aOrg.Y + aDir.Y * t2, aOrg.Z);
+                intersection = new XYZ(aOrg.X + aDir.X * t1, aOrg.Y + aDir.Y * t1, aOrg.Z);
             }
             catch (Exception ex)
             {

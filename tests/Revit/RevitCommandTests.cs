@@ -307,7 +307,7 @@ namespace Realtime.Tests
                 CommandExecute.TunnelBuilderExecute(Rvt.UiApp(doc), false);
 
             var rings = Rvt.All<FamilyInstance>(doc);
-            Assert.Equal(new[] { "1001test", "1002test" }, rings.Select(r => r.LookupParameter("chainage").AsString()));
+            Assert.Equal(new[] { "1001", "1002" }, rings.Select(r => r.LookupParameter("chainage").AsString()));
             Assert.All(rings, r => Assert.Equal(0.01, r.LookupParameter("a1").AsDouble(), 4));
             Assert.All(rings, r => Assert.Equal(0.05 * 3.280839895, r.LookupParameter("vos").AsDouble(), 6));
         }
