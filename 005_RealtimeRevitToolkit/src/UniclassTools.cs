@@ -94,7 +94,7 @@ namespace Realtime.Revit.Toolkit
                     bool checkFilter = false;
                     // The filter is only checked when the category matches one of these names
                     // exactly, even though the table match above is a substring test.
-                    if (pstrFamilyCategory == "Electrical Equipment" || pstrFamilyCategory == "Mechanical Equipment" || pstrFamilyCategory == "Specialty Equipment" || pstrFamilyCategory == "Plumbing Fixture" || pstrFamilyCategory == "Generic Models" || pstrFamilyCategory == "Mass")
+                    if (pstrFamilyCategory == "Electrical Equipment" || pstrFamilyCategory == "Mechanical Equipment" || pstrFamilyCategory == "Specialty Equipment" || pstrFamilyCategory == "Plumbing Fixture" || pstrFamilyCategory == "Plumbing Fixtures" || pstrFamilyCategory == "Generic Models" || pstrFamilyCategory == "Mass")
                     {
                         checkFilter = true;                                         // check filter column for these categories
                     }
