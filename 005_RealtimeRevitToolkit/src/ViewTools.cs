@@ -103,7 +103,7 @@ namespace Realtime.Revit.Toolkit
                                     v2.Name = (v1.Name + "_RTI");                                 }
                                 
                                 MessageBox.Show("6a");
-                                foreach (Autodesk.Revit.DB.Viewport vp in new Autodesk.Revit.DB.FilteredElementCollector(doc).OfClass(typeof(Autodesk.Revit.DB.Viewport)))
+                                foreach (Autodesk.Revit.DB.Viewport vp in new Autodesk.Revit.DB.FilteredElementCollector(doc).OfClass(typeof(Autodesk.Revit.DB.Viewport)).ToElements())
                                 {
                                     if (((vp.SheetId == vs.Id) 
                                                 && (vp.ViewId == v1.Id)))
@@ -172,7 +172,7 @@ namespace Realtime.Revit.Toolkit
                     foreach (Autodesk.Revit.DB.ElementId viewportId in ((Autodesk.Revit.DB.ViewSheet)(e1)).GetAllViewports())
                     {
                         try {
-                            Autodesk.Revit.DB.View v1 = doc.GetElement(viewportId) as Autodesk.Revit.DB.View;
+                            Autodesk.Revit.DB.View v1 = doc.GetElement(((Autodesk.Revit.DB.Viewport)(doc.GetElement(viewportId))).ViewId) as Autodesk.Revit.DB.View;
                             v1.Name = v1.Name.ToUpper();                         }
                         catch {
                         }
@@ -267,12 +267,11 @@ namespace Realtime.Revit.Toolkit
             
             System.Type ft = typeof(Autodesk.Revit.DB.ViewSheet);
             Autodesk.Revit.DB.Element foundElement = ParameterTools.GetFirstElementIdByTypeParamValue(pDoc, ft, Autodesk.Revit.DB.BuiltInParameter.SHEET_NUMBER, "000");
-            // foundElement is used without a null check, so a document with no sheet numbered
-            // "000" throws here.
+            // A document with no sheet numbered "000" reports an empty id here.
             s = (s 
                         + (System.Environment.NewLine 
                         + ("Find first ViewSheet name = 000 {" 
-                        + (foundElement.Id.IntegerValue.ToString() + ("}" + System.Environment.NewLine)))));
+                        + (((foundElement != null) ? foundElement.Id.IntegerValue.ToString() : "") + ("}" + System.Environment.NewLine)))));
             return s;
         }
         
@@ -725,7 +724,7 @@ namespace Realtime.Revit.Toolkit
             System.Collections.Generic.Dictionary<string, Autodesk.Revit.DB.Category> dic2 = new System.Collections.Generic.Dictionary<string, Autodesk.Revit.DB.Category>();
             foreach (Autodesk.Revit.DB.Element e in list1)
             {
-                string strCategoryName = e.Category.Name;
+                string strCategoryName = ((Autodesk.Revit.DB.Family)(e)).FamilyCategory.Name;
                 if (dic1.ContainsKey(strCategoryName))
                 {
                     dic1[strCategoryName].Add(e);
@@ -733,7 +732,7 @@ namespace Realtime.Revit.Toolkit
                 else {
                     
                     dic1.Add(strCategoryName, new System.Collections.Generic.List<Autodesk.Revit.DB.Element>() { e });
-                    dic2.Add(strCategoryName, e.Category);
+                    dic2.Add(strCategoryName, ((Autodesk.Revit.DB.Family)(e)).FamilyCategory);
                 }
             }
             
@@ -1499,7 +1498,7 @@ namespace Realtime.Revit.Toolkit
             System.Collections.Generic.IEnumerable<Autodesk.Revit.DB.DesignOption> optionList = new Autodesk.Revit.DB.FilteredElementCollector(pDoc).OfClass(typeof(Autodesk.Revit.DB.DesignOption)).Cast<Autodesk.Revit.DB.DesignOption>().Where(delegate (Autodesk.Revit.DB.DesignOption q)
                     {
                         return q.IsPrimary == false;
-                    });
+                    }).ToList();
             // Only exactly one secondary option stops the run. With none, the option loop just
             // does nothing.
             if ((optionList.Count() == 1))
@@ -1519,7 +1518,7 @@ namespace Realtime.Revit.Toolkit
                     System.Collections.Generic.IEnumerable<Autodesk.Revit.DB.Viewport> viewportList = new Autodesk.Revit.DB.FilteredElementCollector(pDoc).OfClass(typeof(Autodesk.Revit.DB.Viewport)).Cast<Autodesk.Revit.DB.Viewport>().Where(delegate (Autodesk.Revit.DB.Viewport q)
                             {
                                 return q.SheetId == vs.Id;
-                            });
+                            }).ToList();
                     if ((viewportList.Count() != 0))
                     {
                         Autodesk.Revit.DB.FamilyInstance tblock = new Autodesk.Revit.DB.FilteredElementCollector(pDoc).OfClass(typeof(Autodesk.Revit.DB.FamilyInstance)).OfCategory(Autodesk.Revit.DB.BuiltInCategory.OST_TitleBlocks).Cast<Autodesk.Revit.DB.FamilyInstance>().First(delegate (Autodesk.Revit.DB.FamilyInstance q)
@@ -1570,7 +1569,7 @@ namespace Realtime.Revit.Toolkit
             System.Collections.Generic.IEnumerable<Autodesk.Revit.DB.DesignOption> optionList = new Autodesk.Revit.DB.FilteredElementCollector(doc).OfClass(typeof(Autodesk.Revit.DB.DesignOption)).Cast<Autodesk.Revit.DB.DesignOption>().Where(delegate (Autodesk.Revit.DB.DesignOption q)
                     {
                         return q.IsPrimary == false;
-                    });
+                    }).ToList();
             if ((optionList.Count() == 1))
             {
                 Autodesk.Revit.UI.TaskDialog.Show("Error", "Only one design option exists. No views duplicated.");
@@ -1586,7 +1585,7 @@ namespace Realtime.Revit.Toolkit
                     System.Collections.Generic.IEnumerable<Autodesk.Revit.DB.Viewport> viewportList = new Autodesk.Revit.DB.FilteredElementCollector(doc).OfClass(typeof(Autodesk.Revit.DB.Viewport)).Cast<Autodesk.Revit.DB.Viewport>().Where(delegate (Autodesk.Revit.DB.Viewport q)
                             {
                                 return q.SheetId == vs.Id;
-                            });
+                            }).ToList();
                     if ((viewportList.Count() != 0))
                     {
                         Autodesk.Revit.DB.FamilyInstance tblock = new Autodesk.Revit.DB.FilteredElementCollector(doc).OfClass(typeof(Autodesk.Revit.DB.FamilyInstance)).OfCategory(Autodesk.Revit.DB.BuiltInCategory.OST_TitleBlocks).Cast<Autodesk.Revit.DB.FamilyInstance>().First(delegate (Autodesk.Revit.DB.FamilyInstance q)
@@ -2299,11 +2298,11 @@ namespace Realtime.Revit.Toolkit
            using (Autodesk.Revit.DB.Transaction trans = new Autodesk.Revit.DB.Transaction(pDoc, "Create Views"))
             {
                 trans.Start();
-                // Tries to create a plan for every view family type on every level. Types that
-                // cannot make plans make ViewPlan.Create throw, which ends the whole transaction.
-                foreach (Autodesk.Revit.DB.ViewFamilyType fec in new FilteredElementCollector(pDoc).OfClass(typeof(ViewFamilyType)).Cast<ViewFamilyType>())
+                // Creates a plan for every floor, ceiling and structural plan view family type on
+                // every level.
+                foreach (Autodesk.Revit.DB.ViewFamilyType fec in new FilteredElementCollector(pDoc).OfClass(typeof(ViewFamilyType)).Cast<ViewFamilyType>().Where(q => q.ViewFamily == ViewFamily.FloorPlan || q.ViewFamily == ViewFamily.CeilingPlan || q.ViewFamily == ViewFamily.StructuralPlan).ToList())
                 {
-                    foreach (Autodesk.Revit.DB.Level lvl in new FilteredElementCollector(pDoc).OfClass(typeof(Autodesk.Revit.DB.Level)))
+                    foreach (Autodesk.Revit.DB.Level lvl in new FilteredElementCollector(pDoc).OfClass(typeof(Autodesk.Revit.DB.Level)).ToElements())
                     {
                         ViewPlan plan = ViewPlan.Create(pDoc, fec.Id, lvl.Id);
                         plan.Name = (lvl.Name + ("-" + fec.Name));
