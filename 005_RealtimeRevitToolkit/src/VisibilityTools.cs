@@ -15,7 +15,7 @@ namespace Realtime.Revit.Toolkit
    {
       /// <summary>
       /// Toggles all link instances in the active view inside one transaction. The hidden state of
-      /// each link decides what happens next, and every call acts on the whole collection, not just
+      /// the first link decides what happens, and every call acts on the whole collection, not just
       /// the current link.
       /// </summary>
       public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
@@ -36,8 +36,8 @@ namespace Realtime.Revit.Toolkit
                if (link != null)
                {
                   // A hidden link leads to unhiding everything. A visible link leads to hiding
-                  // everything. With several links, the final state depends on the order in which
-                  // they are visited.
+                  // everything. Only the first link is examined, so all links end in the same
+                  // state.
                   if (doc.GetElement(link).IsHidden(doc.ActiveView))
                   {
                      // Unhiding is only attempted when the element reports that it can be hidden
@@ -51,6 +51,7 @@ namespace Realtime.Revit.Toolkit
                   {
                      doc.ActiveView.HideElements(collection);
                   }
+                  break;
                }
             }
             t.Commit();
@@ -311,12 +312,12 @@ namespace Realtime.Revit.Toolkit
             using (Transaction t = new Transaction(pDoc, "HideInViewsRefPlanes"))
             {
                t.Start();
-               try
+               // Views that do not support hiding cause an ArgumentException. The catch sits
+               // inside the loop, so such a view is skipped, and intViews counts only the views
+               // that were processed.
+               foreach (View view in new FilteredElementCollector(pDoc).OfClass(typeof(View)))
                {
-                  // Views that do not support hiding cause an ArgumentException. The catch sits
-                  // outside the loop, so the first such view stops the iteration, and intViews
-                  // counts only the views processed before it.
-                  foreach (View view in new FilteredElementCollector(pDoc).OfClass(typeof(View)))
+                  try
                   {
                      if (pblnVisible)
                      {
@@ -328,16 +329,16 @@ namespace Realtime.Revit.Toolkit
                      }
                      intViews = intViews + 1;
                   }
+                  catch (Autodesk.Revit.Exceptions.ArgumentException)
+                  {
+                     // This exception occurs if you set an Element to be unhideable
+                     // but then you never unhide it.  Time passes, and then you run
+                     // this command, in which case you're trying to unhide an Element
+                     // that was never hidden in the first place, and everything crashes.
+                  }
                }
-               catch (Autodesk.Revit.Exceptions.ArgumentException)
-               {
-                  // This exception occurs if you set an Element to be unhideable
-                  // but then you never unhide it.  Time passes, and then you run
-                  // this command, in which case you're trying to unhide an Element
-                  // that was never hidden in the first place, and everything crashes.
-               }
-               // The commit keeps the changes made to views before any exception, and the result
-               // is reported as Succeeded even if the loop stopped early.
+               // The commit keeps the changes made to views, and the result is reported as
+               // Succeeded even if some views were skipped.
                t.Commit();
                iRet = Result.Succeeded;
             }
@@ -385,10 +386,10 @@ namespace Realtime.Revit.Toolkit
       bool IsElementHiddenInView(Element e, View pView)
       {
          bool isHidden;
-         if (pView.CropBoxActive == true)
+         if (pView.CropBoxActive == true && e.get_BoundingBox(pView) != null)
          {
             BoundingBoxXYZ voc = pView.CropBox;
-            // This assumes the element has a bounding box in this view. The comparison then takes
+            // Only an element with a bounding box in this view gets here. The comparison takes
             // place in crop-box coordinates.
             BoundingBoxXYZ boc = e.get_BoundingBox(pView);
             // The inverse transform brings model points into the crop box's own coordinate system,
