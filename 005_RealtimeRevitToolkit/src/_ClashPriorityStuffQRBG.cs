@@ -152,7 +152,7 @@ namespace Realtime.Revit.Toolkit
                     }
                     else
                     {
-                        strFriendlyCategory = "Floor";
+                        strFriendlyCategory = pstrClashDisciplineCode == "ARC" ? "Regular Floors" : "Floor";
                     }
                 }
                 else if (pstrFamilyName.Contains("Slab", StringComparison.CurrentCultureIgnoreCase))
@@ -163,7 +163,7 @@ namespace Realtime.Revit.Toolkit
                     }
                     else
                     {
-                        strFriendlyCategory = "Floor";
+                        strFriendlyCategory = pstrClashDisciplineCode == "ARC" ? "Regular Floors" : "Floor";
                     }
                 }
                 else if (pstrFamilyName.Contains("Column", StringComparison.CurrentCultureIgnoreCase))
@@ -369,7 +369,7 @@ namespace Realtime.Revit.Toolkit
                     }
                     else
                     {
-                        strFriendlyCategory = "Floor";
+                        strFriendlyCategory = pstrClashDisciplineCode == "ARC" ? "Regular Floors" : "Floor";
                     }
                 }
                 else if (pstrFamilyType.Contains("Floor", StringComparison.CurrentCultureIgnoreCase))
@@ -380,7 +380,7 @@ namespace Realtime.Revit.Toolkit
                     }
                     else
                     {
-                        strFriendlyCategory = "Floor";
+                        strFriendlyCategory = pstrClashDisciplineCode == "ARC" ? "Regular Floors" : "Floor";
                     }
                 }
                 else if (pstrFamilyType.Contains("Roof", StringComparison.CurrentCultureIgnoreCase))
