@@ -745,15 +745,9 @@ namespace Realtime.AutoCAD.Toolkit
                     catch (Exception exp)
                     {
                         SimpleLogger.SimpleLog.Log(exp);
-                        // After an abort, the Commit in finally runs on an already ended
-                        // transaction.
                         t.Abort();
 
                         acDocEd.Regen();
-                    }
-                    finally
-                    {
-                        t.Commit();
                     }
                 }
                 docLock.Dispose();
