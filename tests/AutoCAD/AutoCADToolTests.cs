@@ -165,6 +165,22 @@ namespace Realtime.Tests
         }
 
         [Fact]
+        public void RTKPL_TakesTheKrookiIdFromItsOwnXDataWhenThePolylineAlsoCarriesAnotherApplications()
+        {
+            var db = Acad.NewDrawing();
+            Acad.AddRecord(db, db.RegAppTableId, new RegAppTableRecord { Name = "SURVEY" });
+            Acad.AddRecord(db, db.RegAppTableId, new RegAppTableRecord { Name = "RTI_KrookiId" });
+            var plot = Acad.Polygon(0, 0, 10, 0, 10, 10);
+            plot.XData = new ResultBuffer(new TypedValue((int)DxfCode.ExtendedDataRegAppName, "SURVEY"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "Lot 4"),
+                new TypedValue((int)DxfCode.ExtendedDataRegAppName, "RTI_KrookiId"), new TypedValue((int)DxfCode.ExtendedDataAsciiString, "K-8|Plot"));
+            Acad.Add(db, plot);
+
+            Acad.Run(AutoCADCommands.TestRTKPL);
+
+            Assert.Equal("Krooki_K-8_Area_Plot", plot.Layer);
+        }
+
+        [Fact]
         public void RTUCW_SetsTheUcsToWorldAndRTSOF_RTSON_TurnObjectSnapsOffAndBackOn()
         {
             Acad.NewDrawing();
