@@ -181,6 +181,22 @@ namespace Realtime.Tests
         }
 
         [Fact]
+        public void RTEXP_KeepsAnEntityThatCannotBeExplodedWhenTheOriginalsAreErased()
+        {
+            var db = Acad.NewDrawing();
+            var ids = Acad.Add(db, Acad.Polygon(0, 0, 10, 0, 10, 10), new Circle(new Point3d(50, 0, 0), Vector3d.ZAxis, 5));
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue(ids);
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue("Yes");
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue("No");
+
+            Acad.Run(new AutoCADCommands().TestRTEXP);
+
+            Assert.True(ids[0].IsErased);
+            Assert.False(ids[1].IsErased);
+            Assert.Equal(3, Acad.Entities(db).OfType<Line>().Count());
+        }
+
+        [Fact]
         public void RTUCW_SetsTheUcsToWorldAndRTSOF_RTSON_TurnObjectSnapsOffAndBackOn()
         {
             Acad.NewDrawing();
