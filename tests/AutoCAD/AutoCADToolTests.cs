@@ -197,6 +197,17 @@ namespace Realtime.Tests
         }
 
         [Fact]
+        public void DLF_LeavesTheLayerFiltersWhenTheIndexPromptIsCancelled()
+        {
+            var db = Acad.NewDrawing();
+            Acad.Run(Acad.Command("CLFS"));
+
+            Acad.Run(Acad.Command("DLF"));
+
+            Assert.Equal(3, db.LayerFilters.Root.NestedFilters.Count);
+        }
+
+        [Fact]
         public void RTUCW_SetsTheUcsToWorldAndRTSOF_RTSON_TurnObjectSnapsOffAndBackOn()
         {
             Acad.NewDrawing();
