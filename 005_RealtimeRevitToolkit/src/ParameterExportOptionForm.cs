@@ -73,8 +73,7 @@ namespace Realtime.Revit.Toolkit
         /// </summary>
         private string m_strFolderNameBrowse = string.Empty;
         /// <summary>
-        /// Computed once in the constructor. ProcessClick replaces it with plain message text when
-        /// a run has logging off.
+        /// Computed once in the constructor and kept for every run.
         /// </summary>
         private string m_strLogFileNameFull = string.Empty;
 
@@ -520,15 +519,9 @@ namespace Realtime.Revit.Toolkit
                 "Total Parameters Processed: " + lintObjectsProcessed;
             string lstrMsgDuration = TimeTools.TimeSpanMessage(ldtStart, "Total time to process: ");
 
-            // With logging off, the stored path is replaced by this text. The summary then reads
-            // "Refer Log File: No log file created", and the text stays in the field for later
-            // runs.
-            if (!pblnLogResults)
-            {
-                m_strLogFileNameFull = "No log file created";
-            }
-
-            string lstrMsgSource = "Refer Log File: " + this.m_strLogFileNameFull;
+            // With logging off, this text is shown in place of the stored path, which is kept for
+            // later runs. The summary then reads "Refer Log File: No log file created".
+            string lstrMsgSource = "Refer Log File: " + (pblnLogResults ? this.m_strLogFileNameFull : "No log file created");
             lstrErrorMsg = lstrPrefixResults + Environment.NewLine + Environment.NewLine +
            lstrMsgSource + Environment.NewLine + Environment.NewLine +
            lstrMsgDuration;
