@@ -203,6 +203,10 @@ namespace Realtime.Revit.Toolkit
 		{
 			UIDocument uiDoc = new UIDocument(doc);
 			Level lowLevel = (doc.GetElement(uiDoc.Selection.PickObject(ObjectType.Element, "Select level")) as Level);
+			if (lowLevel == null)
+			{
+				return;
+			}
 
 			// Descending order with FirstOrDefault picks the highest of all levels below the picked
 			// one, the next one down.
