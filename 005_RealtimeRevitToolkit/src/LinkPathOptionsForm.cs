@@ -46,10 +46,10 @@ namespace Realtime.Revit.Toolkit
 
             bool blnLastUsedFile = false;
             // The stored file is reused only if it is non-blank, exists, and its folder grants
-            // full control; otherwise the box starts empty.
+            // modify rights; otherwise the box starts empty.
             if (!string.IsNullOrWhiteSpace(strRVTFileName) &&
                 FileTools.UserHasDirectoryAccessRights(System.IO.Path.GetDirectoryName(strRVTFileName),
-                FileSystemRights.FullControl) &&
+                FileSystemRights.Modify) &&
                 System.IO.File.Exists(strRVTFileName))
             {
                 blnLastUsedFile = true;
