@@ -40,8 +40,9 @@ new XYZ(0.410104987, 0.820209974, 0),
       XYZ normal;
       // The normal is picked so that the plane through p0 holds the whole line. Equal X ends lie
       // in a plane x = const (normal BasisX), and equal Y ends lie in y = const (normal BasisY).
-      // The BasisZ fallback holds the line only when both ends share Z. The comparisons are exact,
-      // so ends that differ by rounding skip a branch.
+      // Otherwise ends that share Z lie in z = const (normal BasisZ), and other lines in the
+      // upright plane through the line. The comparisons are exact, so ends that differ by
+      // rounding skip a branch.
       if (p0.X == p1.X)
       {
         normal = XYZ.BasisX;
@@ -52,7 +53,7 @@ new XYZ(0.410104987, 0.820209974, 0),
       }
       else
       {
-        normal = XYZ.BasisZ;
+        normal = p0.Z == p1.Z ? XYZ.BasisZ : (p1 - p0).CrossProduct(XYZ.BasisZ);
       }
       Plane plane = app.Create.NewPlane(normal, p0);
       return SketchPlane.Create(doc, plane);
