@@ -95,5 +95,33 @@ namespace Realtime.Tests
             Assert.Equal(2, delete[3]);
             Assert.Equal(new[] { "A-Thin" }, lines.SubCategories.Cast<Category>().Select(c => c.Name));
         }
+
+        /// <summary>
+        /// Level remap moves what is based on the picked level to the next level down, raising only the offset of
+        /// the constraint it moves: a wall keeps its base height, and its top on another level stays put.
+        /// </summary>
+        [Fact]
+        public void LevelRemapMovesToTheNextLevelDownAndKeepsTheTop()
+        {
+            var doc = Rvt.NewDocument();
+            var levels = new[] { 0.0, 4, 10, 20 }.Select(e => new Level(doc) { Name = "L" + e, Elevation = e }).ToArray();
+            var wall = new Wall(doc, Rvt.Line(0, 0, 10, 0), levels[2].Id);
+            var baseLevel = new Parameter(wall, "Base Constraint", StorageType.ElementId);
+            var baseOffset = new Parameter(wall, "Base Offset", StorageType.Double);
+            var topLevel = new Parameter(wall, "Top Constraint", StorageType.ElementId);
+            var topOffset = new Parameter(wall, "Top Offset", StorageType.Double);
+            baseLevel.Set(levels[2].Id);
+            baseOffset.Set(1.0);
+            topLevel.Set(levels[3].Id);
+            Autodesk.Revit.UI.Selection.Selection.Answers.Enqueue(levels[2].Id);
+
+            var tools = System.Activator.CreateInstance(typeof(StartMeUp).Assembly.GetType("Realtime.Revit.Toolkit.LevelTools", true));
+            tools.GetType().GetMethod("LevelRemap").Invoke(tools, new object[] { doc });
+
+            Assert.Equal(levels[1].Id, baseLevel.AsElementId());
+            Assert.Equal(7.0, baseOffset.AsDouble());
+            Assert.Equal(levels[3].Id, topLevel.AsElementId());
+            Assert.Equal(0.0, topOffset.AsDouble());
+        }
     }
 }
