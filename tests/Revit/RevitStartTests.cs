@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Data;
 using System.Reflection;
+using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
 using Xunit;
 
@@ -63,6 +65,28 @@ namespace Realtime.Tests
             Assert.Equal(2, log.Length);
             Assert.Contains("Project1", log[1]);
             Assert.Equal(log[0].Split(',').Length, log[1].Split(',').Length);
+        }
+
+        /// <summary>
+        /// A model that opens its link raises nested opening events: each opened event completes the row of its
+        /// own opening, so the model's row (opened first) gets the model's name and the link's row the link's.
+        /// </summary>
+        [Fact]
+        public void NestedOpensEachCompleteTheirOwnUsageRow()
+        {
+            var model = Rvt.NewDocument();
+            var link = Rvt.NewDocument();
+            var start = new Realtime.Revit.Toolkit.StartMeUp();
+            Realtime.Revit.Toolkit.StartMeUp.m_dt = Realtime.Revit.Toolkit.StartMeUp.CreateUsageDataTable();
+
+            start.app_DocOpening(null, new DocumentOpeningEventArgs());
+            start.app_DocOpening(null, new DocumentOpeningEventArgs());
+            start.app_DocOpen(null, new DocumentOpenedEventArgs(link));
+            start.app_DocOpen(null, new DocumentOpenedEventArgs(model));
+
+            var keys = Realtime.Revit.Toolkit.StartMeUp.m_dt.Rows.Cast<DataRow>().Select(r => (string)r["PriKey_DocNameFull"]).ToList();
+            Assert.Equal(new[] { model, link }.Select(d => Realtime.Revit.Toolkit.DocumentInfoTools.GetRevitModelName(d,
+                Realtime.Common.Resources.Enums.DocumentInfoOptions.FullNameLocalPriKey, out _, out _)), keys);
         }
     }
 }
