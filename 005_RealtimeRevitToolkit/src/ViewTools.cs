@@ -127,12 +127,12 @@ namespace Realtime.Revit.Toolkit
                         }
                     }
                     System.Windows.Forms.MessageBox.Show("5");
-                    foreach (Autodesk.Revit.DB.ScheduleSheetInstance ssi in new Autodesk.Revit.DB.FilteredElementCollector(doc).OfClass(typeof(Autodesk.Revit.DB.ScheduleSheetInstance)))
+                    foreach (Autodesk.Revit.DB.ScheduleSheetInstance ssi in new Autodesk.Revit.DB.FilteredElementCollector(doc).OfClass(typeof(Autodesk.Revit.DB.ScheduleSheetInstance)).ToElements())
                     {
                         if (((ssi.OwnerViewId == vs.Id) 
                                     && (ssi.IsTitleblockRevisionSchedule == false)))
                         {
-                            foreach (Autodesk.Revit.DB.ViewSchedule vsk in new Autodesk.Revit.DB.FilteredElementCollector(doc).OfClass(typeof(Autodesk.Revit.DB.ViewSchedule)))
+                            foreach (Autodesk.Revit.DB.ViewSchedule vsk in new Autodesk.Revit.DB.FilteredElementCollector(doc).OfClass(typeof(Autodesk.Revit.DB.ViewSchedule)).ToElements())
                             {
                                 if ((ssi.ScheduleId == vsk.Id))
                                 {
