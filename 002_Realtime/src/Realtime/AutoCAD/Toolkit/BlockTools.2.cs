@@ -28,7 +28,7 @@ namespace Realtime.AutoCAD.Toolkit
             // block definitions are therefore found as well as those in model and paper space.
             List<string> lstBlockNames = new List<string>();
 
-            using (acCurDb)
+            // The document owns its database, so it is not disposed here.
             {
                 try
                 {
@@ -109,7 +109,7 @@ namespace Realtime.AutoCAD.Toolkit
             Database acCurDb = acDoc.Database;
             List<string> lstBlockNames = new List<string>();
 
-            using (acCurDb)
+            // The document owns its database, so it is not disposed here.
             {
                 try
                 {
