@@ -743,7 +743,7 @@ namespace Realtime.Common.Toolkit
             {
                 pstrMsg = "File does not exist: " + Environment.NewLine + pstrFileName;
             }
-            else if (!FileTools.UserHasDirectoryAccessRights(Path.GetDirectoryName(pstrFileName), FileSystemRights.FullControl))
+            else if (!FileTools.UserHasDirectoryAccessRights(Path.GetDirectoryName(pstrFileName), FileSystemRights.Modify))
             {
                 pstrMsg = "You do not have Read-Write access to this file/folder: " + Environment.NewLine + pstrFileName;
             }
@@ -818,7 +818,7 @@ namespace Realtime.Common.Toolkit
                 }
             }
 
-            if (!FileTools.UserHasDirectoryAccessRights(Path.GetDirectoryName(pstrFileName), FileSystemRights.FullControl))
+            if (!FileTools.UserHasDirectoryAccessRights(Path.GetDirectoryName(pstrFileName), FileSystemRights.Modify))
             {
                 pstrMsg = "You do not have Read-Write access to this file/folder: " + Environment.NewLine + pstrFileName;
                 return false;

@@ -60,14 +60,14 @@ namespace Realtime.Revit.Toolkit
 
          this.Text = AssemblyInfo.GetFormTitle("Pin");
 
-         // The stored path is shown only if the file still exists and the user has full control of
+         // The stored path is shown only if the file still exists and the user has modify rights on
          // its folder. Otherwise the text box starts empty.
          SettingsTools.SettingsGetHTML(ref strWarningFileNameOrg);
 
          bool blnUseStoredSetting = false;
          if (!string.IsNullOrWhiteSpace(strWarningFileNameOrg))
          {
-            if (FileTools.UserHasDirectoryAccessRights(Path.GetDirectoryName(strWarningFileNameOrg), FileSystemRights.FullControl) && File.Exists(strWarningFileNameOrg))
+            if (FileTools.UserHasDirectoryAccessRights(Path.GetDirectoryName(strWarningFileNameOrg), FileSystemRights.Modify) && File.Exists(strWarningFileNameOrg))
             {
                blnUseStoredSetting = true;
             }
@@ -300,8 +300,8 @@ namespace Realtime.Revit.Toolkit
             }
          }
 
-         // Full control of the containing folder is required, not just access to the file itself.
-         if (!FileTools.UserHasDirectoryAccessRights(Path.GetDirectoryName(pstrHTMLFileName), FileSystemRights.FullControl))
+         // Modify rights on the containing folder is required, not just access to the file itself.
+         if (!FileTools.UserHasDirectoryAccessRights(Path.GetDirectoryName(pstrHTMLFileName), FileSystemRights.Modify))
          {
             pstrMsg = "You do not have Read-Write access to this file/folder: " + Environment.NewLine + pstrHTMLFileName;
             return false;
