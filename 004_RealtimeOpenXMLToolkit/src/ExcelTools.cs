@@ -1424,7 +1424,7 @@ namespace Realtime.OpenXML.Toolkit
                 Sheet sheet = new Sheet()
                 {
                     Id = spreadsheet.WorkbookPart.GetIdOfPart(worksheetPart),
-                    SheetId = (uint)spreadsheet.WorkbookPart.Workbook.Sheets.Count() + 1,
+                    SheetId = sheets.Elements<Sheet>().Select(s => s.SheetId.Value).DefaultIfEmpty(0u).Max() + 1,
                     Name = lstrWorksheetName
                 };
                 sheets.Append(sheet);
@@ -1449,12 +1449,12 @@ namespace Realtime.OpenXML.Toolkit
                     worksheetPart.Worksheet = new Worksheet(new SheetData());
                     worksheetPart.Worksheet.Save();
 
-                    // The count is read again after each append, so names added in one call get
-                    // successive ids, e.g. 1, 2 and 3 in an empty workbook.
+                    // The highest id is read again after each append, so names added in one call
+                    // get successive ids, e.g. 1, 2 and 3 in an empty workbook.
                     Sheet sheet = new Sheet()
                     {
                         Id = spreadsheet.WorkbookPart.GetIdOfPart(worksheetPart),
-                        SheetId = (uint)spreadsheet.WorkbookPart.Workbook.Sheets.Count() + 1,
+                        SheetId = sheets.Elements<Sheet>().Select(s => s.SheetId.Value).DefaultIfEmpty(0u).Max() + 1,
                         Name = str
                     };
                     sheets.Append(sheet);
