@@ -125,7 +125,8 @@ namespace Realtime.Revit.Toolkit
             string lstrFolderNameSource = m_strFolderNameSource;
             // The active document's folder is used. A document that was never saved has an empty
             // PathName.
-            string lstrCurrentDocFolderName = System.IO.Path.GetDirectoryName(m_doc.PathName);
+            string lstrCurrentDocFolderName = string.IsNullOrEmpty(m_doc.PathName)
+                ? string.Empty : System.IO.Path.GetDirectoryName(m_doc.PathName);
 
             if (chkSameAsCurrent.CheckState == CheckState.Checked)
             {
