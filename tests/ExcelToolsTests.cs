@@ -27,5 +27,22 @@ namespace Realtime.Tests
             Assert.Equal("", ExcelTools.GetCellValue(file, "Data", "C3", true, out struck));
             Assert.True(struck);
         }
+
+        [Fact]
+        public void GetCellValueReadsADateCellOfAWorkbookWithOnlyBuiltInNumberFormats()
+        {
+            string file = Path.Combine(TempFolder.Make(), "Dates.xlsx");
+            using (var wb = new XLWorkbook())
+            {
+                wb.Worksheets.Add("Data").Cell("B2").Value = new System.DateTime(2020, 5, 17);
+                wb.SaveAs(file);
+            }
+            // A spreadsheet program writes no numFmts element when only built-in formats are used.
+            using (var doc = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(file, true))
+                doc.WorkbookPart.WorkbookStylesPart.Stylesheet.NumberingFormats.Remove();
+
+            Assert.Equal(new System.DateTime(2020, 5, 17).ToShortDateString(), ExcelTools.GetCellValue(file, "Data", "B2", false, out bool struck));
+        }
+
     }
 }
