@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using ClosedXML.Excel;
 using Realtime.OpenXML.Toolkit;
 using Xunit;
@@ -44,5 +45,28 @@ namespace Realtime.Tests
             Assert.Equal(new System.DateTime(2020, 5, 17).ToShortDateString(), ExcelTools.GetCellValue(file, "Data", "B2", false, out bool struck));
         }
 
+        [Fact]
+        public void ExportDataSetWithAppendKeepsTheRowsAlreadyOnTheSheet()
+        {
+            string file = Path.Combine(TempFolder.Make(), "Export.xlsx");
+            using (var wb = new XLWorkbook())
+            {
+                wb.Worksheets.Add("Data");
+                wb.SaveAs(file);
+            }
+            var set = new System.Data.DataSet();
+            var table = set.Tables.Add("Rooms");
+            table.Columns.Add("Name");
+            table.Rows.Add("Office");
+
+            new ExcelTools().ExportDataSet(file, "Data", set, false);
+            new ExcelTools().ExportDataSet(file, "Data", set, true);
+
+            using (var doc = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Open(file, false))
+            {
+                var rows = doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>();
+                Assert.Equal(new[] { "Name", "Office", "Name", "Office" }, rows.Select(r => r.InnerText));
+            }
+        }
     }
 }
