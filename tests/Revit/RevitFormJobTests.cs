@@ -43,6 +43,24 @@ namespace Realtime.Tests
             }
         }
 
+        /// <summary>Family library on a project never saved: ticking Same As Current puts its empty folder in the main folder box.</summary>
+        [Fact]
+        public void FamilyLibrarySameAsCurrentOnAnUnsavedProject()
+        {
+            var doc = new Document(new Autodesk.Revit.ApplicationServices.Application(), string.Empty);
+
+            using (new DialogCloser())
+            using (var form = new FamilyLibraryOptionForm(Rvt.UiApp(doc)))
+            {
+                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                var same = (System.Windows.Forms.CheckBox)typeof(FamilyLibraryOptionForm).GetField("chkSameAsCurrent", flags).GetValue(form);
+                var main = (System.Windows.Forms.TextBox)typeof(FamilyLibraryOptionForm).GetField("txtFolderNameMain", flags).GetValue(form);
+                same.Checked = false;
+                same.Checked = true;
+                Assert.Equal(string.Empty, main.Text);
+            }
+        }
+
         /// <summary>Param Bind: the ticked shared-parameter definitions are bound to the ticked categories; their elements get the parameter.</summary>
         [Fact]
         public void ParameterPushBindsSharedParametersToCategories()
