@@ -264,13 +264,7 @@ namespace Realtime.Revit.Toolkit
                 lstrMsgTime = TimeTools.TimeSpanMessage(ldtStartTime, "Total time to process: ");
                 string lstrLogUser = Environment.UserName.ToLower();
                 string lstrLogDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
-                if (!pblnLogResults)
-                {
-                    // The stored log path is replaced by this text for the summary. Later runs in
-                    // the same dialog see this text as the log path.
-                    m_strLogFileNameFull = "No log file created";
-                }
-                lstrMsgTotal = $"Refer Log File: {m_strLogFileNameFull}";
+                lstrMsgTotal = $"Refer Log File: {(pblnLogResults ? m_strLogFileNameFull : "No log file created")}";
                 lstrMsg = lstrMsgSummary + Environment.NewLine + Environment.NewLine + lstrMsgTotal + Environment.NewLine + Environment.NewLine + lstrMsgTime;
                 lstrResults = lstrMsgSummary + Environment.NewLine + Environment.NewLine + lstrCurrentDoc + Environment.NewLine + Environment.NewLine + lstrMsgTime + Environment.NewLine + Environment.NewLine + lstrResults;
 
