@@ -620,7 +620,7 @@ namespace Realtime.Revit.Toolkit
                 lstrFamilyCategory = e.Category == null ? string.Empty : e.Category.Name;
 
                 // Walls that have a curtain grid are logged under "Curtain Walls".
-                if (lstrFamilyCategory == "Walls" && (e as Wall).CurtainGrid != null)
+                if (lstrFamilyCategory == "Walls" && e is Wall && (e as Wall).CurtainGrid != null)
                 {
                     lstrFamilyCategory = "Curtain Walls";
                 }
