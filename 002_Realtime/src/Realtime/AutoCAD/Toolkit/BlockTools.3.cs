@@ -21,9 +21,7 @@ namespace Realtime.AutoCAD.Toolkit
 		{
 			int iProc = 0;
 
-			// Disposing the passed-in database here ends its use for the caller; if it is the
-			// active drawing's database, the caller must not touch it after this returns.
-			using (pdb)
+			// The passed-in database stays open; the caller or its document owns it.
 			{
 				try
 				{
