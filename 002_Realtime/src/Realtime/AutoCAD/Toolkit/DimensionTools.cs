@@ -60,7 +60,7 @@ namespace Realtime.AutoCAD.Toolkit
 
             var mapping = new IdMapping();
             // Styles with the same name in the open drawing are overwritten.
-            currentDb.WblockCloneObjects(tempObjectIds, targetDimStyleId, mapping, DuplicateRecordCloning.Replace, false);
+            tempDb.WblockCloneObjects(tempObjectIds, targetDimStyleId, mapping, DuplicateRecordCloning.Replace, false);
             }
         }
     }
