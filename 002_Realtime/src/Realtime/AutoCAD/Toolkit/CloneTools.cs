@@ -59,7 +59,8 @@ namespace Realtime.AutoCAD.Toolkit
         }
         public static void importStyles()
         {
-            Database sourcedb = new Autodesk.AutoCAD.DatabaseServices.Database(false, false);
+            using (Database sourcedb = new Autodesk.AutoCAD.DatabaseServices.Database(false, false))
+            {
             sourcedb.ReadDwgFile(@"C:\Styles.dwg", System.IO.FileShare.Read, true, "");
 
             // Only the recently used dimension styles of the source are copied, not its whole
@@ -72,6 +73,7 @@ namespace Realtime.AutoCAD.Toolkit
             // Replace lets styles of the same name in the current drawing take the source
             // definitions.
             sourcedb.WblockCloneObjects(dimIds, to, iMap, DuplicateRecordCloning.Replace, false);
+            }
 
         }
 
