@@ -1121,6 +1121,12 @@ namespace Realtime.AutoCAD.Toolkit
 
             // Get XData for all entities
             var psr = SelectionTools.SelectEntitiesWithXdata( "LWPOLYLINE", "RTI_KrookiId");
+            if (psr.Value == null)
+            {
+                ed.WriteMessage("\nNo entities with RTI_KrookiId found.");
+                Cursor.Current = Cursors.Default;
+                return;
+            }
             ObjectId[] obj = psr.Value.GetObjectIds();
             if (blnDebug)
             {
