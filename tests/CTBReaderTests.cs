@@ -66,5 +66,15 @@ namespace Realtime.Tests
                 Assert.Single(closer.Closed);
             }
         }
+
+        [Fact]
+        public void CustomLineweightsReadTheSameUnderACommaDecimalCulture()
+        {
+            string file = WriteCtb(TempFolder.Make(), Style(1, 9));
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { Assert.Equal("0.2500mm", new Output().getCTBList(file)[0][9]); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
     }
 }
