@@ -212,6 +212,20 @@ namespace Realtime.Tests
         }
 
         [Fact]
+        public void RTKMC_RejectsAPickThatIsNeitherAViewportNorItsClipOutline()
+        {
+            var db = Acad.NewDrawing();
+            LayoutManager.Current.CreateLayout("Sheet 2");
+            LayoutManager.Current.CurrentLayout = "Sheet 2";
+            var line = Acad.AddTo(db, BlockTableRecord.PaperSpace, new Line(Point3d.Origin, new Point3d(10, 0, 0)))[0];
+            foreach (var a in new object[] { 7, line, new Point3d(5, 5, 0) }) Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue(a);
+
+            Acad.Run(new AutoCADCommands().TestRTKMC);
+
+            Assert.DoesNotContain(Acad.Entities(db, BlockTableRecord.PaperSpace), e => e is BlockReference || e is DBText);
+        }
+
+        [Fact]
         public void RTGSS_MarksSmallLinesErasesZeroOnesAndStraightensNearOrthogonalOnes()
         {
             var db = Acad.NewDrawing();
