@@ -68,6 +68,25 @@ namespace Realtime.Tests
         }
 
         [Fact]
+        public void ATableWhosePackedTextOutgrowsTheInflateBufferIsReadWhole()
+        {
+            var random = new System.Random(1);
+            var styles = new string[255];
+            for (int i = 0; i < styles.Length; i++)
+            {
+                // Each pen gets its own description of short random words, so the packed text
+                // runs past the 16 KB that the inflate stream reads at a time.
+                var words = new StringBuilder("Pen");
+                for (int c = 0; c < 120; c++) words.Append(c % 6 == 0 ? ' ' : (char)('a' + random.Next(26)));
+                styles[i] = Style(i + 1, 9).Replace("description=\"\n", "description=\"" + words + "\n");
+            }
+            string file = WriteCtb(TempFolder.Make(), styles);
+
+            using (new DialogCloser())
+                Assert.Equal(255, new Output().getCTBList(file).Count);
+        }
+
+        [Fact]
         public void CustomLineweightsReadTheSameUnderACommaDecimalCulture()
         {
             string file = WriteCtb(TempFolder.Make(), Style(1, 9));
