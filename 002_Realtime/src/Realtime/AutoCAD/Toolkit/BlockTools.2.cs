@@ -451,7 +451,7 @@ namespace Realtime.AutoCAD.Toolkit
                     IdMapping iMap = new IdMapping();
                     // The definition is cloned into the active drawing's block table. Ignore
                     // leaves an existing "TEST" definition in the active drawing unchanged.
-                    destDb.WblockCloneObjects(acObjIdColl, destDb.BlockTableId, iMap,
+                    acDb.WblockCloneObjects(acObjIdColl, destDb.BlockTableId, iMap,
                         DuplicateRecordCloning.Ignore, false);
                 }
 

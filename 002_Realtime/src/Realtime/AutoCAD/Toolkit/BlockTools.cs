@@ -155,7 +155,7 @@ namespace Realtime.AutoCAD.Toolkit
                     IdMapping mapping = new IdMapping();
                     // With DuplicateRecordCloning.Ignore, an existing definition of the same name
                     // stays as it is and the source copy is dropped.
-                    pdb.WblockCloneObjects(blockIds, pdb.BlockTableId, mapping, DuplicateRecordCloning.Ignore, false);
+                    sourceDb.WblockCloneObjects(blockIds, pdb.BlockTableId, mapping, DuplicateRecordCloning.Ignore, false);
                 }
             }
         }
