@@ -251,7 +251,7 @@ namespace Realtime.AutoCAD.Toolkit
                 }
                 else
                 {
-                    System.Windows.Forms.Application.Exit();
+                    return;
                 }
             }
         }
