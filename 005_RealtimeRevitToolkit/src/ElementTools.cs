@@ -23,25 +23,24 @@ namespace Realtime.Revit.Toolkit
         {
             int id = 0;
             string typeName = string.Empty;
-            string str1 = string.Empty;
-            string str2 = string.Empty;
-            string str3 = string.Empty;
-            string str4 = string.Empty;
-            string str5 = string.Empty;
+            string familyCategory = string.Empty;
+            string familyName = string.Empty;
+            string familyType = string.Empty;
+            string elementLevel = string.Empty;
             try
             {
-                id = ((Element)e).Id.IntegerValue;
-                double d = 0.0;
-                LevelTools.GetLevelData(e, out str5, out d);
-                typeName = ((object)e).GetType().Name;
+                id = e.Id.IntegerValue;
+                double elevation = 0.0;
+                LevelTools.GetLevelData(e, out elementLevel, out elevation);
+                typeName = e.GetType().Name;
                 FamilyInstance familyInstance = e as FamilyInstance;
-                str1 = e.Category == null ? string.Empty : e.Category.Name;
+                familyCategory = e.Category == null ? string.Empty : e.Category.Name;
                 // Walls with a curtain grid are reported under their own category label.
-                if (str1 == "Walls" && e is Wall && (object)(e as Wall).CurtainGrid != null)
-                    str1 = "Curtain Walls";
+                if (familyCategory == "Walls" && e is Wall && (object)(e as Wall).CurtainGrid != null)
+                    familyCategory = "Curtain Walls";
                 // Non-family elements get an empty family name.
-                str2 = familyInstance == null ? string.Empty : ((Element)familyInstance.Symbol.Family).Name;
-                str3 = ((Element)e).Name;
+                familyName = familyInstance == null ? string.Empty : ((Element)familyInstance.Symbol.Family).Name;
+                familyType = e.Name;
             }
             catch (Exception ex)
             {
@@ -49,12 +48,12 @@ namespace Realtime.Revit.Toolkit
             }
             pintElementId = id;
             pstrElementTypeName = typeName;
-            pstrFamilyCategory = str1;
-            pstrFamilyName = str2;
+            pstrFamilyCategory = familyCategory;
+            pstrFamilyName = familyName;
             // The type output receives the element's own name.
-            pstrFamilyType = str3;
-            pstrElementLevel = str5;
-            return id.ToString() + "," + typeName + "," + str1 + "," + str2 + "," + str3 + "," + str5;
+            pstrFamilyType = familyType;
+            pstrElementLevel = elementLevel;
+            return id.ToString() + "," + typeName + "," + familyCategory + "," + familyName + "," + familyType + "," + elementLevel;
         }
         /// <summary>
         /// Returns InvalidElementId if building the id throws. The 0 is the default passed to the
@@ -62,15 +61,15 @@ namespace Realtime.Revit.Toolkit
         /// </summary>
         public static ElementId GetElementIdFromString(string pstrElementId)
         {
-            ElementId invalidElementId = ElementId.InvalidElementId;
+            ElementId elementId = ElementId.InvalidElementId;
             try
             {
-                invalidElementId = new ElementId(StringTools.StringToInteger(pstrElementId, 0));
+                elementId = new ElementId(StringTools.StringToInteger(pstrElementId, 0));
             }
             catch
             {
             }
-            return invalidElementId;
+            return elementId;
         }
         /// <summary>
         /// Builds the category name, or the class name when there is no category, followed by the
@@ -80,7 +79,7 @@ namespace Realtime.Revit.Toolkit
         public static string ElementDescription(Element e)
         {
             //Fam Category
-            string s = e.Category == null ? ((object)e).GetType().Name : e.Category.Name;
+            string s = e.Category == null ? e.GetType().Name : e.Category.Name;
             FamilyInstance elemet = e as FamilyInstance;
             if (elemet != null)
                 s = s + " '" + elemet.Symbol.Family.Name + "'"; //Fam And Type
@@ -95,7 +94,7 @@ namespace Realtime.Revit.Toolkit
             string s = ElementTools.ElementDescription(e);
             // The integer id is appended after a space.
             if (pblnIncludeId)
-                s = s + " " + ((Element)e).Id.IntegerValue.ToString();
+                s = s + " " + e.Id.IntegerValue.ToString();
             return s;
         }
     }
