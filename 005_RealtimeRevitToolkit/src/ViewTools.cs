@@ -68,19 +68,19 @@ namespace Realtime.Revit.Toolkit
                     vs2.SheetNumber = (vs.SheetNumber + "_RTI");
                     vs2.Name = vs.Name;
                     System.Windows.Forms.MessageBox.Show("4");
-                    ICollection<ElementId> viewportIds = vs.GetAllPlacedViews();
+                    ICollection<ElementId> viewIds = vs.GetAllPlacedViews();
                     
-                    MessageBox.Show("GetAllViewports - Elements Count: " + viewportIds.Count.ToString());
-                    if (viewportIds == null)
+                    MessageBox.Show("GetAllViewports - Elements Count: " + viewIds.Count.ToString());
+                    if (viewIds == null)
                     {
                         Autodesk.Revit.UI.TaskDialog.Show("Error", "No Viewports on sheet");
                     }
                     else {
                         
-                        foreach (ElementId viewportId in viewportIds)
+                        foreach (ElementId viewId in viewIds)
                         {
-                            MessageBox.Show("4a - id = " + viewportId.IntegerValue.ToString());
-                            Autodesk.Revit.DB.View v1 = doc.GetElement(viewportId) as Autodesk.Revit.DB.View;
+                            MessageBox.Show("4a - id = " + viewId.IntegerValue.ToString());
+                            Autodesk.Revit.DB.View v1 = doc.GetElement(viewId) as Autodesk.Revit.DB.View;
                             MessageBox.Show("4aa - ev.type = " + v1.GetType().ToString());
                             if (v1 == null)
                             {
@@ -713,37 +713,37 @@ namespace Realtime.Revit.Toolkit
         /// </summary>
         public static void CreateFamilyTreeTest(Autodesk.Revit.DB.Document pDoc)
         {
-            System.Collections.Generic.IEnumerable<Autodesk.Revit.DB.Family> list1 = new Autodesk.Revit.DB.FilteredElementCollector(pDoc).OfClass(typeof(Autodesk.Revit.DB.FamilyInstance)).WhereElementIsNotElementType().Cast<Autodesk.Revit.DB.FamilyInstance>().GroupBy(delegate (Autodesk.Revit.DB.FamilyInstance fi)
+            System.Collections.Generic.IEnumerable<Autodesk.Revit.DB.Family> families = new Autodesk.Revit.DB.FilteredElementCollector(pDoc).OfClass(typeof(Autodesk.Revit.DB.FamilyInstance)).WhereElementIsNotElementType().Cast<Autodesk.Revit.DB.FamilyInstance>().GroupBy(delegate (Autodesk.Revit.DB.FamilyInstance fi)
                     {
                         return fi.Symbol.Family;
                     }).Select(delegate (IGrouping<Autodesk.Revit.DB.Family, Autodesk.Revit.DB.FamilyInstance> f)
                     {
                         return f.Key;
                     });
-            System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Autodesk.Revit.DB.Element>> dic1 = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Autodesk.Revit.DB.Element>>();
-            System.Collections.Generic.Dictionary<string, Autodesk.Revit.DB.Category> dic2 = new System.Collections.Generic.Dictionary<string, Autodesk.Revit.DB.Category>();
-            foreach (Autodesk.Revit.DB.Element e in list1)
+            System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Autodesk.Revit.DB.Element>> elementsByCategoryName = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Autodesk.Revit.DB.Element>>();
+            System.Collections.Generic.Dictionary<string, Autodesk.Revit.DB.Category> categoriesByName = new System.Collections.Generic.Dictionary<string, Autodesk.Revit.DB.Category>();
+            foreach (Autodesk.Revit.DB.Element e in families)
             {
                 string strCategoryName = ((Autodesk.Revit.DB.Family)(e)).FamilyCategory.Name;
-                if (dic1.ContainsKey(strCategoryName))
+                if (elementsByCategoryName.ContainsKey(strCategoryName))
                 {
-                    dic1[strCategoryName].Add(e);
+                    elementsByCategoryName[strCategoryName].Add(e);
                 }
                 else {
                     
-                    dic1.Add(strCategoryName, new System.Collections.Generic.List<Autodesk.Revit.DB.Element>() { e });
-                    dic2.Add(strCategoryName, ((Autodesk.Revit.DB.Family)(e)).FamilyCategory);
+                    elementsByCategoryName.Add(strCategoryName, new System.Collections.Generic.List<Autodesk.Revit.DB.Element>() { e });
+                    categoriesByName.Add(strCategoryName, ((Autodesk.Revit.DB.Family)(e)).FamilyCategory);
                 }
             }
             
             string s = "";
-            for (int i = 0; (i < dic2.Count); i = (i + 1))
+            for (int i = 0; (i < categoriesByName.Count); i = (i + 1))
             {
-                s = (s + ("|" + dic2.ElementAt(i).Value.ToString()));
-                s = (s + dic2.ElementAt(i).ToString());
+                s = (s + ("|" + categoriesByName.ElementAt(i).Value.ToString()));
+                s = (s + categoriesByName.ElementAt(i).ToString());
             }
             
-            MessageBox.Show(dic2.Count.ToString(), "Revit");
+            MessageBox.Show(categoriesByName.Count.ToString(), "Revit");
             MessageBox.Show(s, "Revit");
         }
         
