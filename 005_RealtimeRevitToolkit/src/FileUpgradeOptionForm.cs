@@ -821,7 +821,8 @@ namespace Realtime.Revit.Toolkit
                     {
                         // The same folder is refused only when its files would be overwritten in
                         // place, that is with overwrite on and no year folder appended.
-                        if (UtilityLibrary.CheckStateToBoolean(chkOverwriteExisting.CheckState) && !(UtilityLibrary.CheckStateToBoolean(chkAppendYear.CheckState) && !string.Equals(pDirDest.Name, ApplicationInfo.GetVersionYear(), StringComparison.OrdinalIgnoreCase))
+                        bool lblnYearFolderAppended = UtilityLibrary.CheckStateToBoolean(chkAppendYear.CheckState) && !string.Equals(pDirDest.Name, ApplicationInfo.GetVersionYear(), StringComparison.OrdinalIgnoreCase);
+                        if (UtilityLibrary.CheckStateToBoolean(chkOverwriteExisting.CheckState) && !lblnYearFolderAppended
                             && string.Equals(pDirSrc.FullName.TrimEnd('\\', '/'), pDirDest.FullName.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase))
                         {
                             lstrMsg = "Selected Destination folder:" + Environment.NewLine + pDirDest.Name + Environment.NewLine + "is the same as the Source folder." + Environment.NewLine + "Please select a Destination folder outside the Source folder";

@@ -13,7 +13,7 @@ namespace Autodesk.Revit.DB.Events
         protected RevitAPIPreDocEventArgs(Document document) { Document = document; }
         public Document Document { get; }
     }
-    public enum RevitAPIEventStatus { Failed = -1, Succeeded = 0, Cancelled = 1 }
+    public enum RevitAPIEventStatus { Succeeded = 0 }
     public abstract class RevitAPIPostDocEventArgs : RevitAPIEventArgs
     {
         protected RevitAPIPostDocEventArgs(Document document) { Document = document; }
