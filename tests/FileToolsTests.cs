@@ -21,6 +21,39 @@ namespace Realtime.Tests
             Assert.Equal("sample", File.ReadAllText(Path.Combine(user, "Sample.xlsx")));
         }
 
+        /// <summary>
+        /// The Revit start rebuilds a missing bootstrap from the add-in's Config\ while the user's data log
+        /// is kept from an earlier run: the bootstrap and config are still pointed at the user's copies.
+        /// </summary>
+        [Fact]
+        public void GetBootstrapFileUserRepointsTheConfigAndKeepsAnExistingDataLog()
+        {
+            string root = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
+            string config = Path.Combine(TempFolder.Make(), "Config");
+            Directory.CreateDirectory(config);
+            string log = Path.Combine(config, "Realtime.Toolkit.DataLog.csv");
+            File.WriteAllText(log, "earlier rows");
+            string bootstrap = Path.Combine(config, "Realtime.Toolkit.BootStrap.ini");
+
+            Assert.Equal(bootstrap, FileTools.GetBootstrapFileUser(root, config, bootstrap));
+
+            Assert.Contains("Path=" + Path.Combine(config, "Realtime.Toolkit.Config.ini"), File.ReadAllText(bootstrap));
+            Assert.Contains("RevitDataLogFileName=" + log, File.ReadAllText(Path.Combine(config, "Realtime.Toolkit.Config.ini")));
+            Assert.Equal("earlier rows", File.ReadAllText(log));
+        }
+
+        [Fact]
+        public void IsFolderPersonalWithMineOnlyAcceptsAFolderInTheUsersOwnProfile()
+        {
+            string profile = Environment.GetEnvironmentVariable("USERPROFILE");
+            Environment.SetEnvironmentVariable("USERPROFILE", @"C:\Users\Me");
+            try
+            {
+                Assert.True(FileTools.IsFolderPersonal(@"C:\Users\Me\Projects", true));
+            }
+            finally { Environment.SetEnvironmentVariable("USERPROFILE", profile); }
+        }
+
         [Fact]
         public void RenameFilePutsTheRenamedFileBesideTheOriginal()
         {

@@ -90,9 +90,10 @@ namespace Realtime.Common.Toolkit
                 //3B) Datalog File, not overwritten
                 string lstrADDIN_SYSTEM_DataLogFileFull = Path.Combine(lstrConfigFolderAddinSystem, "Realtime.Toolkit.DataLog.csv");
                 string lstrUSER_DataLogFileFull = Path.Combine(pstrConfigUserFolder, "Realtime.Toolkit.DataLog.csv");
-                // The data log keeps any records already collected; if it exists the copy throws,
-                // and the remaining steps are skipped by the catch.
-                System.IO.File.Copy(lstrADDIN_SYSTEM_DataLogFileFull, lstrUSER_DataLogFileFull, false);
+                // The data log keeps any records already collected, so it is copied only when the
+                // user has none yet.
+                if (!System.IO.File.Exists(lstrUSER_DataLogFileFull))
+                    System.IO.File.Copy(lstrADDIN_SYSTEM_DataLogFileFull, lstrUSER_DataLogFileFull, false);
                 //----
 
                 //----
@@ -1014,12 +1015,11 @@ namespace Realtime.Common.Toolkit
             bool blnReturn = false;
 
             // Any path under C:\Users counts as personal only when other users' folders are
-            // accepted; with pblnMineOnly set, the checks against the current user's folders below
-            // are not reached for such paths.
-            if (pstrFolderName.Contains(@"C:\Users", StringComparison.OrdinalIgnoreCase))
+            // accepted; with pblnMineOnly set, such paths go on to the checks against the current
+            // user's folders below.
+            if (!pblnMineOnly && pstrFolderName.Contains(@"C:\Users", StringComparison.OrdinalIgnoreCase))
             {
-                if (!pblnMineOnly)
-                    blnReturn = true;
+                blnReturn = true;
             }
             else if (pstrFolderName.Contains(FileTools.GetMyHomeDir(), StringComparison.OrdinalIgnoreCase))
             {
