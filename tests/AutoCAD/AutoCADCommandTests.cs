@@ -296,7 +296,7 @@ namespace Realtime.Tests
         }
 
         [Fact]
-        public void RTL2R_WithObjectLineweightPensLayersEachObjectByItsOwnLineweightAndLinetype()
+        public void RTL2R_LayersAnObjectLineweightPenByItsOwnLineweightAndLinetypeAndOtherPensByTheTable()
         {
             PropertySets.CleanupOptionsProps.CTBFileName = CTBReaderTests.WriteCtb(TempFolder.Make(), CTBReaderTests.Style(1, 0), CTBReaderTests.Style(7, 9));
             var db = Acad.NewDrawing();
@@ -308,7 +308,7 @@ namespace Realtime.Tests
             Acad.Run(new AutoCADCommands().TestRTL2R);
 
             Assert.Equal("RTI_10_Hidden", heavy.Layer);
-            Assert.Equal("RTI_02_Solid", thin.Layer);
+            Assert.Equal("RTI_07_Solid", thin.Layer);
             Assert.Equal(LineWeight.ByLayer, heavy.LineWeight);
             Assert.Equal("BYLAYER", heavy.Linetype.ToUpper());
         }

@@ -153,9 +153,9 @@ namespace Realtime.AutoCAD.Toolkit
                     string styleName = row[0].Substring(6);
                     int.TryParse(styleName, out int key);
                     string lwText = row[9];
-                    // The first row set to use the object lineweight is enough for a true result;
-                    // otherwise false, including when the file has no rows.
-                    if (!(lwText.Substring(lwText.Length - 2, 2) == "mm"))
+                    // True when the row of this colour is set to use the object lineweight;
+                    // otherwise false, including when the file has no row for it.
+                    if (key == pintObjectColourACI && !(lwText.Substring(lwText.Length - 2, 2) == "mm"))
                     {
                         if (lwText == "CTB_USE_OBJ_LW")
                         {
