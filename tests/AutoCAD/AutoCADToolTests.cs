@@ -15,7 +15,9 @@ namespace Realtime.Tests
         public void MinusRTADR_ResetsExplodesPutsObjectsOnCtbPenLayersMarksSmallOnesAndPurges()
         {
             string ctb = CTBReaderTests.WriteCtb(TempFolder.Make(), CTBReaderTests.Style(1, 14), CTBReaderTests.Style(7, 9));
-            var db = Acad.NewDrawing(ctb, "", "", "No", "Yes", "Yes", "No", "", "", "", "No");
+            // "Yes" to the update list and "No" to the viewport frames: the frames stay undrawn.
+            var db = Acad.NewDrawing(ctb, "", "", "No", "Yes", "Yes", "No", "", "", "Yes", "No");
+            Acad.AddTo(db, BlockTableRecord.PaperSpace, new Viewport { CenterPoint = new Point3d(100, 100, 0), Width = 100, Height = 80, ViewCenter = new Point2d(50, 40), CustomScale = 1 });
             Acad.AddLayer(db, "Unused", l => { });
             Acad.AddLayer(db, "Walls", l => l.IsFrozen = true);
             var red = new Line(new Point3d(0, 0, 0), new Point3d(100, 0, 0)) { ColorIndex = 1 };
@@ -36,6 +38,7 @@ namespace Realtime.Tests
             Assert.True(ids[4].IsErased);
             Assert.Contains(entities.OfType<Line>(), l => l.StartPoint == new Point3d(200, 0, 0) && l.EndPoint == new Point3d(200, 20, 0));
             Assert.Equal(2, entities.OfType<Circle>().Count(c => c.Layer == "000_RTI_Error_SmallLine"));
+            Assert.Empty(entities.OfType<Polyline>());
             Assert.Null(Acad.Layer(db, "Unused"));
             Assert.Null(Acad.Layer(db, "Walls"));
             Assert.Contains("Purged", PropertySets.CleanupOptionsProps.LogData);

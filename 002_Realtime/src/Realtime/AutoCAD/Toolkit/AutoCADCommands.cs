@@ -137,8 +137,7 @@ namespace Realtime.AutoCAD.Toolkit
                                       ref bolUpdateList,
                                       ref bolMarkVPFrameScale);
 
-                // This call passes bolUpdateList and no FixNonOrthoLines value. The dialog-driven
-                // variants pass MarkVPFrameScale and FixNonOrthoLines in those positions instead.
+                // The command line asks no FixNonOrthoLines value, so lines are left as drawn.
                 Dwg2RvtTools.AutoCAD_QAProcess(strCBTFilePath,
                                     strCTBFilePath,
                                     dblMinimumSize,
@@ -149,8 +148,8 @@ namespace Realtime.AutoCAD.Toolkit
                                     bolSkipRevitLayers,
                                     dblMarkerRadiusSmall,
                                     dblMarkerRadiusZero,
-                                    bolUpdateList,
-                                    bolMarkVPFrameScale);
+                                    bolMarkVPFrameScale,
+                                    false);
             }
             catch (Autodesk.AutoCAD.Runtime.Exception ex)
             {
