@@ -183,8 +183,8 @@ namespace Realtime.AutoCAD.Toolkit
         Dictionary<string, ArrayList> dicBlocks = new Dictionary<string, ArrayList>();
 
         // Step through the symbol table getting the block names and handles
-        // Use a closure to fetch the values for anonymous (dynamic) and regular blocks
-        Func<BlockTableRecord, string> fx = x => x.IsDynamicBlock ? "" : x.Name;
+        // Use a closure to fetch the values for dynamic and regular blocks, each under its own name
+        Func<BlockTableRecord, string> fx = x => x.Name;
         // For dynamic references, DynamicBlockTableRecord leads back to the defining record, so
         // the name returned is the definition's rather than an anonymous copy's.
         Func<BlockReference, string> bfx = x =>
@@ -208,7 +208,7 @@ namespace Realtime.AutoCAD.Toolkit
                 //Open the BTR
                 BlockTableRecord oBTR = oTrans.GetObject(objID, OpenMode.ForRead) as BlockTableRecord;
 
-                //Get the name of the block, in the case of a dynamic block get the anonymous name
+                //Get the name of the block; a dynamic block's definition keeps its own name
                 string strName = fx(oBTR);
 
                 if (oBTR.IsErased == false)
@@ -234,6 +234,8 @@ namespace Realtime.AutoCAD.Toolkit
             // Create the drawing that we going to serilise
             using (Database acDb = CreateDrawing())
             {
+                // An empty drawing gives no copy to save.
+                if (acDb == null) return;
                 using (Transaction acTrans = acDb.TransactionManager.StartTransaction())
                 {
                     // Create a new Viewport that we can after we have
@@ -263,7 +265,7 @@ namespace Realtime.AutoCAD.Toolkit
             //Get the selected items
             PromptSelectionResult oRes = ed.SelectAll();
             //If we don't have anything return
-            if (oRes == null) { return null; }
+            if (oRes.Status != PromptStatus.OK) { return null; }
             Database db = ed.Document.Database;
             // Passing true, true builds a drawing with the default tables and no document.
             Database nDB = new Database(true, true);
