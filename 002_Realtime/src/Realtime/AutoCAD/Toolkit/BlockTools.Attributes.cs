@@ -345,10 +345,9 @@ namespace Realtime.AutoCAD.Toolkit
 
                 ObjectId blkDefId = bt[pstrBlockName];
 
-                //Open the block table record for write purposes//
+                //Open the block table record for read, then upgrade it for write//
 
-                BlockTableRecord btr = tr.GetObject(blkDefId, OpenMode.ForWrite, false) as BlockTableRecord;
-                // btr is already open ForWrite, so this upgrade does not change its state.
+                BlockTableRecord btr = tr.GetObject(blkDefId, OpenMode.ForRead, false) as BlockTableRecord;
                 btr.UpgradeOpen();
 
                 //Add the Attribute Definition object to the block table record//
