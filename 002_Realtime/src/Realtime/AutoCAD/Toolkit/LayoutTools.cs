@@ -750,11 +750,14 @@ namespace Realtime.AutoCAD.Toolkit
                         acDocEd.Regen();
                     }
                 }
-                docLock.Dispose();
             }
             catch (Exception exp)
             {
                 SimpleLogger.SimpleLog.Log(exp);
+            }
+            finally
+            {
+                docLock.Dispose();
             }
         }
 
