@@ -46,6 +46,12 @@ namespace Realtime.AutoCAD.Toolkit
           p3dc[2] = p3dc[1];
           p3dc[1] = temp;
 
+          ed.SwitchToModelSpace();
+
+          // Makes the picked viewport current so the points are translated to, and the crossing
+          // polygon is tested in, its view.
+          Application.SetSystemVariable("CVPORT", vpnum);
+
           // Code 5003 with 3 and 2 requests translation from paper space display to display
           // coordinates of the current viewport.
           ResultBuffer rbFrom = new ResultBuffer(new TypedValue(5003, 3));
@@ -69,11 +75,6 @@ namespace Realtime.AutoCAD.Toolkit
           // scaled model points into the viewport.
           Point3d pPS = new3dp[0].TransformBy(Matrix3d.Scaling(scaleFactor, Point3d.Origin));
           Vector3d vMove = pPS.GetVectorTo(p3dc[0]);
-
-          ed.SwitchToModelSpace();
-
-          // Makes the picked viewport current so the crossing polygon is tested in its view.
-          Application.SetSystemVariable("CVPORT", vpnum);
 
           PromptSelectionResult psr = ed.SelectCrossingPolygon(new3dp);
 

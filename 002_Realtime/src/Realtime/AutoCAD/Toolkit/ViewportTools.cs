@@ -951,6 +951,11 @@ namespace Realtime.AutoCAD.Toolkit
                 pColWCSPnts[2] = pColWCSPnts[1];
                 pColWCSPnts[1] = tmp;
 
+                ed.SwitchToModelSpace();
+
+                // Set it to working active viewport, the one acedTrans translates to
+                Application.SetSystemVariable("CVPORT", nVPNum);
+
                 // For acedTrans, code 3 is paper space display coordinates and code 2 is the
                 // viewport's display coordinates.
                 using (ResultBuffer rbFrom = new ResultBuffer(new TypedValue((int)LispDataType.Int16, 3)),
@@ -979,10 +984,6 @@ namespace Realtime.AutoCAD.Toolkit
                     // added to every scaled point below.
                     Vector3d disp = pntScaled.GetVectorTo(pColWCSPnts[0]);
 
-                    ed.SwitchToModelSpace();
-
-                    // Set it to working active viewport
-                    Application.SetSystemVariable("CVPORT", nVPNum);
                     PromptSelectionResult ss = ed.SelectCrossingPolygon(pColVPPnts);
 
                     ed.SwitchToPaperSpace();
@@ -1047,6 +1048,12 @@ namespace Realtime.AutoCAD.Toolkit
                 pColWCSPnts[2] = pColWCSPnts[1];
                 pColWCSPnts[1] = tmp;
 
+                // Set it to working active viewport
+                ed.SwitchToModelSpace();
+                // The polygon is translated to and selected in this viewport's coordinates, so
+                // the viewport must be active first.
+                Application.SetSystemVariable("CVPORT", nVPNum);
+
                 // Code 3 is paper space display coordinates and code 2 is the viewport's display
                 // coordinates.
                 using (ResultBuffer rbFrom = new ResultBuffer(new TypedValue((int)LispDataType.Int16, 3)),
@@ -1066,11 +1073,6 @@ namespace Realtime.AutoCAD.Toolkit
 
                     }
 
-                    // Set it to working active viewport
-                    ed.SwitchToModelSpace();
-                    // The polygon is in this viewport's coordinates, so the viewport must be
-                    // active when the selection runs.
-                    Application.SetSystemVariable("CVPORT", nVPNum);
                     ed.SelectCrossingPolygon(pColVPPnts);
 
                     // Restore back to PS
