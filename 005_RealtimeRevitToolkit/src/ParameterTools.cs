@@ -1071,7 +1071,7 @@ namespace Realtime.Revit.Toolkit
                 }
             }
             result2 = result2 + llngCount.ToString() + " Family Element type(s) retrieved by filtered element collector" + Environment.NewLine;
-            foreach (Autodesk.Revit.DB.FamilySymbol ft in fec)
+            foreach (Autodesk.Revit.DB.FamilySymbol ft in new FilteredElementCollector(pDoc).OfCategory(bicFamilyCategory).OfClass(typeof(FamilySymbol)))
             {
                 result2 = result2 + "Family Type " + ft.Name + " " + ft.Id.IntegerValue.ToString() + Environment.NewLine;
             }
@@ -1120,6 +1120,8 @@ namespace Realtime.Revit.Toolkit
             {
                 System.Windows.Forms.MessageBox.Show("famSyms.Count = " + famSyms.Count.ToString());
                 result = result + Environment.NewLine + "famSyms.Count = " + famSyms.Count.ToString();
+                // With no matching type there is no symbol to filter instances by.
+                return result;
             }
 
             foreach (Element f in famSyms)
@@ -1135,8 +1137,6 @@ namespace Realtime.Revit.Toolkit
                 }
             }
 
-            // A null symbol id means nothing matched, and the instance filter then has no family
-            // type to use.
             FamilyInstanceFilter familyInstanceFilter = new FamilyInstanceFilter(pDoc, symbolId);
             FilteredElementCollector filteredElementCollector = new FilteredElementCollector(pDoc);
             ICollection<Element> familyInstances = filteredElementCollector.WherePasses(familyInstanceFilter).ToElements();
