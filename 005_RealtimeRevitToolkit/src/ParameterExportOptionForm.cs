@@ -485,8 +485,9 @@ namespace Realtime.Revit.Toolkit
                             MessageBox.Show("ProcessClick() - lstrFileName = " + outPath);
 
                             lresResult = ParameterTools.ExportParametersToExcel(uiapp, pDoc, result, outPath, out lstrErrorMsg);
-                            lstrErrorMsg = lstrRevitFileName + " processed" + Environment.NewLine + "All loaded Families exported successfully";
-                            lresResult = Result.Succeeded;
+                            // A failed export keeps its Failed result and is not reported as a success.
+                            if (lresResult == Result.Succeeded)
+                                lstrErrorMsg = lstrRevitFileName + " processed" + Environment.NewLine + "All loaded Families exported successfully";
                             break;
                         }
 
