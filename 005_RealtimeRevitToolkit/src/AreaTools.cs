@@ -13,7 +13,7 @@ namespace Realtime.Revit.Toolkit
     {
         /// <summary>
         /// Copies the named area scheme, renames the copy "Plannable", and creates an area plan on
-        /// it at the level id given here.
+        /// it at the model's first level.
         /// </summary>
         public void DuplicateAreaScheme(Document doc, string pstrAreaSchemeName)
         {
@@ -45,7 +45,7 @@ namespace Realtime.Revit.Toolkit
 
                     // Create new area plan
                     ViewPlan new_area_plan = ViewPlan.CreateAreaPlan(doc,
-                      new_area_scheme.Id, new ElementId(1526));
+                      new_area_scheme.Id, new FilteredElementCollector(doc).OfClass(typeof(Level)).FirstElementId());
 
                     transaction.Commit();
                 }
