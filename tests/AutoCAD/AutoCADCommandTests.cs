@@ -331,7 +331,7 @@ namespace Realtime.Tests
         }
 
         [Fact]
-        public void RTBLN_RTBXA_RTBCD_RTBCA251_PutNestedBlockContentsOnLayerZeroExplodeNestedBlocksAndColourThem()
+        public void RTBLN_RTBXA_RTBCD_RTBCA251_RTBCA_PutNestedBlockContentsOnLayerZeroExplodeNestedBlocksAndColourThemUnlessTheColourIsCancelled()
         {
             var db = Acad.NewDrawing();
             Acad.AddLayer(db, "Walls", l => { });
@@ -353,6 +353,11 @@ namespace Realtime.Tests
             var contents = Acad.Entities(db, "Outer");
             Assert.DoesNotContain(contents, e => e is BlockReference);
             Assert.Equal(new Point3d(11, 1, 0), contents.OfType<Circle>().Single().Center);
+            Assert.All(contents.Concat(new[] { innerCircle, (Entity)insert.GetObject(OpenMode.ForRead) }), e => Assert.Equal(251, e.ColorIndex));
+
+            // RTBCA with its colour dialog cancelled leaves every colour as it was.
+            Autodesk.AutoCAD.EditorInput.Editor.Answers.Enqueue(insert);
+            Acad.Run(AutoCADCommands.TestRTBCA);
             Assert.All(contents.Concat(new[] { innerCircle, (Entity)insert.GetObject(OpenMode.ForRead) }), e => Assert.Equal(251, e.ColorIndex));
         }
 

@@ -61,7 +61,7 @@ namespace Realtime.AutoCAD.Toolkit
                                                 if (attId.IsErased == false)
                                                 {
                                                     //Open the attribute reference
-                                                    AttributeReference oAR = attId.GetObject(OpenMode.ForWrite, false) as AttributeReference;
+                                                    AttributeReference oAR = attId.GetObject(OpenMode.ForRead, false) as AttributeReference;
 
                                                     // For a modified dynamic block, oBR.Name can be an
                                                     // anonymous "*U" name rather than the dynamic
@@ -140,7 +140,7 @@ namespace Realtime.AutoCAD.Toolkit
                                                 if (attId.IsErased == false)
                                                 {
                                                     //Open the attribute reference
-                                                    AttributeReference oAR = attId.GetObject(OpenMode.ForWrite, false) as AttributeReference;
+                                                    AttributeReference oAR = attId.GetObject(OpenMode.ForRead, false) as AttributeReference;
 
                                                     if (oAR.Tag == pstrAttTag)
                                                     {
@@ -688,7 +688,8 @@ namespace Realtime.AutoCAD.Toolkit
             ColorDialog acColorDlg = new ColorDialog();
             // Offers ByBlock and ByLayer among the choices in the dialog.
             acColorDlg.IncludeByBlockByLayer = true;
-            acColorDlg.ShowDialog();
+            if (acColorDlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                return;
 
             // Set the block to the chosen colour and its child objects to BYBLOCK
             using (Transaction acTrans = acDb.TransactionManager.StartTransaction())
