@@ -149,8 +149,9 @@ namespace Realtime.Revit.Toolkit
 		public static Autodesk.Revit.UI.Result RenameLevelAndViews(Autodesk.Revit.DB.Document pDoc, String pstrOldName, String pstrNewName)
 		{
 			Autodesk.Revit.UI.Result returnValue = Autodesk.Revit.UI.Result.Succeeded;
-			// Commits whether or not a level was renamed, and always reports Succeeded; only the
-			// first level with the old name is renamed.
+			// Commits whether or not a level with the old name was found; a rename that throws (a
+			// name already in use) is rolled back and reports Failed. Only the first level with the
+			// old name is renamed.
 			using (Autodesk.Revit.DB.Transaction t = new Autodesk.Revit.DB.Transaction(pDoc, "RenameLevelAndViews"))
 			{
 				t.Start();
@@ -170,6 +171,8 @@ namespace Realtime.Revit.Toolkit
 				}
 				catch
 				{
+					t.RollBack();
+					return Autodesk.Revit.UI.Result.Failed;
 				}
 				t.Commit();
 				returnValue = Autodesk.Revit.UI.Result.Succeeded;
@@ -179,8 +182,8 @@ namespace Realtime.Revit.Toolkit
 		public static Autodesk.Revit.UI.Result CreateLevelAndViews(Autodesk.Revit.DB.Document pDoc, String pstrName, Double pdblElevation)
 		{
 			Autodesk.Revit.UI.Result returnValue = Autodesk.Revit.UI.Result.Succeeded;
-			// Any failure in NewLevel or the rename is swallowed; the transaction still commits
-			// and Succeeded is returned.
+			// A failure in NewLevel or the rename (a name already in use) rolls the transaction back
+			// and returns Failed.
 			using (Autodesk.Revit.DB.Transaction t = new Autodesk.Revit.DB.Transaction(pDoc, "CreateLevelAndViews"))
 			{
 				t.Start();
@@ -192,6 +195,8 @@ namespace Realtime.Revit.Toolkit
 				}
 				catch
 				{
+					t.RollBack();
+					return Autodesk.Revit.UI.Result.Failed;
 				}
 				t.Commit();
 				returnValue = Autodesk.Revit.UI.Result.Succeeded;
