@@ -649,7 +649,7 @@ namespace Realtime.Revit.Toolkit
 
                 // Only printable, non-template sheets are read. Any other element returns an empty
                 // string.
-                if (lvs.IsTemplate == false)
+                if (lvs != null && lvs.IsTemplate == false)
                 {
                     if (lvs.CanBePrinted == true)
                     {
@@ -1815,6 +1815,7 @@ namespace Realtime.Revit.Toolkit
 
                     foreach (FamilyType item2 in doc.FamilyManager.Types)
                     {
+                        doc.FamilyManager.CurrentType = item2;
                         doc.FamilyManager.Set(lpar, pstrParameterValue);
                     }
 
