@@ -291,9 +291,9 @@ namespace Realtime.Revit.Toolkit
             {
                 strExportType = "xml";
             }
-            string strPath = "D:\\_TempDelete\\Test.rvt";
-            // The extension is swapped to csv or xml; the directory and base name of this fixed
-            // path always stay the same.
+            string strPath = m_Doc.PathName;
+            // The extension of the model's file is swapped to csv or xml, so the export is written
+            // beside the model under its name.
             string strFileName = Path.ChangeExtension(strPath, strExportType);
             try
             {
@@ -610,6 +610,7 @@ namespace Realtime.Revit.Toolkit
             this.cmdExportData.TabIndex = 11;
             this.cmdExportData.Text = "Export Data";
             this.cmdExportData.UseVisualStyleBackColor = true;
+            this.cmdExportData.Click += new System.EventHandler(this.cmdExportData_Click);
             // 
             // cmdExit
             // 
