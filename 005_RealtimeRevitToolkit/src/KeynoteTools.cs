@@ -63,13 +63,14 @@ namespace Realtime.Revit.Toolkit
 		/// </summary>
 		/// <param name="pDoc">document in question.</param>
 		/// <param name="pstrText">keynote search text.</param>
-		public static void GetViewsWithKeynote(Document pDoc, string pstrText)
+		/// <returns>the ids of the views that own the matching keynote tags.</returns>
+		public static List<Autodesk.Revit.DB.ElementId> GetViewsWithKeynote(Document pDoc, string pstrText)
 		{
-			// The list of owning view ids is computed but not returned.
 			var viewsWithKeynote = (from keynote in (from i in new FilteredElementCollector(pDoc).OfClass(typeof(Autodesk.Revit.DB.IndependentTag)).OfCategory(Autodesk.Revit.DB.BuiltInCategory.OST_KeynoteTags).Cast<Autodesk.Revit.DB.IndependentTag>()
 															where i.get_Parameter(BuiltInParameter.KEYNOTE_TEXT).AsString() == pstrText
 															select i).ToList<Autodesk.Revit.DB.IndependentTag>()
 								   select keynote.OwnerViewId).ToList<Autodesk.Revit.DB.ElementId>();
+			return viewsWithKeynote;
 		}
 	}
 }
