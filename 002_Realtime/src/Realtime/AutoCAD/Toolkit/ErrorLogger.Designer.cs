@@ -46,13 +46,13 @@ namespace Realtime.AutoCAD.Toolkit
         private string fstrErrorText = "";
         private string fstrErrorImageFileName = "";
 
-        private string ErrorText
+        public string ErrorText
         {
             get => fstrErrorText;
             set => fstrErrorText = value;
         }
 
-        private string ErrorImageFileName
+        public string ErrorImageFileName
         {
             get => fstrErrorImageFileName;
             set => fstrErrorImageFileName = value;
