@@ -1737,12 +1737,12 @@ namespace Realtime.Revit.Toolkit
                             / 2);
                 Autodesk.Revit.DB.ElementTransformUtils.MoveElement(doc, vpP.Id, MidPt);
                 Autodesk.Revit.DB.ElementTransformUtils.MoveElement(doc, vpC.Id, MidPt);
-                // Both terms subtract a value from itself and are 0, so this reduces to a shift of
-                // 1 unit in the negative X direction.
+                // Shifts the child in the negative X direction by half the parent's outline width,
+                // plus the child's outline width, plus 1 unit.
                 movP = (Autodesk.Revit.DB.XYZ.BasisX 
-                            * (0 - (((((outlineP.MinimumPoint.X - outlineP.MinimumPoint.X) 
+                            * (0 - (((((outlineP.MaximumPoint.X - outlineP.MinimumPoint.X) 
                             / 2) 
-                            + (outlineC.MinimumPoint.X - outlineC.MinimumPoint.X)) + 1))));
+                            + (outlineC.MaximumPoint.X - outlineC.MinimumPoint.X)) + 1))));
                 Autodesk.Revit.DB.ElementTransformUtils.MoveElement(doc, vpC.Id, movP);
                 doc.Regenerate();
                 // Restores every saved crop setting inside the same transaction, so the widened
